@@ -100,7 +100,7 @@ namespace Selnodor.PropSheet.Commons
         {
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.GroupBox groupBox1;
-            System.Windows.Forms.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AdjustBackImageExt));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AdjustBackImageExt));
             this.chk_adj_object = new System.Windows.Forms.CheckBox();
             this.btn_adj_left = new System.Windows.Forms.Button();
             this.btn_adj_right = new System.Windows.Forms.Button();
