@@ -546,7 +546,7 @@ namespace Selnodor
 
                 XmlReaderSettings xrs = new XmlReaderSettings();
                 xrs.IgnoreWhitespace = true;
-                rd = XmlReader.Create(ItiApp.WorkPath + "pgset_in.XML", xrs);
+                rd = XmlReader.Create(ItiApp.WorkPath + "pgset_out.XML", xrs);
                 rd.ReadStartElement("SampleTest");
                 rd.ReadStartElement("DeviceName");
                 this.m_strPrinterName = rd.ReadContentAsString();
@@ -576,7 +576,7 @@ namespace Selnodor
                 rd.ReadStartElement("PageSource");
                 int m = rd.ReadContentAsInt();
                 PaperSource ps2 = new PaperSource();
-                foreach (PaperSource source in ItiApp.MainFrame.printDocument.PrinterSettings.PaperSources)
+                foreach (PaperSource source in printDoc.PrinterSettings.PaperSources)
                 {
                     if (source.RawKind == m)
                     {
