@@ -22,7 +22,6 @@ using Selnodor.Objects;
 using Selnodor.PropSheet;
 using Selnodor.MainClasses;
 using Selnodor.Extension;
-using Selnodor.Extension.ImageViewer;
 using Selnodor.Extension.PrintPreview;
 using Selnodor.Extension.Itipro4Linker;
 using Selnodor.Extension.Itipro5Linker;
@@ -205,9 +204,32 @@ namespace Selnodor
         }
 
         public static Thread threadLogo;
+        private static LogoDlg logoDlg;
         public static void ThreadProc()
         {
-            new LogoDlg() { TopMost = true }.ShowDialog();
+            logoDlg = new LogoDlg() { TopMost = true };
+            logoDlg.ShowDialog();
+        }
+        /// <summary>
+        /// Closes the logo through its own thread once the main window is up, so threadLogo ends.
+        /// The logo may not be shown yet, so this waits for its window first.
+        /// </summary>
+        internal static void CloseLogo()
+        {
+            while (threadLogo != null && threadLogo.IsAlive)
+            {
+                try
+                {
+                    if (logoDlg != null && logoDlg.IsHandleCreated)
+                    {
+                        logoDlg.Invoke(new MethodInvoker(logoDlg.Close));
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                }
+                threadLogo.Join(20);
+            }
         }
 
         public static ItiVersion TPVersion;
@@ -668,11 +690,7 @@ namespace Selnodor
             IsProcessCommandLine = true;
             fpSpread = new FpSpread();
             fpSpreadForFormula = new FarPoint.Win.Spread.FpSpread();
-            fpSheetForFormula = new FarPoint.Win.Spread.SheetView();
-            fpSpreadForFormula.Sheets.Add(fpSheetForFormula);
-            fpSheetForFormula.ColumnCount = 501;
-            fpSheetForFormula.RowCount = 2001;
-            fpSheetForFormula.CellChanged += new FarPoint.Win.Spread.SheetViewEventHandler(SheetFormula_CellChanged);
+            fpSheetForFormula = NewFormulaSheet(fpSpreadForFormula);
 
             printDocument = new PrintDocument();
             printDocument.PrintPage += new PrintPageEventHandler(PrintPageOfCommandLine);
@@ -1477,6 +1495,19 @@ namespace Selnodor
 
             return false;
         }
+        /// <summary>
+        /// Adds the hidden formula sheet (501 columns, 2001 rows) to the given spread; its changes
+        /// go to SheetFormula_CellChanged.
+        /// </summary>
+        internal static FarPoint.Win.Spread.SheetView NewFormulaSheet(FarPoint.Win.Spread.FpSpread spread)
+        {
+            FarPoint.Win.Spread.SheetView sheet = new FarPoint.Win.Spread.SheetView();
+            spread.Sheets.Add(sheet);
+            sheet.ColumnCount = 501;
+            sheet.RowCount = 2001;
+            sheet.CellChanged += new FarPoint.Win.Spread.SheetViewEventHandler(SheetFormula_CellChanged);
+            return sheet;
+        }
         public static void SheetFormula_CellChanged(object sender, FarPoint.Win.Spread.SheetViewEventArgs e)
         {
 
@@ -1918,10 +1949,10 @@ namespace Selnodor
 
             try
             {
-                threadLogo = new Thread(new ThreadStart(ThreadProc));
-                threadLogo.Start();
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
+                threadLogo = new Thread(new ThreadStart(ThreadProc));
+                threadLogo.Start();
             }
             catch (Exception excep)
             {
@@ -1985,13 +2016,13 @@ namespace Selnodor
         {
             //Create a log folder
             LogPath = Application.ExecutablePath;
-            int nFlag = LogPath.LastIndexOf('\\');
+            int nFlag = LogPath.LastIndexOf(Path.DirectorySeparatorChar);
             if (nFlag >= 0 && nFlag < LogPath.Length - 1)
             {
                 LogPath = LogPath.Substring(0, nFlag + 1);
             }
-            TemplatePath = LogPath + "template\\";
-            HankoPath = LogPath + "Hanko\\";
+            TemplatePath = LogPath + "template" + Path.DirectorySeparatorChar;
+            HankoPath = LogPath + "Hanko" + Path.DirectorySeparatorChar;
             if (!Directory.Exists(LogPath))
             {
                 Directory.CreateDirectory(LogPath);
@@ -2009,14 +2040,22 @@ namespace Selnodor
             WorkPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             WorkPath += "\\SolviRio_Japan";
             WorkPath += Selnodor.Properties.Resources.PathWork;
+            WorkPath = WorkPath.Replace('\\', Path.DirectorySeparatorChar);
             if (!Directory.Exists(WorkPath))
             {
                 Directory.CreateDirectory(WorkPath);
             }
             DirectoryInfo dir = new DirectoryInfo(WorkPath);
-            DirectorySecurity ds = dir.GetAccessControl();
-            ds.AddAccessRule(new FileSystemAccessRule(Environment.UserDomainName + "\\" + Environment.UserName, FileSystemRights.FullControl, AccessControlType.Allow));
-            dir.SetAccessControl(ds);
+            try
+            {
+                DirectorySecurity ds = dir.GetAccessControl();
+                ds.AddAccessRule(new FileSystemAccessRule(Environment.UserDomainName + "\\" + Environment.UserName, FileSystemRights.FullControl, AccessControlType.Allow));
+                dir.SetAccessControl(ds);
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // Mono has no directory ACLs; the user's own folder is writable there.
+            }
         }
 
         internal static void WriteBJYLogFile(string strWrite)

@@ -1769,7 +1769,8 @@ namespace Selnodor
                 Graphics g = Graphics.FromImage(bitmapProcess);
                 g.TranslateTransform(bitmapProcess.Width / 2, bitmapProcess.Height / 2);
                 g.RotateTransform(this.m_fAngle);
-                g.DrawImage(BackgroundImage, new RectangleF(-bitmapProcess.Width / 2, -bitmapProcess.Height / 2, bitmapProcess.Width, bitmapProcess.Height), new RectangleF(0, 0, bitmapProcess.Width, bitmapProcess.Height), (!DisplaySystemPixelUnit) ? GraphicsUnit.Pixel : GraphicsUnit.Display);
+                // The source rectangle is in pixels (the display unit of a bitmap); Mono refuses GraphicsUnit.Display here.
+                g.DrawImage(BackgroundImage, new RectangleF(-bitmapProcess.Width / 2, -bitmapProcess.Height / 2, bitmapProcess.Width, bitmapProcess.Height), new RectangleF(0, 0, bitmapProcess.Width, bitmapProcess.Height), GraphicsUnit.Pixel);
                 ItiRecogRegion itiRegion = null;
                 for (int i = this.m_listObjects.Count - 1; i >= 0; i--)
                 {
@@ -1908,7 +1909,8 @@ namespace Selnodor
                 Graphics g = Graphics.FromImage(bitmapProcess);
                 g.TranslateTransform(bitmapProcess.Width / 2, bitmapProcess.Height / 2);
                 g.RotateTransform(this.m_fAngle);
-                g.DrawImage(this.m_bmpBackEdgeDetect, new RectangleF(-bitmapProcess.Width / 2, -bitmapProcess.Height / 2, bitmapProcess.Width, bitmapProcess.Height), new RectangleF(0, 0, bitmapProcess.Width, bitmapProcess.Height), (!DisplaySystemPixelUnit) ? GraphicsUnit.Pixel : GraphicsUnit.Display);
+                // The source rectangle is in pixels (the display unit of a bitmap); Mono refuses GraphicsUnit.Display here.
+                g.DrawImage(this.m_bmpBackEdgeDetect, new RectangleF(-bitmapProcess.Width / 2, -bitmapProcess.Height / 2, bitmapProcess.Width, bitmapProcess.Height), new RectangleF(0, 0, bitmapProcess.Width, bitmapProcess.Height), GraphicsUnit.Pixel);
 
                 ItiRecogRegion itiRegion = null;
                 for (int i = this.m_listObjects.Count - 1; i >= 0; i--)

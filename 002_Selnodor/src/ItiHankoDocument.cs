@@ -262,8 +262,10 @@ namespace Selnodor
 			}
 		}
 
-		[NonSerialized]
-		public static bool DisplaySystemPixelUnit = true;
+		/// <summary>
+		/// The one display-unit flag of the program, ItiDocument's, which the stamp objects also read.
+		/// </summary>
+		public static bool DisplaySystemPixelUnit { get { return ItiDocument.DisplaySystemPixelUnit; } set { ItiDocument.DisplaySystemPixelUnit = value; } }
 		[NonSerialized]
 		public static System.Drawing.Rectangle AdjustOffsetRect = new Rectangle(200, 200, 200, 300);
 		/// <summary>

@@ -810,9 +810,9 @@ namespace Selnodor
             System.Drawing.PointF ptVirtual = System.Drawing.Point.Empty;
 
             ptVirtual.X = 72f * Convert.ToSingle(ptPhysical.X) /
-                ItiApp.ScreenResolution.X / ItiApp.MainFrame.Document.m_fZoom;
+                ItiApp.ScreenResolution.X / CurrentZoom;
             ptVirtual.Y = 72f * Convert.ToSingle(ptPhysical.Y) /
-                ItiApp.ScreenResolution.Y / ItiApp.MainFrame.Document.m_fZoom;
+                ItiApp.ScreenResolution.Y / CurrentZoom;
 
             return ptVirtual;
         }

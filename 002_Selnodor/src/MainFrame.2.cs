@@ -11,11 +11,8 @@ using FarPoint.Win.Spread;
 
 using Selnodor.Objects;
 using Selnodor.MainClasses;
-using Selnodor.Main;
 using MagicLibrary;
-using Selnodor.Dialogs;
 using Selnodor.Properties;
-using Itipro.Extension;
 using Selnodor.PropSheet;
 using Selnodor.PropSheet.Commons;
 

@@ -6,5 +6,8 @@ export DEBIAN_FRONTEND=noninteractive
 dpkg -s cups printer-driver-cups-pdf >/dev/null 2>&1 || { apt-get update -qq; apt-get install -y -qq cups printer-driver-cups-pdf >/dev/null; }
 lpstat -r >/dev/null 2>&1 || service cups start >/dev/null 2>&1 || /usr/sbin/cupsd
 for i in 1 2 3 4 5; do lpstat -r >/dev/null 2>&1 && break; sleep 1; done
-lpadmin -p Selnodor_PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd -o PageSize=A4
+# A4 given to the hundredth of a point: Mono rounds 595 x 842 pt down to 826 x 1169 and no longer knows it as A4
+ppd=/tmp/Selnodor_PDF.ppd
+sed -e 's|^\*PaperDimension A4/A4: "595 842"|*PaperDimension A4/A4: "595.44 841.68"|' /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd > $ppd
+lpadmin -p Selnodor_PDF -E -v cups-pdf:/ -P $ppd -o PageSize=A4
 lpadmin -d Selnodor_PDF

@@ -9,6 +9,7 @@ namespace Selnodor.Extension
     public class NumericUpDownEx : NumericUpDown
     {
         private string m_strUnit = "";
+        private bool m_bUpdating;   // 単位付きの表示文字列を書いている最中
 
         /// <summary>
         /// 値の後ろに表示する単位
@@ -25,15 +26,31 @@ namespace Selnodor.Extension
 
         protected override void UpdateEditText()
         {
-            base.UpdateEditText();
-            if (m_strUnit.Length > 0)
+            if (m_bUpdating)
             {
-                Text += " " + m_strUnit;
+                return;
+            }
+            m_bUpdating = true;
+            try
+            {
+                base.UpdateEditText();
+                if (m_strUnit.Length > 0)
+                {
+                    Text += " " + m_strUnit;
+                }
+            }
+            finally
+            {
+                m_bUpdating = false;
             }
         }
 
         protected override void ValidateEditText()
         {
+            if (m_bUpdating)
+            {
+                return;
+            }
             // 単位を外してから数値として解釈させる
             if (m_strUnit.Length > 0 && Text.EndsWith(m_strUnit))
             {

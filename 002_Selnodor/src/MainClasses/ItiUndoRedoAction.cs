@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Selnodor.Objects;
 using FarPoint.Win.Spread;
 using System.IO;
-using ItiBBItiTable;
-using ItiShapes;
 using System.Runtime.Serialization.Formatters.Binary;
 using FarPoint.Win.Spread.Model;
 

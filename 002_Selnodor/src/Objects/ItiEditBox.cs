@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 using Win32;
-using Selnodor.Resources;
 
 namespace Selnodor.Objects
 {

@@ -1,4 +1,3 @@
-using Selnodor.Wrapper;
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
@@ -162,7 +161,7 @@ namespace Selnodor.Objects
         /// <summary>
         /// The base class always uses entry 0, so its names are "none" followed by the index.
         /// </summary>
-        public static string[] ObjectDefaultNameArrray = new string[] { "none", "文字", "図形", "画像", "表", "一括文字", "自動表認識", "グループ" , "チェックマーク", "ラベル", "ラベルチェック",  "ラベル図形", "ラベル画像" };
+        public static string[] ObjectDefaultNameArrray = new string[] { "none", "文字", "図形", "画像", "表", "一括文字", "自動表認識", "グループ" , "チェックマーク", "ラベル", "ラベルチェック",  "ラベル図形", "ラベル画像", "QRコード", "ラベルQRコード" };
         ///-------------------------------
         /// コンストラクタです。
         /// 各メンバ変数の初期化処理などを行います
@@ -313,98 +312,18 @@ namespace Selnodor.Objects
             // Handles are placed in screen pixels so their size does not change with zoom.
             PointF pt = new PointF(_ptfcenter.X * zoom.Width, _ptfcenter.Y * zoom.Height);
             SizeF sz = new SizeF(_szfsize.Width * zoom.Width, _szfsize.Height * zoom.Height);
-            float offsetSize = m_nTrackPointOffset;
-            SizeF innerSize = new SizeF((float)2.0f * offsetSize, (float)2.0f * offsetSize);
-
-
-            RectangleF[] rtList = null;
-
-            // Half the diagonal, the angle of the diagonal, and the rotation in radians. Example:
-            // 40x30 gives radius 25 and rad1 = atan2(30, 40) ≈ 0.6435.
-            float radiusSize = Convert.ToSingle(Math.Sqrt(sz.Width * sz.Width / 4 + sz.Height * sz.Height / 4));
-            float rad1 = Convert.ToSingle(Math.Atan2(this._szfsize.Height, this._szfsize.Width));
-            float rad2 = Convert.ToSingle(_fcurl * Math.PI / 180);
-
             // Order: 0 left-top, 1 top, 2 right-top, 3 right, 4 right-bottom, 5 bottom, 6
             // left-bottom, 7 left, 8 rotate. It must match GetHandlePoint and the enum mapping in
             // IsMouseOnHandle. The rotate handle is 9x9 pixels. Dividing by m_fZoom leaves its
             // distance affected by DPI but not by zoom.
-            rtList = new RectangleF[]{new RectangleF(new PointF(pt.X - Convert.ToSingle(radiusSize * Math.Cos(rad1 + rad2)) - offsetSize, pt.Y - Convert.ToSingle(radiusSize * Math.Sin(rad1 + rad2)) - offsetSize), innerSize),
-											new RectangleF(new PointF(pt.X + Convert.ToSingle(sz.Height * Math.Sin(rad2) / 2) - offsetSize, pt.Y - Convert.ToSingle(sz.Height * Math.Cos(rad2) / 2) - offsetSize), innerSize),
-											new RectangleF(new PointF(pt.X + Convert.ToSingle(radiusSize * Math.Cos(rad1 - rad2)) - offsetSize, pt.Y - Convert.ToSingle(radiusSize * Math.Sin(rad1 - rad2)) - offsetSize), innerSize),
-											new RectangleF(new PointF(pt.X + Convert.ToSingle(sz.Width * Math.Cos(rad2) / 2) - offsetSize, pt.Y + Convert.ToSingle(sz.Width * Math.Sin(rad2) / 2) - offsetSize), innerSize),
-											new RectangleF(new PointF(pt.X + Convert.ToSingle(radiusSize * Math.Cos(rad1 + rad2)) - offsetSize, pt.Y + Convert.ToSingle(radiusSize * Math.Sin(rad1 + rad2)) - offsetSize), innerSize),
-											new RectangleF(new PointF(pt.X - Convert.ToSingle(sz.Height * Math.Sin(rad2) / 2) - offsetSize, pt.Y + Convert.ToSingle(sz.Height * Math.Cos(rad2) / 2) - offsetSize), innerSize),
-											new RectangleF(new PointF(pt.X - Convert.ToSingle(radiusSize * Math.Cos(rad1 - rad2)) - offsetSize, pt.Y + Convert.ToSingle(radiusSize * Math.Sin(rad1 - rad2)) - offsetSize), innerSize),
-											new RectangleF(new PointF(pt.X - Convert.ToSingle(sz.Width * Math.Cos(rad2) / 2) - offsetSize, pt.Y - Convert.ToSingle(sz.Width * Math.Sin(rad2) / 2) - offsetSize), innerSize),
-											new RectangleF(new PointF(pt.X + Convert.ToSingle((sz.Height / 2 + RotateHeight * zoom.Width / ItiApp.HankoDlg.Document.m_fZoom) * Math.Sin(rad2)) - 1.5f * offsetSize
-																							, pt.Y - Convert.ToSingle((sz.Height / 2 + RotateHeight * zoom.Height / ItiApp.HankoDlg.Document.m_fZoom) * Math.Cos(rad2)) - 1.5f * offsetSize)
-											, new SizeF(3 * offsetSize, 3 * offsetSize))
-				};
+            RectangleF[] rtList = ItiObjectGeometry.GetHandleRects(pt, sz, Convert.ToSingle(Math.Atan2(this._szfsize.Height, this._szfsize.Width)), _fcurl, m_nTrackPointOffset,
+                new SizeF(RotateHeight * zoom.Width / ItiApp.HankoDlg.Document.m_fZoom, RotateHeight * zoom.Height / ItiApp.HankoDlg.Document.m_fZoom));
 
-                //複写中は外枠のみ表示する
-                if (this.SetCopying)
-                {
-                    // While copying, only the frame is drawn: corner centres 0→2→4→6, and i % 8
-                    // closes the loop back to 0.
-                    for (int i = 2; i <= 8; i += 2)
-                    {
-                        PointF old = new PointF((rtList[i - 2].Left + rtList[i - 2].Right) / 2, (rtList[i - 2].Top + rtList[i - 2].Bottom) / 2);
-                        PointF act = new PointF((rtList[i % 8].Left + rtList[i % 8].Right) / 2, (rtList[i % 8].Top + rtList[i % 8].Bottom) / 2);
-                        graphics.DrawLine(selectedPen, old, act);
-                    }
+            //複写中は外枠のみ表示する。グループ化したオブジェクトは、回転の矩形を別表示。
+            ItiObjectGeometry.DrawHandles(graphics, rtList, selectedPen, this.SetCopying, CanRotate && ItiApp.HankoDlg.View.SelctedObjectAll.Count == 1, this._fcurl);
 
-                    // Restores the caller's transform before the early return.
-                    graphics.Transform = OldMatrix;
-
-                    return;
-                }
-
-                //グループ化したオブジェクトは、回転の矩形を別表示。
-                if (CanRotate && ItiApp.HankoDlg.View.SelctedObjectAll.Count == 1)
-                {
-                    graphics.DrawLine(selectedPen, rtList[1].Left + rtList[1].Width / 2, rtList[1].Top + rtList[1].Height / 2, rtList[rtList.Length - 1].Left + rtList[rtList.Length - 1].Width / 2, rtList[rtList.Length - 1].Top + rtList[rtList.Length - 1].Height / 2);
-                    graphics.FillEllipse(Brushes.Yellow, rtList[rtList.Length - 1]);
-                    graphics.DrawEllipse(selectedPen, rtList[rtList.Length - 1]);
-                }
-
-                //　表示は回転ハンドル以外。
-
-                //角度が０のとき
-                if (this._fcurl == 0)
-                {
-                    // Stops before the last entry, which is the rotate handle drawn above.
-                    for (int i = 0; i < rtList.Length - 1; i++)
-                    {
-                        if (i % 2 != 0 && ItiRegistry.AutoValue.ItiShowAlignHandle)
-                            graphics.FillRectangle(Brushes.Yellow, rtList[i]);
-                        else
-                            graphics.FillRectangle(Brushes.White, rtList[i]);
-
-                        graphics.DrawRectangle(selectedPen, new Rectangle(Convert.ToInt32(rtList[i].X), Convert.ToInt32(rtList[i].Y), Convert.ToInt32(rtList[i].Width), Convert.ToInt32(rtList[i].Height)));
-                    }
-
-                }
-                else
-                {
-                    for (int i = 0; i < rtList.Length - 1; i++)
-                    {
-                        if (ItiRegistry.AutoValue.ItiShowAlignHandle)
-                            graphics.FillRectangle(Brushes.Yellow, rtList[i]);
-                        else
-                            graphics.FillRectangle(Brushes.White, rtList[i]);
-
-                        graphics.DrawRectangle(selectedPen, new Rectangle(Convert.ToInt32(rtList[i].X), Convert.ToInt32(rtList[i].Y), Convert.ToInt32(rtList[i].Width), Convert.ToInt32(rtList[i].Height)));
-                    }
-                }
-
-                //境界ボックスのハンドルを表示させておく。
-                if (ItiRegistry.AutoValue.ItiShowSizeHandle)
-                    graphics.DrawRectangle(Pens.Red, new Rectangle(Convert.ToInt32(rtList[0].X), Convert.ToInt32(rtList[0].Y), Convert.ToInt32(rtList[0].Width), Convert.ToInt32(rtList[0].Height)));
-                
-
-                // The Graphics object belongs to the caller, so the translation must not leak out.
-                graphics.Transform = OldMatrix;
+            // The Graphics object belongs to the caller, so the translation must not leak out.
+            graphics.Transform = OldMatrix;
         }
 
 
@@ -444,83 +363,13 @@ namespace Selnodor.Objects
         //Mouse座標がオブジェクトのハンドル上にあるかの判定
         public virtual ItiEnumResize IsMouseOnHandle(PointF ptMouseLocation, ref Cursor cursor)
         {
-            //マウスカーソルの領域の格納
-            RectangleF rt = new RectangleF(ptMouseLocation, new SizeF(1, 1));
-
             // The hit areas are in document units, and the mouse point is expected in the same
-            // units.
-            RectangleF[] rtList = GetHandlePoint();
-
-            //サイズ変更の情報を格納
-            ItiEnumResize en = ItiEnumResize.none;
-
-            // Normalizes the angle into [0, 360) and writes it back to the object as a side
-            // effect.
-            _fcurl = _fcurl < 0 ? _fcurl + 360f : _fcurl;
-            _fcurl = _fcurl >= 360 ? _fcurl % 360 : _fcurl;
-            // Number of 45° steps the shape is turned, rounded to the nearest step. Example: 100°
-            // gives 2.
-            int offset = Convert.ToInt32(_fcurl / 45.0f);
-
-            for (int i = 0; i < (rtList.GetLength(0)); i++)
-            {
-                if (rt.IntersectsWith(rtList[i]))
-                {
-                    // The handle at array index i maps to enum value i + 1, so the enum order must
-                    // follow GetHandlePoint's order.
-                    en = (ItiEnumResize)(i + 1);
-                    break;
-                }
-            }
-            if (en == ItiEnumResize.none)
-            {
-                cursor = System.Windows.Forms.Cursors.Default;
-                return ItiEnumResize.none;
-            }
-
-            if (en == ItiEnumResize.resizeRotate)
-            {
-                // Rotation has no screen direction. It is refused when several objects are
-                // selected or the shape cannot rotate.
-                ItiApp.HankoDlg.View.m_itiRealResizePos = ItiEnumResize.none;
-                if (!this.CanRotate || ItiApp.HankoDlg.View.SelctedObjectAll.Count > 1)
-                {
-                    cursor = System.Windows.Forms.Cursors.Default;
-                    return ItiEnumResize.none;
-                }
-                cursor = MainFrame.m_cursorRotate != null ? MainFrame.m_cursorRotate : System.Windows.Forms.Cursors.SizeAll;
-                return ItiEnumResize.resizeRotate;
-            }
-            // Shifts the handle by the turned steps to get the direction it now faces on screen,
-            // with 0 wrapped to 8. Example: the top handle (2) at 90° gives 4, the right handle,
-            // so a horizontal cursor. The view keeps this screen direction; the method returns the
-            // handle itself.
-            int ofstResult = ((Convert.ToInt32(en) + offset) % 8);
-            ofstResult = ofstResult == 0 ? 8 : ofstResult;
-
-            ItiApp.HankoDlg.View.m_itiRealResizePos = (ItiEnumResize)ofstResult;
-            switch ((ItiEnumResize)ofstResult)	//どの点上にマウスがあったかでカーソルを変更
-            {
-                case ItiEnumResize.resizeLeftTop:
-                case ItiEnumResize.resizeRightBottom:
-                    cursor = System.Windows.Forms.Cursors.SizeNWSE;
-                    break;
-                case ItiEnumResize.resizeRightTop:
-                case ItiEnumResize.resizeLeftBottom:
-                    cursor = System.Windows.Forms.Cursors.SizeNESW;
-                    break;
-                case ItiEnumResize.resizeTop:
-                case ItiEnumResize.resizeBottom:
-                    cursor = System.Windows.Forms.Cursors.SizeNS;
-                    break;
-                case ItiEnumResize.resizeRight:
-                case ItiEnumResize.resizeLeft:
-                    cursor = System.Windows.Forms.Cursors.SizeWE;
-                    break;
-                default:
-                    cursor = System.Windows.Forms.Cursors.Default;
-                    return ItiEnumResize.none;
-            }
+            // units. The view keeps the screen direction; the method returns the handle itself.
+            // Rotation has no screen direction. It is refused when several objects are selected
+            // or the shape cannot rotate.
+            ItiEnumResize realPos;
+            ItiEnumResize en = ItiObjectGeometry.GetHandleUnderMouse(GetHandlePoint(), ptMouseLocation, ref _fcurl, CanRotate, ItiApp.HankoDlg.View.SelctedObjectAll.Count, out realPos, ref cursor);
+            ItiApp.HankoDlg.View.m_itiRealResizePos = realPos;
             return en;
         }
 
@@ -541,88 +390,18 @@ namespace Selnodor.Objects
             else
                 zoom = new SizeF((float)Selnodor.ItiApp.HankoDlg.Document.m_fZoom, (float)Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
 
-            PointF ptMarker = new PointF(_ptfcenter.X, _ptfcenter.Y);
             // Handle half-size in document units, doubled, so the hit area is 12x12 screen pixels
-            // around each 6x6 drawn handle.
-            float offset = m_nTrackPointOffset / Selnodor.ItiApp.HankoDlg.Document.m_fZoom;
-
-            offset *= 2;
-
-            SizeF innerSize = new SizeF((float)2.0f * offset, (float)2.0f * offset);
-
-            SizeF sz = _szfsize;
-
-            float radiusSize = Convert.ToSingle(Math.Sqrt(sz.Width * sz.Width / 4 + sz.Height * sz.Height / 4));
-
-            float rad1 = Convert.ToSingle(Math.Atan2(this._szfsize.Height, this._szfsize.Width));
-            float rad2 = Convert.ToSingle(_fcurl * Math.PI / 180);
-
-            // Same order and geometry as DrawOutline, but unscaled and without the DPI factor on
-            // the rotate distance.
-            RectangleF[] rtList = new RectangleF[]{new RectangleF(new PointF(ptMarker.X - Convert.ToSingle(radiusSize * Math.Cos(rad1 + rad2)) - offset, ptMarker.Y - Convert.ToSingle(radiusSize * Math.Sin(rad1 + rad2)) - offset), innerSize),
-															   new RectangleF(new PointF(ptMarker.X + Convert.ToSingle(sz.Height * Math.Sin(rad2) / 2) - offset, ptMarker.Y - Convert.ToSingle(sz.Height * Math.Cos(rad2) / 2) - offset), innerSize),
-															   new RectangleF(new PointF(ptMarker.X + Convert.ToSingle(radiusSize * Math.Cos(rad1 - rad2)) - offset, ptMarker.Y - Convert.ToSingle(radiusSize * Math.Sin(rad1 - rad2)) - offset), innerSize),
-															   new RectangleF(new PointF(ptMarker.X + Convert.ToSingle(sz.Width * Math.Cos(rad2) / 2) - offset, ptMarker.Y + Convert.ToSingle(sz.Width * Math.Sin(rad2) / 2) - offset), innerSize),
-															   new RectangleF(new PointF(ptMarker.X + Convert.ToSingle(radiusSize * Math.Cos(rad1 + rad2)) - offset, ptMarker.Y + Convert.ToSingle(radiusSize * Math.Sin(rad1 + rad2)) - offset), innerSize),
-															   new RectangleF(new PointF(ptMarker.X - Convert.ToSingle(sz.Height * Math.Sin(rad2) / 2) - offset, ptMarker.Y + Convert.ToSingle(sz.Height * Math.Cos(rad2) / 2) - offset), innerSize),
-															   new RectangleF(new PointF(ptMarker.X - Convert.ToSingle(radiusSize * Math.Cos(rad1 - rad2)) - offset, ptMarker.Y + Convert.ToSingle(radiusSize * Math.Sin(rad1 - rad2)) - offset), innerSize),
-															   new RectangleF(new PointF(ptMarker.X - Convert.ToSingle(sz.Width * Math.Cos(rad2) / 2) - offset, ptMarker.Y - Convert.ToSingle(sz.Width * Math.Sin(rad2) / 2) - offset), innerSize),
-															   new RectangleF(new PointF(ptMarker.X + Convert.ToSingle((sz.Height / 2 + RotateHeight / ItiApp.HankoDlg.Document.m_fZoom) * Math.Sin(rad2)) - 1.5f * offset
-																							 , ptMarker.Y - Convert.ToSingle((sz.Height / 2 + RotateHeight / ItiApp.HankoDlg.Document.m_fZoom) * Math.Cos(rad2)) - 1.5f * offset)
-																  , new SizeF(3 * offset, 3 * offset))
-																   };
-            return rtList;
+            // around each 6x6 drawn handle. Same order and geometry as DrawOutline, but unscaled
+            // and without the DPI factor on the rotate distance.
+            float offset = m_nTrackPointOffset / Selnodor.ItiApp.HankoDlg.Document.m_fZoom * 2;
+            float rotateDistance = RotateHeight / ItiApp.HankoDlg.Document.m_fZoom;
+            return ItiObjectGeometry.GetHandleRects(_ptfcenter, _szfsize, Convert.ToSingle(Math.Atan2(this._szfsize.Height, this._szfsize.Width)), _fcurl, offset, new SizeF(rotateDistance, rotateDistance));
         }
 
         //スナップするオブジェクトの、文字枠の角を割り出しその座標を返す
         public virtual PointF GetCornerPoint(ItiGridSnapDirection enumSnapDirection)
         {
-            PointF ptMarker = new PointF(_ptfcenter.X, _ptfcenter.Y);
-
-            //GraphicsUnitが Pixel に設定されている場合
-            SizeF zoom = new SizeF();
-            if (!ItiDocument.DisplaySystemPixelUnit)
-                zoom = new SizeF((float)Selnodor.ItiApp.ScreenResolution.X / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom, (float)Selnodor.ItiApp.ScreenResolution.Y / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
-            else
-                zoom = new SizeF((float)Selnodor.ItiApp.HankoDlg.Document.m_fZoom, (float)Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
-
-            SizeF sz = _szfsize;
-
-            float radiusSize = Convert.ToSingle(Math.Sqrt(sz.Width * sz.Width / 4 + sz.Height * sz.Height / 4));
-
-            float rad1 = Convert.ToSingle(Math.Atan2(this._szfsize.Height, this._szfsize.Width));
-            float rad2 = Convert.ToSingle(_fcurl * Math.PI / 180);
-
-            PointF point = PointF.Empty;
-
-            switch (enumSnapDirection)
-            {
-                case ItiGridSnapDirection.LeftTop:
-                    point = new PointF(ptMarker.X - Convert.ToSingle(radiusSize * Math.Cos(rad1 + rad2)), ptMarker.Y - Convert.ToSingle(radiusSize * Math.Sin(rad1 + rad2)));
-                    break;
-                case ItiGridSnapDirection.RightTop:
-                    point = new PointF(ptMarker.X + Convert.ToSingle(radiusSize * Math.Cos(rad1 - rad2)), ptMarker.Y - Convert.ToSingle(radiusSize * Math.Sin(rad1 - rad2)));
-                    break;
-                case ItiGridSnapDirection.LeftBottom:
-                    point = new PointF(ptMarker.X - Convert.ToSingle(radiusSize * Math.Cos(rad1 - rad2)), ptMarker.Y + Convert.ToSingle(radiusSize * Math.Sin(rad1 - rad2)));
-                    break;
-                case ItiGridSnapDirection.RightBottom:
-                    point = new PointF(ptMarker.X + Convert.ToSingle(radiusSize * Math.Cos(rad1 + rad2)), ptMarker.Y + Convert.ToSingle(radiusSize * Math.Sin(rad1 + rad2)));
-                    break;
-                case ItiGridSnapDirection.Left:
-                    point = new PointF(ptMarker.X - Convert.ToSingle((this._szfsize.Width / 2) * Math.Cos(rad2)), ptMarker.Y - Convert.ToSingle((this._szfsize.Width / 2) * Math.Sin(rad2)));
-                    break;
-                case ItiGridSnapDirection.Right:
-                    point = new PointF(ptMarker.X + Convert.ToSingle((this._szfsize.Width / 2) * Math.Cos(rad2)), ptMarker.Y + Convert.ToSingle((this._szfsize.Width / 2) * Math.Sin(rad2)));
-                    break;
-                case ItiGridSnapDirection.Top:
-                    point = new PointF(ptMarker.X + Convert.ToSingle((this._szfsize.Height / 2) * Math.Sin(rad2)), ptMarker.Y - Convert.ToSingle((this._szfsize.Height / 2) * Math.Cos(rad2)));
-                    break;
-                case ItiGridSnapDirection.Bottom:
-                    point = new PointF(ptMarker.X - Convert.ToSingle((this._szfsize.Height / 2) * Math.Sin(rad2)), ptMarker.Y + Convert.ToSingle((this._szfsize.Height / 2) * Math.Cos(rad2)));
-                    break;
-            }
-            return point;
+            return ItiObjectGeometry.GetCornerPoint(_ptfcenter, _szfsize, _fcurl, enumSnapDirection);
         }
 
         //XML文字列をparseしてオブジェクトの構造体に格納する。
@@ -650,269 +429,10 @@ namespace Selnodor.Objects
             if (nIsMovingMode != 2)
                 return;
 
-
-            //差分PointFの準備
-            PointF diffPoint = new PointF(ptMousePoint.X - ptMouseDown.X, ptMousePoint.Y - ptMouseDown.Y);
-
-            //値の初期化処理
-            float degreeValue = 0.0f;
-            PointF resizeSizeValue = new PointF();
-            RectangleF rt = new RectangleF();
-
-            //大きさ変更・移動が始まる前に、一度だけの操作
-            if (rtOldPos.Location.IsEmpty == true && rtOldPos.Size.IsEmpty == true)
-            {
-                //今の領域を保存しておく。
-                rtOldPos = new RectangleF(new PointF(_ptfcenter.X, _ptfcenter.Y), _szfsize);
-                fOldAngle = _fcurl;
-                rtOldRegion = _Position;
-            }
-
-            // Turns the screen delta into the shape's own axes. Example: at 90°, a delta of (0,
-            // 10) becomes (10, 0), which widens the shape.
-            resizeSizeValue.X = Convert.ToSingle(Math.Sqrt(diffPoint.X * diffPoint.X + diffPoint.Y * diffPoint.Y) * Math.Cos(Math.Atan2(diffPoint.Y, diffPoint.X) - _fcurl * Math.PI / 180));
-            resizeSizeValue.Y = Convert.ToSingle(Math.Sqrt(diffPoint.X * diffPoint.X + diffPoint.Y * diffPoint.Y) * Math.Sin(Math.Atan2(diffPoint.Y, diffPoint.X) - _fcurl * Math.PI / 180));
-
-            // rt.Location holds a center here, not a corner.
-            rt.Location = new PointF(this.rtOldPos.X, this.rtOldPos.Y);
-            rt.Size = this.rtOldPos.Size;
-
-            //リサイズ後のサイズ調整
-            degreeValue = this._fcurl;						//compute angle
-
-            // Original height/width ratio for locked resizing. A zero width gives Infinity or NaN,
-            // not an exception; the width checks below avoid using it.
-            float cntRate = (float)rtOldPos.Height / rtOldPos.Width;
-            float cntresizeRate = 1.0f;
-            // Only Shift on its own locks the ratio here. The move case below tests the Shift bit
-            // instead, so Shift works there with other modifiers too.
-            bool frag_lock = (Control.ModifierKeys == Keys.Shift);
-            int frag_modeType = 0;
-
-            switch (m_itiResizeState)
-            {
-                case ItiEnumResize.resizeRotate:
-                    frag_modeType = 1;
-                    // atan2(dx, -dy) measures the angle clockwise from straight up, where the
-                    // rotate handle sits. Example: mouse directly right of the center gives 90.
-                    degreeValue = Convert.ToSingle(Math.Atan2(ptMousePoint.X - _ptfcenter.X, _ptfcenter.Y - ptMousePoint.Y) * 180 / Math.PI);
-
-                    //15°単位で回転する
-                    if (Control.ModifierKeys == Keys.Shift)
-                        degreeValue = Convert.ToInt32(degreeValue / 15) * 15;
-
-                    break;
-                case ItiEnumResize.resizeLeftTop:
-                    //作業エリアの左上原点の座標とすれば、安直に移動分Positionを移動させられる。
-                    rt.Location = new PointF(rt.X + diffPoint.X / 2, rt.Y + diffPoint.Y / 2);
-                    rt.Size = new SizeF(rt.Width - resizeSizeValue.X, rt.Height - resizeSizeValue.Y);
-
-                    if (SetLockRate || frag_lock)
-                    {
-                        // A zero width keeps the unconstrained size from above.
-                        if (rt.Width == 0 || rtOldPos.Width == 0)
-                            break;
-
-                        // The side that changed less relative to the original ratio is adjusted,
-                        // so the result keeps the original ratio.
-                        cntresizeRate = Math.Abs(rt.Height / rt.Width);
-                        if (cntresizeRate < cntRate)
-                        {
-                            if (cntRate != 0)
-                                rt.Width = rt.Height / cntRate;
-                        }
-                        else
-                            rt.Height = rt.Width * cntRate;
-
-                        // Rebuilds the center offset from how far the size moved from the
-                        // snapshot. The direction depends on the angle and the original diagonal.
-                        // This replaces the free-drag center.
-                        double val1 = (1.5707963267948966 - (-_fcurl * Math.PI / 180 + Math.Atan2(rtOldPos.Width, rtOldPos.Height)));
-                        double val2 = Math.Sqrt((rt.Width - rtOldPos.Width) * (rt.Width - rtOldPos.Width) + (rt.Height - rtOldPos.Height) * (rt.Height - rtOldPos.Height));
-
-                        diffPoint.X = (float)(val2 * Math.Cos(val1));
-                        diffPoint.Y = (float)(val2 * Math.Sin(val1));
-
-                        rt.Location = new PointF(rtOldPos.X + Math.Sign(rtOldPos.Width - rt.Width) * diffPoint.X / 2, rtOldPos.Y + Math.Sign(rtOldPos.Height - rt.Height) * (diffPoint.Y) / 2);
-                    }
-
-                    break;
-                case ItiEnumResize.resizeRightBottom:
-                    rt.Location = new PointF(rt.Location.X + diffPoint.X / 2, rt.Location.Y + diffPoint.Y / 2);
-                    rt.Size = new SizeF(rt.Width + resizeSizeValue.X, rt.Height + resizeSizeValue.Y);
-
-                    if (SetLockRate || frag_lock)
-                    {
-                        if (rt.Width == 0 || rtOldPos.Width == 0)
-                            break;
-
-                        cntresizeRate = Math.Abs(rt.Height / rt.Width);
-                        if (cntresizeRate < cntRate)
-                        {
-                            if (cntRate != 0)
-                                rt.Width = rt.Height / cntRate;
-                        }
-                        else
-                            rt.Height = rt.Width * cntRate;
-
-                        double val1 = (1.5707963267948966 - (-_fcurl * Math.PI / 180 + Math.Atan2(rtOldPos.Width, rtOldPos.Height)));
-                        double val2 = Math.Sqrt((rt.Width - rtOldPos.Width) * (rt.Width - rtOldPos.Width) + (rt.Height - rtOldPos.Height) * (rt.Height - rtOldPos.Height));
-
-
-                        diffPoint.X = (float)(val2 * Math.Cos(val1));
-                        diffPoint.Y = (float)(val2 * Math.Sin(val1));
-
-                        rt.Location = new PointF(rtOldPos.X - Math.Sign(rtOldPos.Width - rt.Width) * diffPoint.X / 2, rtOldPos.Y - Math.Sign(rtOldPos.Height - rt.Height) * (diffPoint.Y) / 2);
-                    }
-                    break;
-                case ItiEnumResize.resizeLeftBottom:
-                    rt.Location = new PointF(rt.Location.X + diffPoint.X / 2, rt.Location.Y + diffPoint.Y / 2);
-                    rt.Size = new SizeF(rt.Width - resizeSizeValue.X, rt.Height + resizeSizeValue.Y);
-
-                    if (SetLockRate || frag_lock)
-                    {
-                        if (rt.Width == 0 || rtOldPos.Width == 0)
-                            break;
-
-                        cntresizeRate = Math.Abs(rt.Height / rt.Width);
-                        if (cntresizeRate < cntRate)
-                        {
-                            if (cntRate != 0)
-                                rt.Width = rt.Height / cntRate;
-                        }
-                        else
-                            rt.Height = rt.Width * cntRate;
-
-                        double val1 = 1.5707963267948966 - Math.Atan2(rtOldPos.Width, rtOldPos.Height) + -_fcurl * Math.PI / 180;
-                        double val2 = Math.Sqrt((rt.Width - rtOldPos.Width) * (rt.Width - rtOldPos.Width) + (rt.Height - rtOldPos.Height) * (rt.Height - rtOldPos.Height));
-
-                        diffPoint.X = (float)(val2 * Math.Cos(val1));
-                        diffPoint.Y = (float)(val2 * Math.Sin(val1));
-
-                        rt.Location = new PointF(rtOldPos.X + Math.Sign(rtOldPos.Width - rt.Width) * diffPoint.X / 2, rtOldPos.Y - Math.Sign(rtOldPos.Height - rt.Height) * (diffPoint.Y) / 2);
-                    }
-
-                    break;
-                case ItiEnumResize.resizeRightTop:
-                    rt.Location = new PointF(rt.Location.X + diffPoint.X / 2, rt.Location.Y + diffPoint.Y / 2);
-                    rt.Size = new SizeF(rt.Width + resizeSizeValue.X, rt.Height - resizeSizeValue.Y);
-
-                    if (SetLockRate || frag_lock)
-                    {
-                        if (rt.Width == 0 || rtOldPos.Width == 0)
-                            break;
-
-                        cntresizeRate = Math.Abs(rt.Height / rt.Width);
-                        if (cntresizeRate < cntRate)
-                        {
-                            if (cntRate != 0)
-                                rt.Width = rt.Height / cntRate;
-                        }
-                        else
-                            rt.Height = rt.Width * cntRate;  //右ボトムと同じ
-
-                        double val1 = 1.5707963267948966 - Math.Atan2(rtOldPos.Width, rtOldPos.Height) + -_fcurl * Math.PI / 180;
-                        double val2 = Math.Sqrt((rt.Width - rtOldPos.Width) * (rt.Width - rtOldPos.Width) + (rt.Height - rtOldPos.Height) * (rt.Height - rtOldPos.Height));
-
-                        diffPoint.X = (float)(val2 * Math.Cos(val1));
-                        diffPoint.Y = (float)(val2 * Math.Sin(val1));
-
-                        rt.Location = new PointF(rtOldPos.X - Math.Sign(rtOldPos.Width - rt.Width) * (diffPoint.X) / 2, rtOldPos.Y + Math.Sign(rtOldPos.Height - rt.Height) * diffPoint.Y / 2);
-                    }
-                    break;
-                case ItiEnumResize.resizeTop:
-                    // Edge drags move the center by half the local delta along the rotated axis
-                    // and change only one dimension.
-                    rt.Location = new PointF(rt.Location.X - Convert.ToSingle(Math.Sin(_fcurl * Math.PI / 180) * resizeSizeValue.Y / 2), rt.Location.Y + Convert.ToSingle(Math.Cos(_fcurl * Math.PI / 180) * resizeSizeValue.Y / 2));
-
-                    rt.Size = new SizeF(rt.Width, rt.Height - resizeSizeValue.Y);
-                    break;
-                case ItiEnumResize.resizeBottom:
-                    rt.Location = new PointF(rt.Location.X - Convert.ToSingle(Math.Sin(_fcurl * Math.PI / 180) * resizeSizeValue.Y / 2), rt.Location.Y + Convert.ToSingle(Math.Cos(_fcurl * Math.PI / 180) * resizeSizeValue.Y / 2));
-                    rt.Size = new SizeF(rt.Width, rt.Height + resizeSizeValue.Y);
-
-                    break;
-                case ItiEnumResize.resizeLeft:
-                    rt.Location = new PointF(rt.Location.X + Convert.ToSingle(Math.Cos(_fcurl * Math.PI / 180) * resizeSizeValue.X / 2), rt.Location.Y + Convert.ToSingle(Math.Sin(_fcurl * Math.PI / 180) * resizeSizeValue.X / 2));
-                    rt.Size = new SizeF(rt.Width - resizeSizeValue.X, rt.Height);
-
-                    break;
-                case ItiEnumResize.resizeRight:
-                    rt.Location = new PointF(rt.Location.X + Convert.ToSingle(Math.Cos(_fcurl * Math.PI / 180) * resizeSizeValue.X / 2), rt.Location.Y + Convert.ToSingle(Math.Sin(_fcurl * Math.PI / 180) * resizeSizeValue.X / 2));
-
-                    rt.Size = new SizeF(rt.Width + resizeSizeValue.X, rt.Height);
-                    break;
-                default:
-                    frag_modeType = 2;
-
-                    // Constrains a move to the dominant axis. When both components are equal, both
-                    // become 0 and the shape does not move.
-                    if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift)
-                    {
-                        diffPoint.X = Math.Abs(diffPoint.X) > Math.Abs(diffPoint.Y) ? diffPoint.X : 0;
-                        diffPoint.Y = Math.Abs(diffPoint.Y) > Math.Abs(diffPoint.X) ? diffPoint.Y : 0;
-                    }
-
-                    rt.Location = new PointF(rt.X + diffPoint.X, rt.Y + diffPoint.Y);
-                    break;
-            }
-
-            // Any width or height below 1 in absolute value becomes +1, so a small negative size
-            // also ends up positive.
-            if (Math.Abs(rt.Width) < 1)
-                rt.Width = 1;
-            if (Math.Abs(rt.Height) < 1)
-                rt.Height = 1;
-
-            // Values before this step, not the drag snapshot, so a rejected step leaves the last
-            // valid state.
-            PointF oldPt = new PointF(this._ptfcenter.X, this._ptfcenter.Y);
-            SizeF oldSz = new SizeF(this._szfsize.Width, this._szfsize.Height);
-            float oldCrv = this._fcurl;
-            this._ptfcenter = rt.Location;
-            // Absolute values let a drag past the opposite edge flip the shape without storing a
-            // negative size.
-            this._szfsize = new SizeF(Math.Abs(rt.Width), Math.Abs(rt.Height));
-            this._fcurl = degreeValue;
-            // Whole degrees in [0, 360). Example: -30.6 gives 329.4, floored to 329.
-            this._fcurl = Convert.ToSingle(Math.Floor((this._fcurl + 360) % 360));
-            this.ResetRegion();
-
             //作業エリア外の判定処理。
             RectangleF pArea = new RectangleF(-m_pDocument.BackgroundImage.Width / 2, -m_pDocument.BackgroundImage.Height / 2, m_pDocument.BackgroundImage.Width * 2, m_pDocument.BackgroundImage.Height * 2);
-
-            // Rotate and resize steps that leave the area are undone. A move is pushed back by
-            // exactly the amount it overshoots.
-            if (this.Region.Left < pArea.Left || this.Region.Right > pArea.Right || this.Region.Top < pArea.Top || this.Region.Bottom > pArea.Bottom)
-            {
-                //回転の場合は、座標を元に戻す
-                if (frag_modeType == 1)
-                {
-                    this._ptfcenter = oldPt;
-                    this._szfsize = oldSz;
-                    this._fcurl = oldCrv;
-                }//他のモードのときは、突き抜けた領域分だけ位置をずらす
-                else if (frag_modeType == 2)
-                {
-                    if (Region.Left < pArea.Left)
-                        this._ptfcenter.X += pArea.Left - Region.Left;
-                    if (Region.Top < pArea.Top)
-                        this._ptfcenter.Y += pArea.Top - Region.Top;
-                    if (Region.Right > pArea.Right)
-                        this._ptfcenter.X -= Region.Right - pArea.Right;
-                    if (Region.Bottom > pArea.Bottom)
-                        this._ptfcenter.Y -= Region.Bottom - pArea.Bottom;
-                }
-                else //リサイズでの変更枠外。
-                {
-                    this._ptfcenter = oldPt;
-                    this._szfsize = oldSz;
-                    this._fcurl = oldCrv;
-                }
-
-                this.ResetRegion();
-            }
-
+            ItiObjectGeometry.Resize(m_itiResizeState, ptMouseDown, ptMousePoint, SetLockRate, ref _ptfcenter, ref _szfsize, ref _fcurl,
+                ref rtOldPos, ref fOldAngle, ref rtOldRegion, _Position, pArea, ResetRegion, () => this.Region);
         }
         //オブジェクトの最小サイズを返す
         public virtual SizeF MinimumSize()
@@ -935,6 +455,7 @@ namespace Selnodor.Objects
             this._szfsize = this.rtOldPos.Size;
             this._fcurl = this.fOldAngle;
             this.rtOldPos = new Rectangle();
+            this.ResetRegion();
             this.EndResize();
 
         }
@@ -944,48 +465,13 @@ namespace Selnodor.Objects
         //オブジェクト生成中の初期値変更の範囲調整に使用する。
         public void CalcHW(int nIsMovingMode)
         {
-            if (nIsMovingMode == 0)
-            {
-                fObjectHW = 1;
-                return;
-            }
-            else if (nIsMovingMode == 1)
-            {
-                fObjectHW = 0;
-                return;
-            }
-            else if (nIsMovingMode == 2)
-            {
-                if (fObjectHW == 0)
-                {
-                    fObjectHW = _Position.Height / _Position.Width;
-                }
-            }
-            else
-                fObjectHW = _Position.Height / _Position.Width;
+            fObjectHW = ItiObjectGeometry.CalcHW(nIsMovingMode, fObjectHW, _Position);
         }
 
         //サイズ・回転での領域の再計算
         public void ResetRegion()
         {
-            PointF _ptCenter = this._ptfcenter;
-            SizeF _szSize = this._szfsize;
-            float _fCurl = this._fcurl;
-
-            float radiusSize = Convert.ToSingle(Math.Sqrt(_szSize.Width * _szSize.Width / 4 + _szSize.Height * _szSize.Height / 4));
-
-            float rad1 = Convert.ToSingle(Math.Atan2(this._szfsize.Height, this._szfsize.Width));
-            float rad2 = Convert.ToSingle(_fCurl * Math.PI / 180);
-
-            PointF[] vertex = new PointF[]{new PointF(_ptCenter.X - Convert.ToSingle(radiusSize * Math.Cos(rad1 + rad2)), _ptCenter.Y - Convert.ToSingle(radiusSize * Math.Sin(rad1 + rad2))),
-															 new PointF(_ptCenter.X + Convert.ToSingle(radiusSize * Math.Cos(rad1 - rad2)), _ptCenter.Y - Convert.ToSingle(radiusSize * Math.Sin(rad1 - rad2))),
-															 new PointF(_ptCenter.X + Convert.ToSingle(radiusSize * Math.Cos(rad1 + rad2)), _ptCenter.Y + Convert.ToSingle(radiusSize * Math.Sin(rad1 + rad2))),
-															 new PointF(_ptCenter.X - Convert.ToSingle(radiusSize * Math.Cos(rad1 - rad2)), _ptCenter.Y + Convert.ToSingle(radiusSize * Math.Sin(rad1 - rad2)))};
-
-            // Width and height temporarily hold the right and bottom edges. The next line turns
-            // them into sizes.
-            RectangleF rt = new RectangleF((float)Math.Min(Math.Min(vertex[0].X, vertex[2].X), Math.Min(vertex[1].X, vertex[3].X)), (float)Math.Min(Math.Min(vertex[0].Y, vertex[2].Y), Math.Min(vertex[1].Y, vertex[3].Y)), (float)Math.Max(Math.Max(vertex[0].X, vertex[2].X), Math.Max(vertex[1].X, vertex[3].X)), (float)Math.Max(Math.Max(vertex[0].Y, vertex[2].Y), Math.Max(vertex[1].Y, vertex[3].Y)));
-            rt.Size = new SizeF(rt.Width - rt.Left, rt.Height - rt.Top);
+            RectangleF rt = ItiObjectGeometry.GetBoundingBox(this._ptfcenter, this._szfsize, this._fcurl);
             // When true, the box goes through the Region setter, which also rescales the size.
             // Otherwise it is stored as is.
             if (this.MustGenerateRegionChange)
@@ -1215,47 +701,8 @@ namespace Selnodor.Objects
         {
             set
             {
-                // Setting the same box does nothing.
-                if (_Position == value)
-                    return;
-
-                // Same size means a pure move: only the center follows the box.
-                if (_Position.Size == value.Size)
-                {
-                    _Position = value;
-                    _ptfcenter = new PointF(Math.Min(_Position.Left, _Position.Right) + Math.Abs(_Position.Width) / 2, Math.Min(_Position.Top, _Position.Bottom) + Math.Abs(_Position.Height) / 2);
-                }
-                else
-                {
-                    {
-                        // Scale factors against the old box. Example: a box going from 100x50 to
-                        // 200x50 gives 2 and 1.
-                        float widthRate = value.Width / _Position.Width;
-                        float heightRate = value.Height / _Position.Height;
-                        _Position = new RectangleF(Math.Min(value.Left, value.Right), Math.Min(value.Top, value.Bottom), Math.Abs(value.Right - value.Left), Math.Abs(value.Top - value.Bottom));
-
-                        float szfSizeRate = _szfsize.Height / _szfsize.Width;
-                        float _positionRate = _Position.Height / _Position.Width;
-                        // Unrotated or degenerate shapes take the box as their size directly.
-                        if (_fcurl == 0 || _szfsize.IsEmpty || szfSizeRate == 0 || _positionRate == 0)
-                        {
-                            _szfsize = new SizeF(Math.Abs(_Position.Width), Math.Abs(_Position.Height));
-                            _ptfcenter = new PointF(Math.Min(_Position.Left, _Position.Right) + Math.Abs(_szfsize.Width) / 2, Math.Min(_Position.Top, _Position.Bottom) + Math.Abs(_szfsize.Height) / 2);
-                            return;
-                        }
-
-                        if (_fcurl != 0)
-                        {
-                            // A rotated shape scales its own size by the box ratios. The box is
-                            // then rebuilt from the rotation, so it may differ from the value
-                            // assigned.
-                            _szfsize =  new SizeF(_szfsize.Width * widthRate, _szfsize.Height * heightRate);  //線オブジェクトの引きずり対応
-                            _ptfcenter = new PointF(Math.Min(_Position.Left, _Position.Right) + Math.Abs(_Position.Width) / 2, Math.Min(_Position.Top, _Position.Bottom) + Math.Abs(_Position.Height) / 2);
-
-                            this.ResetRegion();
-                        }
-                    }
-                }
+                if (ItiObjectGeometry.SetRegion(value, ref _Position, ref _ptfcenter, ref _szfsize, _fcurl))
+                    this.ResetRegion();
             }
             get
             {

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Win32;
 using Selnodor;
-using EVNETECTool;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -968,7 +967,7 @@ namespace Selnodor.Objects
             }
             catch (Exception ex)
             {
-                ItiApp.WriteEVNETECLogFile(ex.ToString());
+                ItiApp.WriteBJYLogFile(ex.ToString());
                 // The error is logged first, so the details survive the rethrow.
                 ThrowOutException();
             }

@@ -221,67 +221,52 @@ namespace Selnodor.Objects
         /// </summary>
         private void ThrowOutException()
         {
-            if (m_listFontStyle == null || m_listFontSize == null || m_listFontName == null || m_listFontColor == null)
+            if (!m_text.RepairFontLists())
                 return;
 
-            if (m_listFontStyle.Count != _text.Length || m_listFontSize.Count != _text.Length || m_listFontName.Count != _text.Length || m_listFontColor.Count != _text.Length)
+            m_listTempFont = null;
+            if (m_listFontSize.Count > 0)
             {
-                m_listFontStyle.Clear();
-                m_listFontSize.Clear();
-                m_listFontName.Clear();
-                m_listFontColor.Clear();
+                m_listTempFont = new List<ItiFont>();
                 for (int i = 0; i < _text.Length; i++)
                 {
-                    m_listFontStyle.Add(_defaultfontstyle);
-                    m_listFontSize.Add(_defaultfont.lfHeight);
-                    m_listFontName.Add(_defaultfont.lfFaceName);
-                    m_listFontColor.Add(colorDefault);
-                }
-
-                m_listTempFont = null;
-                if (m_listFontSize.Count > 0)
-                {
-                    m_listTempFont = new List<ItiFont>();
-                    for (int i = 0; i < _text.Length; i++)
+                    // Adjacent characters of equal size share one ItiFont instance. Reuse is
+                    // keyed on size alone, not on face or style.
+                    if (i >= 1 && m_listFontSize[i] == m_listFontSize[i - 1])
                     {
-                        // Adjacent characters of equal size share one ItiFont instance. Reuse is
-                        // keyed on size alone, not on face or style.
-                        if (i >= 1 && m_listFontSize[i] == m_listFontSize[i - 1])
-                        {
-                            m_listTempFont.Add(m_listTempFont[i - 1]);
-                        }
-                        else
-                        {
-                            // The "@" prefix asks GDI for the vertical-writing form of the face.
-                            // Convert.ToInt32 rounds half to even, so 10.5 becomes 10 and 11.5
-                            // becomes 12.
-                            m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
-                        }
+                        m_listTempFont.Add(m_listTempFont[i - 1]);
+                    }
+                    else
+                    {
+                        // The "@" prefix asks GDI for the vertical-writing form of the face.
+                        // Convert.ToInt32 rounds half to even, so 10.5 becomes 10 and 11.5
+                        // becomes 12.
+                        m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                     }
                 }
-
-                MeasureFontSize();
-                // If ConfirmRegion fails again it calls back into this method. By then every list
-                // matches _text, so the nested call returns without doing anything.
-                ConfirmRegion();
-                ArrangeText();
-                if (m_listTempFont != null)
-                {
-                    foreach (ItiFont font in m_listTempFont)
-                    {
-                        // Shared instances appear more than once in the list. Zeroing hFont after
-                        // DeleteObject stops the same handle from being deleted twice.
-                        if (font.hFont != System.IntPtr.Zero)
-                        {
-                            Win32.GDI.DeleteObject(font.hFont);
-                            font.hFont = System.IntPtr.Zero;
-                        }
-                    }
-                    m_listTempFont.Clear();
-                }
-                // Temporary fonts live only for the measure and arrange calls.
-                m_listTempFont = null;
             }
+
+            MeasureFontSize();
+            // If ConfirmRegion fails again it calls back into this method. By then every list
+            // matches _text, so the nested call returns without doing anything.
+            ConfirmRegion();
+            ArrangeText();
+            if (m_listTempFont != null)
+            {
+                foreach (ItiFont font in m_listTempFont)
+                {
+                    // Shared instances appear more than once in the list. Zeroing hFont after
+                    // DeleteObject stops the same handle from being deleted twice.
+                    if (font.hFont != System.IntPtr.Zero)
+                    {
+                        Win32.GDI.DeleteObject(font.hFont);
+                        font.hFont = System.IntPtr.Zero;
+                    }
+                }
+                m_listTempFont.Clear();
+            }
+            // Temporary fonts live only for the measure and arrange calls.
+            m_listTempFont = null;
         }
 
         internal void AddText(string strClipText)
@@ -1077,52 +1062,13 @@ namespace Selnodor.Objects
         /// <param name="strText">기존 텍스트</param>
         public string UnifiedTextFormat(string strText)
         {
-            // Null or empty input returns an empty format and leaves the lists untouched.
-            if(strText == "" || strText == null)
-            {
-                return "";
-            }
-
-            if(_defaultfont == null)
-                SetEmptyedDefaultFont();
-
-            // Every character of strText takes the first existing character's attributes, or the
-            // defaults when there are none.
-            string strFontName = m_listFontName.Count > 0 ? m_listFontName[0] : _defaultfontname;
-            // This local hides the field of the same name, which is reached as this.colorDefault.
-            Color colorDefault = m_listFontColor.Count > 0 ? m_listFontColor[0] : this.colorDefault;
-            FontStyle fontStyle = m_listFontStyle.Count > 0 ? m_listFontStyle[0] : _defaultfontstyle;
-            float fFontSize = m_listFontSize.Count > 0 ? m_listFontSize[0] : _defaultfontsize;
-
-            //기본 텍스트의 형식으로 통일시킨다.
-            m_listFontName.Clear();
-            m_listFontColor.Clear();
-            m_listFontStyle.Clear();
-            m_listFontSize.Clear();
-
-            // Afterwards the lists match the length of strText, not _text.
-            for (int i = 0; i < strText.Length; i++)
-            {
-                m_listFontName.Add(strFontName);
-                m_listFontColor.Add(colorDefault);
-                m_listFontStyle.Add(fontStyle);
-                m_listFontSize.Add(fFontSize);
-            }
-
-            // MakingFormatString works from _text, so strText is swapped in for the call and _text
-            // restored afterwards.
-            string strTemp = _text;
-            _text = strText;
-            string strFormat = MakingFormatString();
-            _text = strTemp;
-
-            return strFormat;
+            return m_text.UnifiedTextFormat(strText);
         }
 
         /// <summary>
         /// 해당 포맷유형이 포맷유형인지 아닌지
         /// </summary>
-        private bool IsFormatedType(string szFormat)
+        internal static bool IsFormatedType(string szFormat)
         {
             szFormat = szFormat == null ? "" : szFormat;
 

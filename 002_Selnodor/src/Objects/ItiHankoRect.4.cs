@@ -9,16 +9,7 @@ using System.Windows.Forms.Design;
 using System.Windows.Forms;
 using System.Linq;
 
-using Selnodor.Cursor;
-using Selnodor.ExtensionMethod;
-using Selnodor.Dialog;
-using Selnodor.Resource;
-using Selnodor.Calculator;
 using Selnodor.PropSheet;
-using Selnodor.Txt;
-using Selnodor.UserFont;
-using Selnodor.Image;
-using Selnodor.Database;
 
 namespace Selnodor.Objects
 {

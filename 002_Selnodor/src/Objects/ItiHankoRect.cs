@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Runtime.Serialization;
 using Selnodor.Properties;
-using Selnodor.Imports;
 using System.Drawing.Drawing2D;
 
 namespace Selnodor.Objects
@@ -45,6 +44,7 @@ namespace Selnodor.Objects
         /// Holds per-character fonts only while a setter rebuilds the layout. Every setter that
         /// fills it deletes the handles and sets it back to null before returning.
         /// </summary>
+        [NonSerialized]
         private List<ItiFont> m_listTempFont = null;
 
         [NonSerialized]
@@ -708,7 +708,7 @@ namespace Selnodor.Objects
                 }
                 catch (System.Exception ex)
                 {
-                    ItiApp.WriteEVNETECLogFile(ex.ToString());
+                    ItiApp.WriteBJYLogFile(ex.ToString());
                     return;
                 }
 
@@ -907,7 +907,7 @@ namespace Selnodor.Objects
                 }
                 catch (System.Exception ex)
                 {
-                    ItiApp.WriteEVNETECLogFile(ex.ToString());
+                    ItiApp.WriteBJYLogFile(ex.ToString());
                     return;
                 }
 

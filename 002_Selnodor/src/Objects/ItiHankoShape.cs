@@ -995,6 +995,14 @@ namespace Selnodor.Objects
 
 		public Brush GetItiShapeBrush()
 		{
+			return CreateItiShapeBrush(m_bFilled, m_nFillPattern, m_colorBrush);
+		}
+
+		/// <summary>
+		/// Fill brush of a shape; also used by the form shapes (ItiShape).
+		/// </summary>
+		internal static Brush CreateItiShapeBrush(bool m_bFilled, int m_nFillPattern, Color m_colorBrush)
+		{
 			Brush drawBrush = Brushes.White;
 			if (m_bFilled == true)
 				switch (m_nFillPattern)
@@ -1040,6 +1048,21 @@ namespace Selnodor.Objects
 					penWidth = (1 / ItiApp.HankoDlg.Document.m_fZoom * 5);
 				}
 			}
+			float zoom = 1.0f;
+			if (ItiApp.HankoDlg != null)
+			{
+				zoom = ItiApp.HankoDlg.Document.m_fZoom;
+			}
+			return CreateItiShapePen(m_shape, m_colorPen, penWidth, m_fPenWidth, m_nLineStyleBegin, m_fSizeBeginPt, m_nLineStyleEnd, m_fSizeEndPt, m_bDashLine, m_fDash1, m_fDash2, zoom);
+		}
+
+		/// <summary>
+		/// Pen of a shape with its line caps and dashes at the given zoom; also used by the form
+		/// shapes (ItiShape). Returns null for an unknown cap style.
+		/// </summary>
+		internal static Pen CreateItiShapePen(ItiKindShape m_shape, Color m_colorPen, float penWidth, float m_fPenWidth, int m_nLineStyleBegin, float m_fSizeBeginPt,
+			int m_nLineStyleEnd, float m_fSizeEndPt, bool m_bDashLine, float m_fDash1, float m_fDash2, float zoom)
+		{
 			Pen drawPen = new Pen(m_colorPen, penWidth);
 
 			if (m_shape == ItiKindShape.line)
@@ -1224,12 +1247,6 @@ namespace Selnodor.Objects
 					default:
 						return null;
 				}
-
-			float zoom = 1.0f;
-			if (ItiApp.HankoDlg != null)
-			{
-				zoom = ItiApp.HankoDlg.Document.m_fZoom;
-			}
 
 			float[] dashPattern;
 			// GDI+ dash lengths are in multiples of the pen width, so they are divided by it.

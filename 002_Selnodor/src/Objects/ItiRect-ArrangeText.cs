@@ -185,7 +185,7 @@ namespace Selnodor.Objects
                             int nTo;
                             // If the previous line stopped on a newline, scanning resumes after it
                             // so the newline does not end the new line at once.
-                            for (nTo = nEnd + (nEnd >= 0 && _text.Substring(nEnd, 1) == "\n" ? 1 : 0);
+                            for (nTo = nEnd + (nEnd < 0 || _text.Substring(nEnd, 1) == "\n" ? 1 : 0);
                                 nTo < GetValidLength(_text);
                                 nTo++)
                             {
@@ -317,7 +317,7 @@ namespace Selnodor.Objects
                         }
                         else if (IsFixCharNum) // 当为定宽换行时
                         {
-                            int nTo = nEnd + (nEnd >= 0 && _text.Substring(nEnd, 1) == "\n" ? 1 : 0);
+                            int nTo = nEnd + (nEnd < 0 || _text.Substring(nEnd, 1) == "\n" ? 1 : 0);
                             int nCharOfLine = 0;
                             // In fixed-cell mode, a line holds up to NumPerRows visible characters
                             // unless _bnowrap is set. With _bnowrap, it runs to the next newline
@@ -646,7 +646,7 @@ namespace Selnodor.Objects
                         if (!IsFixCharNum) // 当为非定宽时
                         {
                             int nTo;
-                            for (nTo = nEnd + (nEnd >= 0 && _text.Substring(nEnd, 1) == "\n" ? 1 : 0);
+                            for (nTo = nEnd + (nEnd < 0 || _text.Substring(nEnd, 1) == "\n" ? 1 : 0);
                                 nTo < _text.Length;
                                 nTo++)
                             {
@@ -758,7 +758,7 @@ namespace Selnodor.Objects
 
                         else if (IsFixCharNum)
                         {
-                            int nTo = nEnd + (nEnd >= 0 && _text.Substring(nEnd, 1) == "\n" ? 1 : 0);
+                            int nTo = nEnd + (nEnd < 0 || _text.Substring(nEnd, 1) == "\n" ? 1 : 0);
                             int nCharOfLine = 0;
                             for (; nTo < GetValidLength(_text) && (_bnowrap || (!_bnowrap && nCharOfLine < NumPerRows)) && _text.Substring(nTo, 1) != "\n"; nTo++)
                             {

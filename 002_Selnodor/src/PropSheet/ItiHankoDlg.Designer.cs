@@ -2915,7 +2915,7 @@ namespace Selnodor.PropSheet
             }
             catch (Exception Ex)
             {
-                ItiApp.WriteEVNETECLogFile(Ex.Message);
+                ItiApp.WriteBJYLogFile(Ex.Message);
             }
         }
 

@@ -10,6 +10,7 @@ namespace Selnodor.PropSheet
         /// </summary>
         INPUT_NONE,
         INPUT_IMAGE,
-        CHANGE_IMAGE
+        CHANGE_IMAGE,
+        INPUT_IMAGE_TYPE_ALWAYS_ASK
     }
 }

@@ -1,0 +1,192 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Selnodor
+{
+    internal partial class MainFrame
+    {
+        public MainFrame()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Disposes the designer components with the form.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+        /// <summary>
+        /// The menu bar (File, Edit), the status bar and the tab control. The pages of the tab
+        /// control and their views are made for each page of the document (CreateTabPages).
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.itiMenuBar = new System.Windows.Forms.MenuStrip();
+            this.menuFile = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuFileSave = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuFileSaveAs = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.toolStripSeparatorBeforeHanko = new System.Windows.Forms.ToolStripSeparator();
+            this.menuFileLaunchHanko = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuEdit = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuEditUndo = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuEditRedo = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuEditCopy = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuEditPaste = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuEditDelete = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.itiStatusBar = new System.Windows.Forms.StatusStrip();
+            this.statusHelp = new System.Windows.Forms.ToolStripStatusLabel();
+            this.statusImageSize = new System.Windows.Forms.ToolStripStatusLabel();
+            this.statusPaperSize = new System.Windows.Forms.ToolStripStatusLabel();
+            this.tabControl = new Crownwood.Magic.Controls.TabControl();
+            this.printDocument = new System.Drawing.Printing.PrintDocument();
+            this.itiMenuBar.SuspendLayout();
+            this.itiStatusBar.SuspendLayout();
+            this.SuspendLayout();
+            //
+            // itiMenuBar
+            //
+            this.itiMenuBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuFile,
+            this.menuEdit});
+            this.itiMenuBar.Location = new System.Drawing.Point(0, 0);
+            this.itiMenuBar.Name = "itiMenuBar";
+            this.itiMenuBar.TabIndex = 0;
+            //
+            // menuFile
+            //
+            this.menuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuFileSave,
+            this.menuFileSaveAs,
+            this.toolStripSeparatorBeforeHanko,
+            this.menuFileLaunchHanko});
+            this.menuFile.Name = "menuFile";
+            this.menuFile.Text = "ファイル(&F)";
+            //
+            // menuFileSave
+            //
+            this.menuFileSave.Name = "menuFileSave";
+            this.menuFileSave.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
+            this.menuFileSave.Text = "上書き保存(&S)";
+            //
+            // menuFileSaveAs
+            //
+            this.menuFileSaveAs.Name = "menuFileSaveAs";
+            this.menuFileSaveAs.Text = "名前を付けて保存(&A)...";
+            //
+            // menuFileLaunchHanko
+            //
+            this.menuFileLaunchHanko.Name = "menuFileLaunchHanko";
+            this.menuFileLaunchHanko.Text = "ハンコ作成(&H)...";
+            //
+            // menuEdit
+            //
+            this.menuEdit.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuEditUndo,
+            this.menuEditRedo,
+            this.toolStripSeparator5,
+            this.menuEditCopy,
+            this.menuEditPaste,
+            this.menuEditDelete});
+            this.menuEdit.Name = "menuEdit";
+            this.menuEdit.Text = "編集(&E)";
+            //
+            // menuEditUndo
+            //
+            this.menuEditUndo.Name = "menuEditUndo";
+            this.menuEditUndo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z)));
+            this.menuEditUndo.Text = "元に戻す(&U)";
+            this.menuEditUndo.Click += new System.EventHandler(this.menuEditUndo_Click);
+            //
+            // menuEditRedo
+            //
+            this.menuEditRedo.Name = "menuEditRedo";
+            this.menuEditRedo.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Y)));
+            this.menuEditRedo.Text = "やり直し(&R)";
+            this.menuEditRedo.Click += new System.EventHandler(this.menuEditRedo_Click);
+            //
+            // menuEditCopy
+            //
+            this.menuEditCopy.Name = "menuEditCopy";
+            this.menuEditCopy.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C)));
+            this.menuEditCopy.Text = "コピー(&C)";
+            //
+            // menuEditPaste
+            //
+            this.menuEditPaste.Name = "menuEditPaste";
+            this.menuEditPaste.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.V)));
+            this.menuEditPaste.Text = "貼り付け(&P)";
+            this.menuEditPaste.Click += new System.EventHandler(this.menuEditPaste_Click);
+            //
+            // menuEditDelete
+            //
+            this.menuEditDelete.Name = "menuEditDelete";
+            this.menuEditDelete.ShortcutKeys = System.Windows.Forms.Keys.Delete;
+            this.menuEditDelete.Text = "削除(&D)";
+            this.menuEditDelete.Click += new System.EventHandler(this.menuEditDelete_Click);
+            //
+            // itiStatusBar
+            //
+            this.itiStatusBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.statusHelp,
+            this.statusImageSize,
+            this.statusPaperSize});
+            this.itiStatusBar.Name = "itiStatusBar";
+            this.itiStatusBar.TabIndex = 2;
+            //
+            // statusHelp
+            //
+            this.statusHelp.Name = "statusHelp";
+            this.statusHelp.Spring = true;
+            this.statusHelp.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            //
+            // statusImageSize
+            //
+            this.statusImageSize.Name = "statusImageSize";
+            //
+            // statusPaperSize
+            //
+            this.statusPaperSize.Name = "statusPaperSize";
+            //
+            // tabControl
+            //
+            this.tabControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabControl.Name = "tabControl";
+            this.tabControl.TabIndex = 1;
+            this.tabControl.SelectionChanged += new System.EventHandler(this.tabControl_SelectionChanged);
+            //
+            // MainFrame
+            //
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.ClientSize = new System.Drawing.Size(1024, 720);
+            this.Controls.Add(this.tabControl);
+            this.Controls.Add(this.itiStatusBar);
+            this.Controls.Add(this.itiMenuBar);
+            this.KeyPreview = true;
+            this.MainMenuStrip = this.itiMenuBar;
+            this.Name = "MainFrame";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "Selnodor";
+            this.Load += new System.EventHandler(this.MainFrame_Load);
+            this.Shown += new System.EventHandler(this.MainFrame_Shown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.MainFrame_KeyDown);
+            this.itiMenuBar.ResumeLayout(false);
+            this.itiMenuBar.PerformLayout();
+            this.itiStatusBar.ResumeLayout(false);
+            this.itiStatusBar.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+        #endregion
+    }
+}
