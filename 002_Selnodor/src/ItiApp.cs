@@ -205,30 +205,43 @@ namespace Selnodor
 
         public static Thread threadLogo;
         private static LogoDlg logoDlg;
+        /// <summary>
+        /// Set once the logo is on the screen and drawn. Under Mono, text is drawn through a
+        /// library that is not safe on two threads at once, so the main window is made after it.
+        /// </summary>
+        private static ManualResetEvent logoShown = new ManualResetEvent(false);
         public static void ThreadProc()
         {
             logoDlg = new LogoDlg() { TopMost = true };
+            logoDlg.Shown += delegate
+            {
+                logoDlg.Refresh();
+                logoShown.Set();
+            };
             logoDlg.ShowDialog();
         }
         /// <summary>
-        /// Closes the logo through its own thread once the main window is up, so threadLogo ends.
-        /// The logo may not be shown yet, so this waits for its window first.
+        /// Waits until the logo is shown; false when its thread ended without showing it.
         /// </summary>
-        internal static void CloseLogo()
+        private static bool WaitForLogo()
         {
             while (threadLogo != null && threadLogo.IsAlive)
             {
-                try
+                if (logoShown.WaitOne(20))
                 {
-                    if (logoDlg != null && logoDlg.IsHandleCreated)
-                    {
-                        logoDlg.Invoke(new MethodInvoker(logoDlg.Close));
-                    }
+                    return true;
                 }
-                catch (InvalidOperationException)
-                {
-                }
-                threadLogo.Join(20);
+            }
+            return false;
+        }
+        /// <summary>
+        /// Closes the logo through its own thread once the main window is up, so threadLogo ends.
+        /// </summary>
+        internal static void CloseLogo()
+        {
+            if (WaitForLogo())
+            {
+                logoDlg.Invoke(new MethodInvoker(logoDlg.Close));
             }
         }
 
@@ -1953,6 +1966,7 @@ namespace Selnodor
                 Application.SetCompatibleTextRenderingDefault(false);
                 threadLogo = new Thread(new ThreadStart(ThreadProc));
                 threadLogo.Start();
+                WaitForLogo();
             }
             catch (Exception excep)
             {

@@ -2043,6 +2043,7 @@ namespace Selnodor
                         if (!bInSameSpace)
                         {
                             ((ItiRect)iti_out).Index = this.GetAvailableObjectIndex(typeof(ItiRect));
+                            iti_out.Name = GetProperName(typeof(ItiRect), iti_out.Index);
                             m_listObjects.Add(iti_out);
                         }
                     }

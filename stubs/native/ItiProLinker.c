@@ -2,25 +2,49 @@
  * Plain stand-in for the maker's ItiProLinker.dll (old-format converter and
  * scanner link), built as libItiProLinker.so and mapped by the dllmap in
  * Selnodor.exe.config.  The old tp2/tp3/td2 and .sid formats are outside
- * formats and the scanner is a device, neither had here: each entry point the
- * program calls answers "not done", so the calling code goes its failure way
- * (file not opened, no image scanned) and carries on.
+ * formats, not had here: the converters accept only a file that already holds
+ * the XML the program parses (ItiDocument.ParsingXML: "<tag>value</tag>"
+ * records ending "\r\r\n") and write it to the XML path, as the converter
+ * writes its output; any other file is "not converted".  The scanner is a
+ * device, not had here: the scanner entry points answer "not done", so the
+ * calling code goes its failure way (no image scanned) and carries on.
  */
+#include <stdio.h>
+#include <string.h>
 
-/* converts an old-version form file to XML: 1 = converted; never here */
-int OpenOldVersinFile(const char *strOpenFileName, const char *strTmpXmlFile)
+/* copies an old file that already holds the XML to strTmpXmlFile: 1 = done, 0 = not XML or not written */
+static int CopyXmlFile(const char *strOpenFileName, const char *strTmpXmlFile)
 {
-    (void)strOpenFileName;
-    (void)strTmpXmlFile;
-    return 0;
+    char buf[4096];
+    size_t n, nSkip = 0;
+    int bDone = 1;
+    FILE *in = fopen(strOpenFileName, "rb"), *out;
+    if (in == NULL)
+        return 0;
+    n = fread(buf, 1, sizeof buf, in);
+    if (n >= 3 && memcmp(buf, "\xEF\xBB\xBF", 3) == 0)
+        nSkip = 3;
+    if (n <= nSkip || buf[nSkip] != '<' || (out = fopen(strTmpXmlFile, "wb")) == NULL)
+    {
+        fclose(in);
+        return 0;
+    }
+    for (; n > 0; n = fread(buf, 1, sizeof buf, in))
+        bDone &= fwrite(buf, 1, n, out) == n;
+    fclose(in);
+    return (fclose(out) == 0) & bDone;
 }
 
-/* converts an old table file (.sid) to XML: 0 = failed; always here */
+/* converts an old-version form file to XML: 1 = converted */
+int OpenOldVersinFile(const char *strOpenFileName, const char *strTmpXmlFile)
+{
+    return CopyXmlFile(strOpenFileName, strTmpXmlFile);
+}
+
+/* converts an old table file (.sid) to XML: 0 = failed */
 int OpenOldTableFile(const char *strOpenFileName, const char *strTmpXmlFile)
 {
-    (void)strOpenFileName;
-    (void)strTmpXmlFile;
-    return 0;
+    return CopyXmlFile(strOpenFileName, strTmpXmlFile);
 }
 
 /* scans a page into strOutFile: 0 = no image; no scanner here */

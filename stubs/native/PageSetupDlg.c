@@ -1,11 +1,14 @@
 /*
  * Stand-in for the maker's PageSetupDlg.dll, built as libPageSetupDlg.so and
- * mapped by the dllmap in Selnodor.exe.config.  Only the entry point that the
+ * mapped by the dllmap in Selnodor.exe.config.  Only the entry points that the
  * program calls: EnumeriateFontFamilies writes this machine's font families
  * (fontconfig) to the given file as "Name:Charset" lines (UTF-8 with a BOM,
  * CRLF), the way ItiApp reads them.  Charset is the Windows charset byte of
  * the first of Japanese, Korean, Chinese, English that the font covers, else
  * DEFAULT_CHARSET (1).
+ * The TWAIN scanner entry points are a plain stand-in: no scanner is had
+ * here, so InitializeTwain and BeginScan answer "not done" and the caller
+ * takes its failure way.
  */
 #include <stdio.h>
 #include <fontconfig/fontconfig.h>
@@ -53,4 +56,39 @@ int EnumeriateFontFamilies(const char *szTargetPath)
     FcPatternDestroy(pattern);
     fclose(fp);
     return nLines;
+}
+
+/* TWAIN: no scanner here (the C BOOL is an int) */
+int InitializeTwain(void *hWnd, const char *strPath)
+{
+    (void)hWnd;
+    (void)strPath;
+    return 0;
+}
+
+int DeinitializeTwain(void)
+{
+    return 1;
+}
+
+int SelectTwain(void *hWnd)
+{
+    (void)hWnd;
+    return 0;
+}
+
+int BeginScan(void)
+{
+    return 0;
+}
+
+int GetTwainState(void)
+{
+    return 0;
+}
+
+int FilterTwainMessage(void *lpmsg)
+{
+    (void)lpmsg;
+    return 0;
 }

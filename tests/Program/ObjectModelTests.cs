@@ -23,7 +23,7 @@ namespace Selnodor.Tests
             Directory.CreateDirectory(ItiApp.WorkPath);
         }
 
-        private static MainFrame ShowFrame()
+        internal static MainFrame ShowFrame()
         {
             NewWorkPath();
             MainFrame frame = new MainFrame();

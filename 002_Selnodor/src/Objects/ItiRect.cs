@@ -66,7 +66,8 @@ namespace Selnodor.Objects
 
         /// <summary>
         /// A field text takes the value of its table cell; a formula text writes its formula to
-        /// the formula sheet, which sends the result back through the sheet's CellChanged.
+        /// the formula sheet, which sends the result back through the sheet's CellChanged; any
+        /// other text writes its value there, for the formulas that name it.
         /// </summary>
         public override void Refresh()
         {
@@ -78,13 +79,21 @@ namespace Selnodor.Objects
             {
                 Text = strValue;
             }
-            else if (TextMode == ItiRectTextMode.Formula && Formula != "")
+            if (Index <= 0)
+                return;
+            FarPoint.Win.Spread.SheetView sheetFormula = ItiApp.IsProcessCommandLine ? ItiApp.fpSheetForFormula
+                : (ItiApp.MainFrame != null ? ItiApp.MainFrame.SheetForFormula : null);
+            if (sheetFormula == null)
+                return;
+            int nColumn = IsInLabelTable ? ItiDocument.MaxColumns - 1 : ItiDocument.MaxColumns;
+            if (TextMode == ItiRectTextMode.Formula)
             {
-                FarPoint.Win.Spread.SheetView sheetFormula = ItiApp.IsProcessCommandLine ? ItiApp.fpSheetForFormula
-                    : (ItiApp.MainFrame != null ? ItiApp.MainFrame.SheetForFormula : null);
-                if (sheetFormula != null && Index > 0)
-                    sheetFormula.SetFormula(Index - 1, IsInLabelTable ? ItiDocument.MaxColumns - 1 : ItiDocument.MaxColumns, Formula);
+                if (Formula != "")
+                    sheetFormula.SetFormula(Index - 1, nColumn, Formula);
+                return;
             }
+            sheetFormula.SetFormula(Index - 1, nColumn, "");
+            sheetFormula.SetValue(Index - 1, nColumn, TextMode == ItiRectTextMode.Date || m_strNumerical == "" ? Text : m_strNumerical);
         }
 
         /// <summary>

@@ -2241,7 +2241,7 @@ namespace Selnodor.PropSheet
 
             if (!ItiDocument.DisplaySystemPixelUnit)
             {
-                pt = ItiObjectView.ConvertToUnitPoint(e.Location);
+                pt = ItiObjectView.ConvertToUnitPoint(e.Location - (Size)WorkspaceLocation);
             }
             else
             {
@@ -2708,9 +2708,9 @@ namespace Selnodor.PropSheet
             {
                 // Scroll Disable
                 this.itiVScrollBar1.Enabled = false;
-                this.LayoutPane.ColumnStyles[2].Width = 0;
+                this.LayoutPane.ColumnStyles[1].Width = 0;
                 this.itiHScrollBar1.Enabled = false;
-                this.LayoutPane.RowStyles[3].Height = 0;
+                this.LayoutPane.RowStyles[1].Height = 0;
                 v_enabled = false;
                 h_enabled = false;
 
