@@ -2245,7 +2245,7 @@ namespace Selnodor.PropSheet
             }
             else
             {
-                pt = ItiObjectView.ConvertToLogicPixel(e.Location);  // PhysicPixel -> LogicPixel
+                pt = ItiObjectView.ConvertToLogicPixel(e.Location - (Size)WorkspaceLocation);  // PhysicPixel -> LogicPixel
             }
 
             // Precheck
