@@ -155,7 +155,10 @@ namespace Selnodor
             lstfpSpread = new List<ItiFpSpread>();
             lstfpSpreadForFormula = new List<ItiFpSpread>();
             lstfpSheetForFormula = new List<FarPoint.Win.Spread.SheetView>();
-            tabControl.TabPages.Clear();
+            while (tabControl.TabPages.Count > 0)
+            {
+                tabControl.TabPages[0].Dispose();
+            }
 
             for (int i = 0; i < _iti6document.DocumentCount; i++)
             {
@@ -386,7 +389,7 @@ namespace Selnodor
             }
             else if (View.ObjectCount > 1)
             {
-                statusHelp.Text = View.ObjectCount.ToString() + " objects";
+                statusHelp.Text = View.ObjectCount.ToString() + " 個選択";
             }
             else
             {
