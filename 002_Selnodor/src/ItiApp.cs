@@ -264,9 +264,9 @@ namespace Selnodor
             second = temp;
         }
         //獨自モードで起動されたとき、コマンドの処理を行います。
-        private static bool ProcessArguments()
+        private static bool ProcessArguments(string[] args)
         {
-            command_args = System.Environment.GetCommandLineArgs();
+            command_args = args;
             int iPos = 1;
             int nFirst = 0;
             int nSecond = 0;
@@ -725,7 +725,7 @@ namespace Selnodor
                     string szFilename9 = szFilename + ".tp9";
                     if (System.IO.File.Exists(szFilename))
                     {
-                        szFilename = szFilename9;
+                        // the file as named; RetrieveFileFormat below finds no format in it
                     }
                     else if (System.IO.File.Exists(szFilename9))
                     {
@@ -1339,14 +1339,16 @@ namespace Selnodor
                 {
                     if (System.IO.File.Exists(Background))
                     {
-                        decimal dOProgramHorizontal = Math.Round((decimal)itiDoc.TabDocument.BackgroundImage.HorizontalResolution);
+                        decimal dOProgramHorizontal = 0;
                         if (itiDoc.TabDocument.BackgroundImage != null)
                         {
+                            dOProgramHorizontal = Math.Round((decimal)itiDoc.TabDocument.BackgroundImage.HorizontalResolution);
                             itiDoc.TabDocument.BackgroundImage.Dispose();
                         }
                         itiDoc.TabDocument.BackgroundImage = null;
                         itiDoc.TabDocument.BackgroundImage = ImageCodec.Decode(Background);
-                        if (dOProgramHorizontal != Math.Round((decimal)itiDoc.TabDocument.BackgroundImage.HorizontalResolution))
+                        // a page without a background has no resolution to keep
+                        if (dOProgramHorizontal != 0 && dOProgramHorizontal != Math.Round((decimal)itiDoc.TabDocument.BackgroundImage.HorizontalResolution))
                         {
                             MessageBox.Show(Selnodor.Properties.Resources.DPIChange, Application.ProductName);
                             return false;
@@ -1858,12 +1860,13 @@ namespace Selnodor
                 if (!e.HasMorePages)
                 {
                     nNowPage = 0;
-                    if (Pages.Count > 2)
+                    // -a prints all tabs as one job; -t prints each tab by itself from the loop over Pages
+                    if (IsAllPages && Pages.Count > 2)
                     {
                         e.HasMorePages = true;
                         Pages.RemoveAt(0);
                     }
-                    else if (Pages.Count == 2)
+                    else if (IsAllPages && Pages.Count == 2)
                     {
                         Pages.RemoveAt(0);
                         itiDoc.CurrentPage = Pages[0];
@@ -1950,7 +1953,7 @@ namespace Selnodor
                     }
                 }
 
-                if (!ProcessArguments())
+                if (!ProcessArguments(System.Environment.GetCommandLineArgs()))
                 {
                     return;
                 }

@@ -1,4 +1,5 @@
 using System.Drawing.Printing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Selnodor.Extension.PrintPreview
@@ -10,6 +11,23 @@ namespace Selnodor.Extension.PrintPreview
     public class EnhancedPrintPreviewDialog : PrintPreviewDialog
     {
         public bool IsPrintingClicked { get; private set; }
+
+        public EnhancedPrintPreviewDialog()
+        {
+            // Mono's dialog has a ToolBar whose print button (tag 0) does nothing, and its preview
+            // leaves its own controller on the document: the button prints here, to the printer.
+            foreach (ToolBar toolBar in Controls.OfType<ToolBar>())
+            {
+                toolBar.ButtonClick += (sender, e) =>
+                {
+                    if (e.Button.Tag is int && (int)e.Button.Tag == 0)
+                    {
+                        Document.PrintController = new StandardPrintController();
+                        Document.Print();
+                    }
+                };
+            }
+        }
 
         public new PrintDocument Document
         {
