@@ -420,8 +420,9 @@ namespace Selnodor
                     lstDocument[nbaseIndex].m_DPIforAdjust = _openedDocument.TabDocument.m_DPIforAdjust;
                     this.lstDocument[nbaseIndex].m_listObjects.Clear();
                     // The same object instances are added here. They are not cloned the way
-                    // CopyTab clones them.
+                    // CopyTab clones them, so they are handed to the page that now holds them.
                     this.lstDocument[nbaseIndex].m_listObjects.AddRange(_openedDocument.TabDocument.m_listObjects);
+                    this.lstDocument[nbaseIndex].SetObjectsDocument();
                     // Unique names are only worked out when selected tabs are merged at a nonzero
                     // base. Otherwise the source name is kept as is.
                     if (tab2open != null && baseIndex != 0)

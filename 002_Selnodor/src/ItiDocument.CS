@@ -152,81 +152,7 @@ namespace Selnodor
                         m_listObjects.RemoveAt(i);
                     }
                 }
-                foreach (ItiDrawObject o in m_listObjects)
-                {
-                    o.m_pDocument = this;
-                    if (o is ItiTableLink)
-                    {
-                        foreach (ItiRect rect in ((ItiTableLink)o).m_listLinkRect)
-                        {
-                            rect.m_pDocument = this;
-                        }
-                    }
-                    else if (o is ItiLabelTable)
-                    {
-                        ItiLabelTable tempLabel = (ItiLabelTable)o;
-                        foreach (ItiRect rect in tempLabel.m_listRects)
-                        {
-                            rect.m_pDocument = this;
-                        }
-                        foreach (ItiCheck check in tempLabel.m_listChecks)
-                        {
-                            check.m_pDocument = this;
-                        }
-                        foreach (ItiImage image in tempLabel.m_listImages)
-                        {
-                            image.m_pDocument = this;
-                        }
-                        foreach (ItiShape rect in tempLabel.m_listShapes)
-                        {
-                            rect.m_pDocument = this;
-                        }
-                        foreach (ItiQRCode qrcode in tempLabel.m_listQrcode)
-                        {
-                            qrcode.m_pDocument = this;
-                        }
-                    }
-                    else if (o is ItiGroup)
-                    {
-                        foreach (ItiDrawObject g in ((ItiGroup)o).m_listGroupObject)
-                        {
-                            g.m_pDocument = this;
-                            if (g is ItiTableLink)
-                            {
-                                ItiTableLink tempLink = (ItiTableLink)g;
-                                foreach (ItiRect rect in tempLink.m_listLinkRect)
-                                {
-                                    rect.m_pDocument = this;
-                                }
-                            }
-                            else if (g is ItiLabelTable)
-                            {
-                                ItiLabelTable tempLabel = (ItiLabelTable)g;
-                                foreach (ItiRect rect in tempLabel.m_listRects)
-                                {
-                                    rect.m_pDocument = this;
-                                }
-                                foreach (ItiCheck check in tempLabel.m_listChecks)
-                                {
-                                    check.m_pDocument = this;
-                                }
-                                foreach (ItiImage image in tempLabel.m_listImages)
-                                {
-                                    image.m_pDocument = this;
-                                }
-                                foreach (ItiShape rect in tempLabel.m_listShapes)
-                                {
-                                    rect.m_pDocument = this;
-                                }
-                                foreach (ItiQRCode qrcode in tempLabel.m_listQrcode)
-                                {
-                                    qrcode.m_pDocument = this;
-                                }
-
-                            }
-                        }
-                    }
-                }
+                SetObjectsDocument();
 
                 if (m_PaperSource == null)
                 {
@@ -299,6 +225,89 @@ namespace Selnodor
             if (GetAvailableMemory() < ItiApp.MainFrame._iti6document.GetMaximumBackgroundSize() * 3)
             {
                 throw new OutOfMemoryException();
+            }
+        }
+
+        /// <summary>
+        /// Makes this page the page of each of its objects, the members of groups and tables included
+        /// (after loading, or when another page's objects are handed to this one).
+        /// </summary>
+        internal void SetObjectsDocument()
+        {
+            foreach (ItiDrawObject o in m_listObjects)
+            {
+                o.m_pDocument = this;
+                if (o is ItiTableLink)
+                {
+                    foreach (ItiRect rect in ((ItiTableLink)o).m_listLinkRect)
+                    {
+                        rect.m_pDocument = this;
+                    }
+                }
+                else if (o is ItiLabelTable)
+                {
+                    ItiLabelTable tempLabel = (ItiLabelTable)o;
+                    foreach (ItiRect rect in tempLabel.m_listRects)
+                    {
+                        rect.m_pDocument = this;
+                    }
+                    foreach (ItiCheck check in tempLabel.m_listChecks)
+                    {
+                        check.m_pDocument = this;
+                    }
+                    foreach (ItiImage image in tempLabel.m_listImages)
+                    {
+                        image.m_pDocument = this;
+                    }
+                    foreach (ItiShape rect in tempLabel.m_listShapes)
+                    {
+                        rect.m_pDocument = this;
+                    }
+                    foreach (ItiQRCode qrcode in tempLabel.m_listQrcode)
+                    {
+                        qrcode.m_pDocument = this;
+                    }
+                }
+                else if (o is ItiGroup)
+                {
+                    foreach (ItiDrawObject g in ((ItiGroup)o).m_listGroupObject)
+                    {
+                        g.m_pDocument = this;
+                        if (g is ItiTableLink)
+                        {
+                            ItiTableLink tempLink = (ItiTableLink)g;
+                            foreach (ItiRect rect in tempLink.m_listLinkRect)
+                            {
+                                rect.m_pDocument = this;
+                            }
+                        }
+                        else if (g is ItiLabelTable)
+                        {
+                            ItiLabelTable tempLabel = (ItiLabelTable)g;
+                            foreach (ItiRect rect in tempLabel.m_listRects)
+                            {
+                                rect.m_pDocument = this;
+                            }
+                            foreach (ItiCheck check in tempLabel.m_listChecks)
+                            {
+                                check.m_pDocument = this;
+                            }
+                            foreach (ItiImage image in tempLabel.m_listImages)
+                            {
+                                image.m_pDocument = this;
+                            }
+                            foreach (ItiShape rect in tempLabel.m_listShapes)
+                            {
+                                rect.m_pDocument = this;
+                            }
+                            foreach (ItiQRCode qrcode in tempLabel.m_listQrcode)
+                            {
+                                qrcode.m_pDocument = this;
+                            }
+
+                        }
+                    }
+                }
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 
 using Selnodor.Objects;
@@ -121,7 +122,40 @@ namespace Selnodor
             // still takes X events from the display waits for ever.
             ItiApp.CloseLogo();
             CreateTabPages();
+            // The document named on the command line (ItiApp.ProcessArguments).
+            if (ItiApp.FileName != "")
+            {
+                OpenFile(ItiApp.FileName);
+            }
             Activate();
+        }
+
+        /// <summary>
+        /// Reads a document saved by this version (menuFileSave) and shows its pages: a page and
+        /// a tab are made for each of its pages, and OpenData fills them.
+        /// </summary>
+        private void OpenFile(string strFileName)
+        {
+            ItiApp.RetrieveFileFormat(strFileName);
+            Iti6Document opened;
+            using (FileStream fsIn = new FileStream(strFileName, FileMode.Open, FileAccess.Read))
+            {
+                opened = (Iti6Document)new BinaryFormatter().Deserialize(fsIn);
+            }
+
+            _iti6document.Dispose();
+            _iti6document = new Iti6Document();
+            for (int i = 0; i < opened.DocumentCount; i++)
+            {
+                _iti6document.CurrentPage = i;
+                _iti6document.TabDocument = new ItiDocument();
+            }
+            CreateTabPages();
+            _iti6document.OpenData(opened);
+            _iti6document.m_strFileName = strFileName;
+            _iti6document.IsModified = false;
+            // Once more, so that each page's table and workspace follow what OpenData brought.
+            CreateTabPages();
         }
 
         /// <summary>
@@ -408,6 +442,63 @@ namespace Selnodor
         public void RefreshObjectRectList()
         {
             ShowProperty();
+        }
+
+        private void menuFileSave_Click(object sender, EventArgs e)
+        {
+            if (Path.GetExtension(_iti6document.m_strFileName) != ".tp9")
+            {
+                menuFileSaveAs_Click(sender, e);
+                return;
+            }
+            SaveFile(_iti6document.m_strFileName);
+        }
+
+        private void menuFileSaveAs_Click(object sender, EventArgs e)
+        {
+            using (SaveFileDialog dlg = new SaveFileDialog())
+            {
+                dlg.Filter = "書類ファイル (*.tp9)|*.tp9";
+                dlg.DefaultExt = "tp9";
+                dlg.FileName = Path.GetFileNameWithoutExtension(_iti6document.m_strFileName);
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    SaveFile(dlg.FileName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes the document as the open path reads it: the Iti6Document through BinaryFormatter
+        /// (each page's OnSerializing/OnSerialized hooks take its background along).
+        /// </summary>
+        private void SaveFile(string strFileName)
+        {
+            using (FileStream fsOut = new FileStream(strFileName, FileMode.Create, FileAccess.Write))
+            {
+                new BinaryFormatter().Serialize(fsOut, _iti6document);
+            }
+            _iti6document.m_strFileName = strFileName;
+            _iti6document.IsModified = false;
+            UpdateToolStrip();
+        }
+
+        private void menuFileLaunchHanko_Click(object sender, EventArgs e)
+        {
+            using (ItiHankoDlg dlg = new ItiHankoDlg())
+            {
+                dlg.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Puts the selected objects on ItiClipboard; group members go with their group.
+        /// </summary>
+        private void menuEditCopy_Click(object sender, EventArgs e)
+        {
+            ItiClipboard.SetData(View.SelctedObjectAll.FindAll(obj => !obj.m_bIsGroupMember));
+            m_nIdentificationOfDocumentinClipboad = Document.m_nIdentificationOfDocument;
+            UpdateToolStrip();
         }
 
         public void menuEditUndo_Click(object sender, EventArgs e)

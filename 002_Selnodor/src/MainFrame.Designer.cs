@@ -78,16 +78,19 @@ namespace Selnodor
             this.menuFileSave.Name = "menuFileSave";
             this.menuFileSave.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
             this.menuFileSave.Text = "上書き保存(&S)";
+            this.menuFileSave.Click += new System.EventHandler(this.menuFileSave_Click);
             //
             // menuFileSaveAs
             //
             this.menuFileSaveAs.Name = "menuFileSaveAs";
             this.menuFileSaveAs.Text = "名前を付けて保存(&A)...";
+            this.menuFileSaveAs.Click += new System.EventHandler(this.menuFileSaveAs_Click);
             //
             // menuFileLaunchHanko
             //
             this.menuFileLaunchHanko.Name = "menuFileLaunchHanko";
             this.menuFileLaunchHanko.Text = "ハンコ作成(&H)...";
+            this.menuFileLaunchHanko.Click += new System.EventHandler(this.menuFileLaunchHanko_Click);
             //
             // menuEdit
             //
@@ -120,6 +123,7 @@ namespace Selnodor
             this.menuEditCopy.Name = "menuEditCopy";
             this.menuEditCopy.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C)));
             this.menuEditCopy.Text = "コピー(&C)";
+            this.menuEditCopy.Click += new System.EventHandler(this.menuEditCopy_Click);
             //
             // menuEditPaste
             //

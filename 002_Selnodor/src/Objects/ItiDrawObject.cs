@@ -194,6 +194,10 @@ namespace Selnodor.Objects
         protected GraphicsContainer BeginRotated(Graphics graphics)
         {
             GraphicsContainer container = graphics.BeginContainer();
+            // The container's own clip is the whole plane (the caller's still applies). Under
+            // Mono a new container takes the caller's clip moved by the caller's transform, so a
+            // partly repainted workspace lost its objects.
+            graphics.ResetClip();
             graphics.SmoothingMode = SmoothingMode.HighQuality;
             graphics.TranslateTransform(_ptfcenter.X, _ptfcenter.Y);
             graphics.RotateTransform(_fcurl);
