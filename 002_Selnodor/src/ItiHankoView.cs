@@ -59,7 +59,7 @@ namespace Selnodor
         /// </summary>
         protected override bool IsOnObject(ItiHankoDrawObject obj, PointF pt)
         {
-            return Normalize(obj.Region).Contains(pt) || obj.IsMouseOnObject(pt);
+            return Normalize(obj.Region).Contains(pt);
         }
 
         protected override ItiHankoDrawObject NewShape() { return new ItiHankoShape(Document); }

@@ -41,14 +41,9 @@ namespace Selnodor
         public string m_strPortName = "";
         public string m_strPrinterName = "";
 
-        public ItiTableView()
-        {
-        }
-
         public SheetView SheetView
         {
             get { return m_sheet; }
-            set { m_sheet = value; }
         }
 
         /// <summary>

@@ -82,7 +82,7 @@ namespace Selnodor
         }
 
         /// <summary>
-        /// Set with RefreshDrawCount when the page has to be drawn anew (new background, new size).
+        /// Set with RefreshDrawCount when the page has to be drawn anew (new background).
         /// </summary>
         public bool IsRefreshWorkspaceBack;
 
@@ -187,7 +187,6 @@ namespace Selnodor
             lstworkspacePanel = new List<MainClasses.ParentPanel>();
             lstm_itiInBox = new List<Objects.ItiEditBox>();
             lstfpSpread = new List<ItiFpSpread>();
-            lstfpSpreadForFormula = new List<ItiFpSpread>();
             lstfpSheetForFormula = new List<FarPoint.Win.Spread.SheetView>();
             while (tabControl.TabPages.Count > 0)
             {
@@ -224,15 +223,13 @@ namespace Selnodor
                 {
                     spread.Sheets.Add(doc.m_itiTable.m_sheet);
                 }
-                ItiFpSpread spreadForFormula = new ItiFpSpread();
 
                 _lstitiobject_viewer.Add(new ItiObjectView(doc));
                 lstpicturebox.Add(workspace);
                 lstworkspacePanel.Add(panel);
                 lstm_itiInBox.Add(editor);
                 lstfpSpread.Add(spread);
-                lstfpSpreadForFormula.Add(spreadForFormula);
-                lstfpSheetForFormula.Add(ItiApp.NewFormulaSheet(spreadForFormula));
+                lstfpSheetForFormula.Add(ItiApp.NewFormulaSheet(new ItiFpSpread()));
 
                 Crownwood.Magic.Controls.TabPage page = new Crownwood.Magic.Controls.TabPage(doc.SheetName);
                 page.Controls.Add(panel);
@@ -268,9 +265,6 @@ namespace Selnodor
         /// </summary>
         public void ResizeBackScreen(object sender, EventArgs e)
         {
-            IsRefreshWorkspaceBack = true;
-            RefreshDrawCount = 2;
-
             if (lstpicturebox == null || lstpicturebox.Count == 0)
             {
                 return;

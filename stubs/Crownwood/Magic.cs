@@ -2,17 +2,12 @@
 // makes: a tab control with one page per document (TabPages[i].Title, Selected, SelectedButNoShow, SelectedIndex)
 // built on the Windows Forms TabControl, and the popup menu type.
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace Crownwood.Magic.Controls
 {
     public class TabPage : System.Windows.Forms.TabPage
     {
-        public TabPage()
-        {
-        }
-
         public TabPage(string title) : base(title)
         {
         }
@@ -64,26 +59,6 @@ namespace Crownwood.Magic.Controls
         {
             m_tabControl.BaseTabPages.Add(page);
         }
-
-        public void Insert(int index, TabPage page)
-        {
-            m_tabControl.BaseTabPages.Insert(index, page);
-        }
-
-        public void Remove(TabPage page)
-        {
-            m_tabControl.BaseTabPages.Remove(page);
-        }
-
-        public int IndexOf(TabPage page)
-        {
-            return m_tabControl.BaseTabPages.IndexOf(page);
-        }
-
-        public void Clear()
-        {
-            m_tabControl.BaseTabPages.Clear();
-        }
     }
 
     public class TabControl : System.Windows.Forms.TabControl
@@ -97,12 +72,6 @@ namespace Crownwood.Magic.Controls
 
         // Qualified: the base class has a nested type of the same name.
         public new Crownwood.Magic.Controls.TabPageCollection TabPages { get; private set; }
-
-        public new TabPage SelectedTab
-        {
-            get { return base.SelectedTab as TabPage; }
-            set { base.SelectedTab = value; }
-        }
 
         internal System.Windows.Forms.TabControl.TabPageCollection BaseTabPages
         {

@@ -1,7 +1,7 @@
 // Stand-in for FarPoint Spread for Windows Forms (FarPoint.Win.Spread), written from the calls Selnodor makes.
 // SheetView is a sheet of cells (value, formula, cell type) with row/column counts, selection and active row;
 // every change recalculates the formula cells (FarPoint/Formula.cs) and raises CellChanged for each cell whose
-// value changed. FpSpread is a DataGridView that shows its first sheet.
+// value changed. FpSpread is a control that holds the sheets.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -20,16 +20,14 @@ namespace FarPoint.Win.Spread
 
     public class SheetViewEventArgs : EventArgs
     {
-        public SheetViewEventArgs(SheetView view, int row, int column, int rowCount, int columnCount)
+        public SheetViewEventArgs(int row, int column, int rowCount, int columnCount)
         {
-            View = view;
             Row = row;
             Column = column;
             RowCount = rowCount;
             ColumnCount = columnCount;
         }
 
-        public SheetView View { get; private set; }
         public int Row { get; private set; }
         public int Column { get; private set; }
         public int RowCount { get; private set; }
@@ -349,7 +347,7 @@ namespace FarPoint.Win.Spread
             {
                 if (CellChanged != null)
                 {
-                    CellChanged(this, new SheetViewEventArgs(this, (int)(key >> 32), (int)key, 1, 1));
+                    CellChanged(this, new SheetViewEventArgs((int)(key >> 32), (int)key, 1, 1));
                 }
             }
         }
@@ -462,147 +460,17 @@ namespace FarPoint.Win.Spread
         }
     }
 
-    public class SheetViewCollection : Collection<SheetView>
-    {
-        private FpSpread m_spread;
-
-        internal SheetViewCollection(FpSpread spread)
-        {
-            m_spread = spread;
-        }
-
-        protected override void InsertItem(int index, SheetView item)
-        {
-            base.InsertItem(index, item);
-            m_spread.ShowSheet();
-        }
-
-        protected override void SetItem(int index, SheetView item)
-        {
-            base.SetItem(index, item);
-            m_spread.ShowSheet();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            m_spread.ShowSheet();
-        }
-
-        protected override void ClearItems()
-        {
-            base.ClearItems();
-            m_spread.ShowSheet();
-        }
-    }
-
     /// <summary>
-    /// The grid: shows Sheets[0], lets plain cells be edited as text and toggles check box cells on click.
+    /// The spread: a control that holds its sheets (the program never puts one on screen).
     /// </summary>
-    public class FpSpread : DataGridView
+    public class FpSpread : Control
     {
-        private SheetView m_sheetShown;
-
         public FpSpread()
         {
-            Sheets = new SheetViewCollection(this);
-            VirtualMode = true;
-            AllowUserToAddRows = false;
-            AllowUserToDeleteRows = false;
+            Sheets = new Collection<SheetView>();
         }
 
-        public SheetViewCollection Sheets { get; private set; }
-
-        internal void ShowSheet()
-        {
-            if (m_sheetShown != null)
-            {
-                m_sheetShown.CellChanged -= Sheet_CellChanged;
-            }
-            m_sheetShown = Sheets.Count > 0 ? Sheets[0] : null;
-            if (m_sheetShown != null)
-            {
-                m_sheetShown.CellChanged += Sheet_CellChanged;
-            }
-            UpdateSize();
-        }
-
-        private void UpdateSize()
-        {
-            int nColumns = m_sheetShown == null ? 0 : m_sheetShown.ColumnCount;
-            int nRows = nColumns == 0 ? 0 : m_sheetShown.RowCount;
-            if (ColumnCount != nColumns)
-            {
-                RowCount = 0;
-                ColumnCount = nColumns;
-            }
-            if (RowCount != nRows)
-            {
-                RowCount = nRows;
-            }
-            Invalidate();
-        }
-
-        private void Sheet_CellChanged(object sender, SheetViewEventArgs e)
-        {
-            UpdateSize();
-        }
-
-        protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
-        {
-            base.OnCellValueNeeded(e);
-            if (m_sheetShown != null)
-            {
-                object value = m_sheetShown.GetValue(e.RowIndex, e.ColumnIndex);
-                if (m_sheetShown.GetCellType(e.RowIndex, e.ColumnIndex) is CheckBoxCellType)
-                {
-                    value = (value is bool && (bool)value) ? "\u2611" : "\u2610";
-                }
-                e.Value = value;
-            }
-        }
-
-        protected override void OnCellValuePushed(DataGridViewCellValueEventArgs e)
-        {
-            base.OnCellValuePushed(e);
-            if (m_sheetShown != null)
-            {
-                m_sheetShown.SetValue(e.RowIndex, e.ColumnIndex, e.Value);
-            }
-        }
-
-        // A cell with a cell type is edited by that type only.
-        protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
-        {
-            base.OnCellBeginEdit(e);
-            if (m_sheetShown != null && m_sheetShown.GetCellType(e.RowIndex, e.ColumnIndex) != null)
-            {
-                e.Cancel = true;
-            }
-        }
-
-        protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
-        {
-            base.OnCellMouseClick(e);
-            if (m_sheetShown == null || e.RowIndex < 0 || e.ColumnIndex < 0)
-            {
-                return;
-            }
-            BaseCellType cellType = m_sheetShown.GetCellType(e.RowIndex, e.ColumnIndex);
-            if (!(cellType is CheckBoxCellType))
-            {
-                return;
-            }
-            object value = m_sheetShown.GetValue(e.RowIndex, e.ColumnIndex);
-            Rectangle rc = GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
-            using (Graphics g = CreateGraphics())
-            {
-                if (cellType.IsReservedLocation(g, rc.X + e.X, rc.Y + e.Y, rc, new Appearance(), value, 1f) != null)
-                {
-                    m_sheetShown.SetValue(e.RowIndex, e.ColumnIndex, !(value is bool && (bool)value));
-                }
-            }
-        }
+        public Collection<SheetView> Sheets { get; private set; }
     }
 }
 
@@ -634,14 +502,6 @@ namespace FarPoint.Win.Spread.CellType
     [Serializable]
     public abstract class BaseCellType : ISerializable
     {
-        protected BaseCellType()
-        {
-        }
-
-        protected BaseCellType(SerializationInfo info, StreamingContext ctx)
-        {
-        }
-
         public virtual void GetObjectData(SerializationInfo info, StreamingContext ctx)
         {
         }
@@ -664,23 +524,11 @@ namespace FarPoint.Win.Spread.CellType
     }
 
     /// <summary>
-    /// A cell holding a bool, toggled by a click anywhere in it.
+    /// A cell holding a bool; the grid shows it as a check box.
     /// </summary>
     [Serializable]
     public class CheckBoxCellType : BaseCellType
     {
-        public CheckBoxCellType()
-        {
-        }
-
-        protected CheckBoxCellType(SerializationInfo info, StreamingContext ctx) : base(info, ctx)
-        {
-        }
-
-        public override object IsReservedLocation(Graphics g, int x, int y, Rectangle rc, Appearance appearance, object value, float zoomFactor)
-        {
-            return rc.Contains(x, y) ? Cursors.Hand : null;
-        }
     }
 }
 

@@ -84,9 +84,5 @@ namespace RibbonStyle
 
     public class RibbonMenuCheckBox : CheckBox
     {
-        public RibbonMenuCheckBox()
-        {
-            Appearance = Appearance.Button;
-        }
     }
 }

@@ -103,8 +103,9 @@ namespace Selnodor.Tests
                 ItiDocument doc = frame.Document;
                 ItiRect rect = Add(doc, new ItiRect(doc), new RectangleF(10, 10, 80, 20));
                 rect.Text = "abc";
-                Add(doc, new ItiShape(doc) { m_shape = ItiKindShape.star }, new RectangleF(10, 40, 40, 40)).Curl = 30;
-                Add(doc, new ItiImage(doc) { Image = new Bitmap(8, 6) }, new RectangleF(60, 40, 40, 30));
+                Add(doc, new ItiShape(doc) { m_shape = ItiKindShape.star }, new RectangleF(10, 40, 40, 40));
+                new Bitmap(8, 6).Save(ItiApp.WorkPath + "picture.png", System.Drawing.Imaging.ImageFormat.Png);
+                Add(doc, new ItiImage(doc), new RectangleF(60, 40, 40, 30)).LoadImage(ItiApp.WorkPath + "picture.png");
                 Add(doc, new ItiCheck(doc) { TableFieldIndex = 2 }, new RectangleF(110, 40, 10, 10));
                 Add(doc, new ItiQRCode(doc) { m_strText = "qr" }, new RectangleF(130, 40, 30, 30));
                 ItiGroup group = Add(doc, new ItiGroup(doc), new RectangleF(10, 100, 40, 20));

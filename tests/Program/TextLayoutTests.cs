@@ -46,8 +46,9 @@ namespace Selnodor.Tests
         public void RightAlignment_EndsEveryRowAtTheRightEdge()
         {
             ItiRect rect = MakeFrame("ABCDEFGHIJ");
-            rect.AlignTextHorizon = ItiTextAlignment.right;
             ItiTextCore core = Core(rect);
+            core._enumHorzontal = ItiTextAlignment.right;
+            rect.TextFormat = rect.TextFormat;
 
             foreach (var row in core.m_rtlistClips.GroupBy(clip => clip.Y))
                 Assert.InRange(row.Max(clip => clip.Right), 59f, 61f);

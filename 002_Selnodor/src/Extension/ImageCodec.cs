@@ -60,10 +60,14 @@ namespace Selnodor.Extension
             s_strPdfRenderer = "";
             foreach (string strFolder in listFolders)
             {
+                if (strFolder.Length == 0)
+                {
+                    continue;
+                }
                 foreach (string strName in new string[] { "pdftoppm", "pdftoppm.exe" })
                 {
-                    string strFile = (strFolder.Length > 0) ? Path.Combine(strFolder, strName) : "";
-                    if (strFile.Length > 0 && File.Exists(strFile))
+                    string strFile = Path.Combine(strFolder, strName);
+                    if (File.Exists(strFile))
                     {
                         s_strPdfRenderer = strFile;
                         return;

@@ -11,10 +11,7 @@ namespace Selnodor.Objects
     [Serializable()]
     internal class ItiCheck : ItiDrawObject
     {
-        public CHECK_TYPE m_checkType = CHECK_TYPE.CHECK;
         public bool m_bChecked = true;
-        public Color m_colorPen = Color.Black;
-        public float m_fPenWidth = 2;
 
         public ItiCheck(ItiDocument itiDoc)
             : base(itiDoc)
@@ -43,32 +40,8 @@ namespace Selnodor.Objects
                 DrawFrame(graphics, rt, FrameColor, DashStyle.Solid);
             if (m_bChecked)
             {
-                using (Pen pen = new Pen(m_colorPen, m_fPenWidth))
-                using (Brush brush = new SolidBrush(m_colorPen))
-                {
-                    switch (m_checkType)
-                    {
-                        case CHECK_TYPE.CHECK:
-                            graphics.DrawLines(pen, new PointF[] { new PointF(rt.Left, rt.Top + rt.Height * 2 / 3), new PointF(rt.Left + rt.Width / 3, rt.Bottom), new PointF(rt.Right, rt.Top) });
-                            break;
-                        case CHECK_TYPE.CROSS:
-                            graphics.DrawLine(pen, rt.Left, rt.Top, rt.Right, rt.Bottom);
-                            graphics.DrawLine(pen, rt.Right, rt.Top, rt.Left, rt.Bottom);
-                            break;
-                        case CHECK_TYPE.CIRCLE:
-                            graphics.DrawEllipse(pen, rt);
-                            break;
-                        case CHECK_TYPE.RECTANGLE:
-                            graphics.DrawRectangle(pen, rt.X, rt.Y, rt.Width, rt.Height);
-                            break;
-                        case CHECK_TYPE.CIRCLE_FILL:
-                            graphics.FillEllipse(brush, rt);
-                            break;
-                        case CHECK_TYPE.RECTANGLE_FILL:
-                            graphics.FillRectangle(brush, rt);
-                            break;
-                    }
-                }
+                using (Pen pen = new Pen(Color.Black, 2))
+                    graphics.DrawLines(pen, new PointF[] { new PointF(rt.Left, rt.Top + rt.Height * 2 / 3), new PointF(rt.Left + rt.Width / 3, rt.Bottom), new PointF(rt.Right, rt.Top) });
             }
             graphics.EndContainer(container);
         }

@@ -26,17 +26,12 @@ namespace Selnodor.Objects
         /// </summary>
         public const int m_nTrackPointOffset = 3;
 
-        /// <summary>
-        /// Transparency in percent; 100 means no background.
-        /// </summary>
-        public int m_nTransparent;
         protected float _fcurl = 0;
         protected bool _iscutten = false;
         [NonSerialized]
         protected bool m_bCopying = false;
         [NonSerialized]
         public bool m_bIsSelecting = false;
-        private bool m_bLockRate = false;
         private bool m_bLockRegion = false;
         public int m_nIdentification = 0;
         protected string _strName = "";
@@ -65,17 +60,11 @@ namespace Selnodor.Objects
         [NonSerialized]
         public ItiDocument m_pCloneDocument;
 
-        [NonSerialized]
-        protected bool disposed;
         private static int m_RandomSeed;
         [NonSerialized]
         public bool m_bIsCreating;
         [NonSerialized]
         public bool m_bSnapOneself;
-        /// <summary>
-        /// Keeps the ID in the next Clone only; reset after each clone.
-        /// </summary>
-        public bool m_bPreserveID;
 
         /// <summary>
         /// Group that holds this object (m_bIsGroupMember); group members are not in the page list.
@@ -95,19 +84,11 @@ namespace Selnodor.Objects
         public static string[] ObjectDefaultNameArrray = ItiHankoDrawObject.ObjectDefaultNameArrray;
 
         /// <summary>
-        /// Each ID seeds the generator that makes the next one.
-        /// </summary>
-        protected ItiDrawObject()
-        {
-            GenerateID();
-        }
-
-        /// <summary>
         /// A new object of the page gets the first free index of its kind and its default name.
         /// </summary>
         public ItiDrawObject(ItiDocument itiDoc)
-            : this()
         {
+            GenerateID();
             if (itiDoc == null)
                 return;
 
@@ -131,6 +112,9 @@ namespace Selnodor.Objects
             get { return ItiApp.IsProcessCommandLine || ItiApp.MainFrame != null; }
         }
 
+        /// <summary>
+        /// Each ID seeds the generator that makes the next one.
+        /// </summary>
         public void GenerateID()
         {
             System.Random rdm = new System.Random(m_RandomSeed);
@@ -138,21 +122,11 @@ namespace Selnodor.Objects
             m_RandomSeed = m_nIdentification;
         }
 
-        ~ItiDrawObject()
-        {
-            Dispose(false);
-            m_pDocument = null;
-        }
-
+        /// <summary>
+        /// The objects hold nothing to release; the pages dispose them all the same.
+        /// </summary>
         public void Dispose()
         {
-            Dispose(true);
-            System.GC.SuppressFinalize(this);
-        }
-
-        protected virtual void Dispose(bool disposing)
-        {
-            disposed = true;
         }
 
         /// <summary>
@@ -369,7 +343,7 @@ namespace Selnodor.Objects
 
             SizeF szBack = m_pDocument.BackgroundImage.Size;
             RectangleF pArea = new RectangleF(-szBack.Width / 2, -szBack.Height / 2, szBack.Width * 2, szBack.Height * 2);
-            ItiObjectGeometry.Resize(m_itiResizeState, ptMouseDown, ptMousePoint, SetLockRate, ref _ptfcenter, ref _szfsize, ref _fcurl,
+            ItiObjectGeometry.Resize(m_itiResizeState, ptMouseDown, ptMousePoint, false, ref _ptfcenter, ref _szfsize, ref _fcurl,
                 ref rtOldPos, ref fOldAngle, ref rtOldRegion, _Position, pArea, ResetRegion, () => this.Region);
         }
 
@@ -402,11 +376,7 @@ namespace Selnodor.Objects
         //サイズ・回転での領域の再計算
         public void ResetRegion()
         {
-            RectangleF rt = ItiObjectGeometry.GetBoundingBox(this._ptfcenter, this._szfsize, this._fcurl);
-            if (this.MustGenerateRegionChange)
-                Region = rt;
-            else
-                _Position = rt;
+            _Position = ItiObjectGeometry.GetBoundingBox(this._ptfcenter, this._szfsize, this._fcurl);
         }
 
         #endregion
@@ -415,7 +385,7 @@ namespace Selnodor.Objects
 
         /// <summary>
         /// Deep copy through serialization, for the clone page (m_pCloneDocument) or this page.
-        /// The copy gets a new ID unless m_bPreserveID, and the next free index of its kind.
+        /// The copy gets a new ID and the next free index of its kind.
         /// </summary>
         public virtual object Clone()
         {
@@ -424,9 +394,7 @@ namespace Selnodor.Objects
 
             ItiDrawObject copyObject = CopyBySerialization(this);
             copyObject.SetDocument(itiDoc);
-            if (!m_bPreserveID)
-                copyObject.GenerateID();
-            m_bPreserveID = false;
+            copyObject.GenerateID();
 
             if (itiDoc != null && !ItiApp.bNoIncreaseIndex && CanNumber)
                 copyObject.Index = itiDoc.GetAvailableObjectIndex(copyObject.GetType());
@@ -434,7 +402,6 @@ namespace Selnodor.Objects
             copyObject.m_bCopying = this.m_bCopying;
             copyObject.SetSelection = this.SetSelection;
             copyObject.fObjectHW = this.fObjectHW;
-            copyObject.EndResize();
             return copyObject;
         }
 
@@ -457,21 +424,10 @@ namespace Selnodor.Objects
 
         #region Properties
 
-        public virtual bool IsNoBackColor
-        {
-            get { return this.m_nTransparent == 100; }
-            set { this.m_nTransparent = value ? 100 : 0; }
-        }
-
         //回転角
         public virtual float Curl
         {
             get { return _fcurl; }
-            set
-            {
-                _fcurl = value;
-                ResetRegion();
-            }
         }
 
         public virtual string Name
@@ -499,12 +455,6 @@ namespace Selnodor.Objects
         public virtual PointF Center
         {
             get { return _ptfcenter; }
-            set
-            {
-                // Keeps the box size and re-centres it on the new point.
-                _ptfcenter = value;
-                _Position = new RectangleF(_ptfcenter.X - _Position.Width / 2, _ptfcenter.Y - _Position.Height / 2, _Position.Width, _Position.Height);
-            }
         }
 
         public virtual SizeF Size
@@ -516,11 +466,6 @@ namespace Selnodor.Objects
                 ResetRegion();
             }
         }
-
-        /// <summary>
-        /// True for objects whose region must always go through the Region setter.
-        /// </summary>
-        public virtual bool MustGenerateRegionChange { get { return false; } }
 
         /// <summary>
         /// Box round the object. A box of another size rescales the object; a box of the same
@@ -556,12 +501,6 @@ namespace Selnodor.Objects
             get { return this.rtOldRegion; }
         }
 
-        public bool SetLockRate
-        {
-            get { return this.m_bLockRate; }
-            set { m_bLockRate = value; }
-        }
-
         public virtual bool SetLockRegion
         {
             get { return this.m_bLockRegion; }
@@ -571,7 +510,6 @@ namespace Selnodor.Objects
         public int ID
         {
             get { return m_nIdentification; }
-            set { m_nIdentification = value; }
         }
 
         /// <summary>

@@ -47,13 +47,10 @@ namespace Selnodor.Objects
                 if (m_font == null)
                 {
                     string strKey = m_logFont.lfFaceName + "\0" + m_logFont.lfHeight + "\0" + (int)GetStyle();
-                    lock (s_dicFonts)
+                    if (!s_dicFonts.TryGetValue(strKey, out m_font))
                     {
-                        if (!s_dicFonts.TryGetValue(strKey, out m_font))
-                        {
-                            m_font = new Font(m_logFont.lfFaceName, Math.Max(1, m_logFont.lfHeight), GetStyle(), GraphicsUnit.World);
-                            s_dicFonts.Add(strKey, m_font);
-                        }
+                        m_font = new Font(m_logFont.lfFaceName, Math.Max(1, m_logFont.lfHeight), GetStyle(), GraphicsUnit.World);
+                        s_dicFonts.Add(strKey, m_font);
                     }
                 }
                 return m_font;

@@ -60,7 +60,6 @@ namespace Selnodor.Objects
         public ItiRectTextMode TextMode
         {
             get { return m_text.m_textMode; }
-            set { m_text.m_textMode = value; }
         }
 
         public ItiTextAlignment AlignTextHorizon

@@ -26,21 +26,17 @@ namespace Selnodor.Objects
         public Image Image
         {
             get { return m_image; }
-            set { m_image = value; }
         }
 
         /// <summary>
-        /// Reads an image file into a picture of its own, so the file is not held open.
+        /// Reads an image file, when there is one (ImageCodec keeps no hold on the file).
         /// </summary>
-        public bool LoadImage(string strFileName)
+        public void LoadImage(string strFileName)
         {
-            Bitmap bitmap = System.IO.File.Exists(strFileName) ? ImageCodec.Decode(strFileName) : null;
-            if (bitmap == null)
-                return false;
-            m_image = new Bitmap(bitmap);
-            bitmap.Dispose();
+            if (!System.IO.File.Exists(strFileName))
+                return;
+            m_image = ImageCodec.Decode(strFileName);
             m_szFileName = strFileName;
-            return true;
         }
 
         public override void Refresh()

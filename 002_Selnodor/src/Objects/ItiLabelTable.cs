@@ -74,16 +74,19 @@ namespace Selnodor.Objects
         private int CellCount { get { return Math.Max(1, m_nNumRows * m_nNumColumns); } }
 
         /// <summary>
+        /// The object lists of the cells, one per kind.
+        /// </summary>
+        private IReadOnlyList<ItiDrawObject>[] CellLists
+        {
+            get { return new IReadOnlyList<ItiDrawObject>[] { m_listRects, m_listChecks, m_listImages, m_listShapes, m_listQrcode }; }
+        }
+
+        /// <summary>
         /// Every object of every cell, kind by kind.
         /// </summary>
         private IEnumerable<ItiDrawObject> CellObjects
         {
-            get
-            {
-                foreach (IReadOnlyList<ItiDrawObject> list in new IReadOnlyList<ItiDrawObject>[] { m_listRects, m_listChecks, m_listImages, m_listShapes, m_listQrcode })
-                    foreach (ItiDrawObject itiObj in list)
-                        yield return itiObj;
-            }
+            get { return CellLists.SelectMany(list => list); }
         }
 
         /// <summary>
@@ -187,7 +190,7 @@ namespace Selnodor.Objects
         /// </summary>
         public void AssignCellLabel()
         {
-            foreach (IReadOnlyList<ItiDrawObject> list in new IReadOnlyList<ItiDrawObject>[] { m_listRects, m_listChecks, m_listImages, m_listShapes, m_listQrcode })
+            foreach (IReadOnlyList<ItiDrawObject> list in CellLists)
             {
                 for (int i = 0; i < list.Count; i++)
                 {
@@ -208,7 +211,7 @@ namespace Selnodor.Objects
             set
             {
                 m_nBeginRow = value;
-                foreach (IReadOnlyList<ItiDrawObject> list in new IReadOnlyList<ItiDrawObject>[] { m_listRects, m_listChecks, m_listImages, m_listShapes, m_listQrcode })
+                foreach (IReadOnlyList<ItiDrawObject> list in CellLists)
                 {
                     int nPerCell = list.Count / CellCount;
                     for (int i = 0; i < list.Count && nPerCell > 0; i++)

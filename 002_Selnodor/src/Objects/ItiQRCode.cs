@@ -15,7 +15,6 @@ namespace Selnodor.Objects
     internal class ItiQRCode : ItiDrawObject
     {
         public string m_strText = "";
-        public Color m_colorFore = Color.Black;
 
         public ItiQRCode(ItiDocument itiDoc)
             : base(itiDoc)
@@ -40,7 +39,6 @@ namespace Selnodor.Objects
             {
                 using (QRCodeGenerator generator = new QRCodeGenerator())
                 using (QRCodeData data = generator.CreateQrCode(m_strText, QRCodeGenerator.ECCLevel.M))
-                using (SolidBrush brush = new SolidBrush(m_colorFore))
                 {
                     // A square symbol centred in the frame; the matrix includes the quiet zone.
                     int nModules = data.ModuleMatrix.Count;
@@ -52,7 +50,7 @@ namespace Selnodor.Objects
                         for (int x = 0; x < nModules; x++)
                         {
                             if (row[x])
-                                graphics.FillRectangle(brush, ptOrigin.X + x * fModule, ptOrigin.Y + y * fModule, fModule, fModule);
+                                graphics.FillRectangle(Brushes.Black, ptOrigin.X + x * fModule, ptOrigin.Y + y * fModule, fModule, fModule);
                         }
                     }
                 }

@@ -71,26 +71,6 @@ namespace Selnodor.Objects
             set { m_text.m_textMode = value; }
         }
 
-        public ItiTextAlignment AlignTextHorizon
-        {
-            get { return _enumHorzontal; }
-            set
-            {
-                _enumHorzontal = value;
-                ArrangeText();
-            }
-        }
-
-        public ItiTextAlignment AlignTextVertical
-        {
-            get { return _enumVertical; }
-            set
-            {
-                _enumVertical = value;
-                ArrangeText();
-            }
-        }
-
         public ref bool IsFixCharNum => ref m_text._fixCharNum;
         public ref int NumPerRows => ref m_text._numPerRows;
         public ref int NumOfRows => ref m_text._numOfRows;

@@ -112,15 +112,11 @@ namespace Selnodor.Objects
             {
                 // Half-faded while it is dragged or created.
                 int nAlpha = ((!rtOldRegion.Location.IsEmpty || !rtOldRegion.Size.IsEmpty) && this.SetSelection) || m_bIsCreating ? 200 : 255;
-                int nTempAlpha = Math.Min(nAlpha, (int)(byte)((100 - m_nTransparent) / 100.0 * 255));
                 bool bOverflow = ((!IsFixCharNum && (m_rtTxtBound.Width > _szfsize.Width || m_rtTxtBound.Height > _szfsize.Height)) || (IsFixCharNum && m_bIsOverflow)) && Text.Length > 0;
                 Color rectTxtColor = ItiHankoRect.ItiTxtColor[this.SetSelection ? 2 : (bOverflow ? 0 : 1)];
                 RectangleF rtFrame = FrameRect;
-                if (!IsNoBackColor)
-                {
-                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(nTempAlpha, rectTxtColor.R, rectTxtColor.G, rectTxtColor.B)))
-                        graphics.FillRectangle(brush, rtFrame);
-                }
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(nAlpha, rectTxtColor)))
+                    graphics.FillRectangle(brush, rtFrame);
                 using (Pen pen = new Pen(Color.FromArgb(nAlpha, FrameColor)))
                     graphics.DrawRectangle(pen, rtFrame.X, rtFrame.Y, rtFrame.Width, rtFrame.Height);
             }

@@ -68,7 +68,6 @@ namespace Selnodor.Objects
             {
                 ItiRect rect = m_listLinkRect[i];
                 rect.SetDocument(m_pDocument);
-                rect.IsInLabelTable = false;
                 rect.TextMode = ItiRectTextMode.Field;
                 rect.TableFieldIndex = m_listSelectOrder[i % m_listSelectOrder.Count];
                 rect.Name = Name + "_" + (i / m_listSelectOrder.Count + 1).ToString() + "_" + (i % m_listSelectOrder.Count + 1).ToString();

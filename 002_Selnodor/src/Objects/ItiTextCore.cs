@@ -281,10 +281,9 @@ namespace Selnodor.Objects
             int nCount = 0;
             int nHolder = 0;
             int i = 0;
-            int nRowCount = 0;
-            while (nRowCount < _text.Length)
+            while (i < _text.Length)
             {
-                while (i < _text.Length && (_fixCharNum && (_bnowrap || nHolder < _numPerRows) || !_fixCharNum) && _text[i] != '\n')
+                while (i < _text.Length && (!_fixCharNum || _bnowrap || nHolder < _numPerRows) && _text[i] != '\n')
                 {
                     if (IsShown(i))
                         nHolder++;
@@ -297,7 +296,6 @@ namespace Selnodor.Objects
                 if (nHolder > _numPerRows)
                     m_bIsOverflow = true;
                 nHolder = 0;
-                nRowCount = i;
             }
 
             // A final newline opens one more, empty row.
@@ -448,8 +446,7 @@ namespace Selnodor.Objects
             // Every character of strText takes the first existing character's attributes, or the
             // defaults when there are none.
             string strFontName = m_listFontName.Count > 0 ? m_listFontName[0] : _defaultfontname;
-            // This local hides the field of the same name, which is reached as this.colorDefault.
-            Color colorDefault = m_listFontColor.Count > 0 ? m_listFontColor[0] : this.colorDefault;
+            Color color = m_listFontColor.Count > 0 ? m_listFontColor[0] : colorDefault;
             FontStyle fontStyle = m_listFontStyle.Count > 0 ? m_listFontStyle[0] : _defaultfontstyle;
             float fFontSize = m_listFontSize.Count > 0 ? m_listFontSize[0] : _defaultfontsize;
 
@@ -463,7 +460,7 @@ namespace Selnodor.Objects
             for (int i = 0; i < strText.Length; i++)
             {
                 m_listFontName.Add(strFontName);
-                m_listFontColor.Add(colorDefault);
+                m_listFontColor.Add(color);
                 m_listFontStyle.Add(fontStyle);
                 m_listFontSize.Add(fFontSize);
             }

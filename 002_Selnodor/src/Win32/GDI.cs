@@ -14,7 +14,6 @@ namespace Win32
         /// </summary>
         internal static readonly IntPtr StockFont = new IntPtr(1);
 
-        private static readonly object m_lock = new object();
         private static readonly Dictionary<IntPtr, IntPtr> m_dicSelected = new Dictionary<IntPtr, IntPtr>();
         private static long m_nLastHandle = StockFont.ToInt64();
 
@@ -23,10 +22,7 @@ namespace Win32
         /// </summary>
         internal static IntPtr CreateObject()
         {
-            lock (m_lock)
-            {
-                return new IntPtr(++m_nLastHandle);
-            }
+            return new IntPtr(++m_nLastHandle);
         }
 
         /// <summary>
@@ -36,21 +32,18 @@ namespace Win32
         /// </summary>
         public static IntPtr SelectObject(IntPtr hdc, IntPtr hgdiobj)
         {
-            lock (m_lock)
-            {
-                if (hgdiobj == IntPtr.Zero)
-                    return IntPtr.Zero;
+            if (hgdiobj == IntPtr.Zero)
+                return IntPtr.Zero;
 
-                IntPtr hOld;
-                if (!m_dicSelected.TryGetValue(hdc, out hOld))
-                    hOld = StockFont;
-                // A context back on its stock font needs no entry.
-                if (hgdiobj == StockFont)
-                    m_dicSelected.Remove(hdc);
-                else
-                    m_dicSelected[hdc] = hgdiobj;
-                return hOld;
-            }
+            IntPtr hOld;
+            if (!m_dicSelected.TryGetValue(hdc, out hOld))
+                hOld = StockFont;
+            // A context back on its stock font needs no entry.
+            if (hgdiobj == StockFont)
+                m_dicSelected.Remove(hdc);
+            else
+                m_dicSelected[hdc] = hgdiobj;
+            return hOld;
         }
 
         /// <summary>

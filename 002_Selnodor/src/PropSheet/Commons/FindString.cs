@@ -46,19 +46,10 @@ namespace Selnodor.PropSheet.Commons
     }
 
     /// <summary>
-    /// Replace dialog: the find dialog with a box for the replacement text.
+    /// Replace dialog: lists the matches as the find dialog does.
     /// </summary>
     public class ReplaceString : FindString
     {
-        protected TextBox m_txtReplace = new TextBox();
-
-        public ReplaceString()
-        {
-            this.Text = "置換";
-            m_txtReplace.Dock = DockStyle.Top;
-            this.Controls.Add(m_txtReplace);
-        }
-
         public void makeFindAndReplaceList()
         {
             makeFindList();

@@ -64,14 +64,11 @@ namespace Selnodor.Extension.ItiBlob.Geometry
         }
 
         /// <summary>
-        /// Rectangle when all four corners are right angles within a few degrees.
+        /// Rectangle when all four corners (as IsQuadrilateral found them) are right angles within
+        /// a few degrees.
         /// </summary>
         public PolygonSubType CheckPolygonSubType(List<IntPoint> corners)
         {
-            if (corners.Count != 4)
-            {
-                return PolygonSubType.Unknown;
-            }
             for (int i = 0; i < 4; i++)
             {
                 IntPoint pt = corners[i];

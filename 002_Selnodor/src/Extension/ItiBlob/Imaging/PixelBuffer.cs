@@ -37,10 +37,6 @@ namespace Selnodor.Extension.ItiBlob.Imaging
         /// </summary>
         public static byte[] ReadGray(Bitmap bmp)
         {
-            if (bmp.PixelFormat != PixelFormat.Format8bppIndexed)
-            {
-                throw new ArgumentException("An 8 bpp grayscale image is expected.", "bmp");
-            }
             byte[] pixels = Copy(bmp, 1, null);
             Color[] entries = bmp.Palette.Entries;
             for (int i = 0; i < pixels.Length; i++)
