@@ -17,7 +17,7 @@ namespace Selnodor.Tests
     /// <summary>
     /// The program started with options (ItiApp.ProcessArguments with the command line, as Main
     /// calls it): the option rules and their messages, the rows and tabs to print, and a print to
-    /// the stand-in printer (stubs/printer/setup.sh: a CUPS-PDF queue writing to $HOME/PDF).
+    /// the stand-in printer (stubs/printer/setup.sh: a CUPS-PDF queue writing to the PDF folder of the user's home).
     /// </summary>
     public class CommandLineTests : IDisposable
     {
@@ -146,7 +146,9 @@ namespace Selnodor.Tests
         public void PrintOfRows_GivesAPagePerRow_OnTheStandInPrinter()
         {
             string strDoc = SaveDocument();
-            DirectoryInfo dirOut = new DirectoryInfo(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF"));
+            // CUPS-PDF writes to the PDF folder of the user's home in /etc/passwd, whatever $HOME says
+            string strHome = File.ReadLines("/etc/passwd").Select(l => l.Split(':')).First(f => f[0] == Environment.UserName)[5];
+            DirectoryInfo dirOut = new DirectoryInfo(Path.Combine(strHome, "PDF"));
             Func<FileInfo[]> pdfs = () => dirOut.Exists ? dirOut.GetFiles("*.pdf") : new FileInfo[0];
             HashSet<string> before = new HashSet<string>(pdfs().Select(f => f.Name));
 
