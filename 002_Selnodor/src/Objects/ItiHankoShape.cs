@@ -474,52 +474,13 @@ namespace Selnodor.Objects
         public override bool ParsingItiXML(string strItiRect)
 		{
 			bool bRightRotateX = false, bRightRotateY = false;
-			int nPosStart = 0, nPosEnd = 0, nPos = -1;
-			string strLine, rectProperty, rectValue;
+			int nPos = -1;
 
-			string strlRect = strItiRect;
 			try
 			{
-				nPosStart = -1; nPosEnd = -1; nPos = -1;
-				while (strlRect.Length > 0)
+				// Unknown tags are ignored.
+				ItiObjectGeometry.ParseItiXml(strItiRect, (rectProperty, rectValue) =>
 				{
-					// Records are separated by "\r\r\n" and hold "<tag>value</tag>". A record
-					// without "<" or ">" stops parsing altogether; unknown tags are ignored.
-					nPosEnd = strlRect.IndexOf("\r\r\n");
-					if (nPosEnd < 0)
-						nPosEnd = strlRect.Length;
-
-					strLine = strlRect.Substring(0, nPosEnd);
-					strlRect = strlRect.Remove(0, Math.Min(strlRect.Length, nPosEnd + 3));
-
-					nPosStart = strLine.IndexOf("<");
-					if (nPosStart < 0)
-						break;
-
-					nPosEnd = strLine.IndexOf(">", nPosStart);
-					if (nPosEnd < 0)
-						break;
-
-					rectProperty = strLine.Substring(nPosStart + 1, nPosEnd - nPosStart - 1);
-					nPosStart = strLine.IndexOf("<" + rectProperty + ">") + rectProperty.Length + 2;
-					nPosEnd = strLine.IndexOf("</" + rectProperty + ">");
-					if (nPosEnd < 0)
-					{
-						// A value may run into later records up to its closing tag. Those later
-						// records are not consumed and are still parsed on their own.
-						if (strlRect.IndexOf("</" + rectProperty + ">") > -1)
-							rectValue = strLine.Substring(nPosStart, strLine.Length - nPosStart) + strlRect.Substring(0, strlRect.IndexOf("</" + rectProperty + ">"));
-						else
-							continue;
-					}
-					else
-					{
-						rectValue = strLine.Substring(nPosStart, nPosEnd - nPosStart);
-					}
-
-					if (rectValue == "")
-						continue;
-
 					switch (rectProperty)
 					{
 						case "m_curPos":
@@ -658,7 +619,7 @@ namespace Selnodor.Objects
 							break;
 					}
 
-				}
+				});
 			}
 			catch (System.Exception e)
 			{

@@ -450,8 +450,9 @@ namespace Selnodor.Objects
 
         /// <summary>
         /// Splits an old-format record list ("&lt;tag&gt;value&lt;/tag&gt;" records separated by
-        /// "\r\r\n") and hands each tag and value on. A value may run into later records up to
-        /// its closing tag.
+        /// "\r\r\n") and hands each tag and value on; a record without "&lt;" or "&gt;" ends the list.
+        /// A value may run into later records up to its closing tag; those records are still read
+        /// on their own.
         /// </summary>
         public static void ParseItiXml(string strItiRect, Action<string, string> onTag)
         {
