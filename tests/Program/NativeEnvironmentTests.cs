@@ -9,17 +9,10 @@ namespace Selnodor.Tests
 {
     public class NativeEnvironmentTests
     {
-        private static string NewWorkPath()
-        {
-            string strPath = Path.Combine(Path.GetTempPath(), "selnodor-" + Guid.NewGuid().ToString("N")) + "/";
-            Directory.CreateDirectory(strPath);
-            return strPath;
-        }
-
         [Fact]
         public void NewDocument_TakesPrinterAndPaperOfTheAnswer()
         {
-            ItiApp.WorkPath = NewWorkPath();
+            ObjectModelTests.NewWorkPath();
             // the answer of the native side for this machine, asked the way the document asks
             File.WriteAllText(ItiApp.WorkPath + "pgset_in.XML", "<SampleTest><DevModePath>" + ItiApp.WorkPath + "devmode.raw</DevModePath><DevNamePath>"
                 + ItiApp.WorkPath + "devnames.raw</DevNamePath></SampleTest>");
@@ -37,7 +30,7 @@ namespace Selnodor.Tests
         [Fact]
         public void FontFamilies_HoldThisMachinesFonts()
         {
-            ItiApp.WorkPath = NewWorkPath();
+            ObjectModelTests.NewWorkPath();
             string strFamilies = "\r\n" + ItiApp.GetEnumFontFamilies();
 
             Assert.NotEmpty(FontFamily.Families);

@@ -17,10 +17,23 @@ namespace Selnodor.Tests
     /// </summary>
     public class ObjectModelTests
     {
-        private static void NewWorkPath()
+        internal static void NewWorkPath()
         {
             ItiApp.WorkPath = Path.Combine(Path.GetTempPath(), "selnodor-" + Guid.NewGuid().ToString("N")) + "/";
             Directory.CreateDirectory(ItiApp.WorkPath);
+        }
+
+        /// <summary>
+        /// A page in a new work folder, over a 400 x 400 background at 96 dpi.
+        /// </summary>
+        internal static ItiDocument NewPage()
+        {
+            NewWorkPath();
+            ItiDocument doc = new ItiDocument();
+            Bitmap back = new Bitmap(400, 400);
+            back.SetResolution(96, 96);
+            doc.BackgroundImage = back;
+            return doc;
         }
 
         internal static MainFrame ShowFrame()
@@ -70,11 +83,7 @@ namespace Selnodor.Tests
         [Fact]
         public void Group_MovedOrDragged_TakesItsMembersAlong()
         {
-            NewWorkPath();
-            ItiDocument doc = new ItiDocument();
-            Bitmap back = new Bitmap(400, 400);
-            back.SetResolution(96, 96);
-            doc.BackgroundImage = back;
+            ItiDocument doc = NewPage();
             ItiShape a = new ItiShape(doc) { Region = new RectangleF(10, 10, 20, 20) };
             ItiShape b = new ItiShape(doc) { Region = new RectangleF(50, 40, 30, 30) };
             ItiGroup group = new ItiGroup(doc);

@@ -24,12 +24,7 @@ namespace Selnodor.Tests
         [Fact]
         public void FormView_ClickSelectsTheTopObjectUnderThePoint()
         {
-            ItiApp.WorkPath = Path.Combine(Path.GetTempPath(), "selnodor-" + Guid.NewGuid().ToString("N")) + "/";
-            Directory.CreateDirectory(ItiApp.WorkPath);
-            ItiDocument doc = new ItiDocument();
-            Bitmap bmp = new Bitmap(400, 400);
-            bmp.SetResolution(96, 96);
-            doc.BackgroundImage = bmp;
+            ItiDocument doc = ObjectModelTests.NewPage();
             ItiShape lower = new ItiShape(doc) { Region = new RectangleF(50, 50, 100, 100) };
             ItiShape upper = new ItiShape(doc) { Region = new RectangleF(100, 100, 100, 100) };
             doc.m_listObjects.Add(lower);
