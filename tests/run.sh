@@ -10,9 +10,9 @@ out=tests/bin/Debug/net48
 cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* "$out/"
 runner=$out/xunit.console.exe
 x=(); [ -z "$DISPLAY" ] && x=(xvfb-run -a -s "-screen 0 1280x1024x24")
-MONO_IOMAP=all "${x[@]}" mono "$runner" "$out/Selnodor.Tests.dll" -parallel none -noappdomain | tee /tmp/selnodor-tests.log
+MONO_IOMAP=all "${x[@]}" mono "$runner" "$out/Selnodor.Tests.dll" -parallel none -noappdomain | tee "$out/tests.log"
 rc=${PIPESTATUS[0]}
-sum=$(grep -E "Total: [0-9]+" /tmp/selnodor-tests.log | tail -1)
+sum=$(grep -E "Total: [0-9]+" "$out/tests.log" | tail -1)
 total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$sum"); err=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$sum")
 failed=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$sum"); skipped=$(sed -E 's/.*Skipped: ([0-9]+).*/\1/' <<<"$sum")
 [ -n "$sum" ] || { echo "0 passed, 1 failed"; exit 1; }
