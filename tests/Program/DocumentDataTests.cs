@@ -78,6 +78,32 @@ namespace Selnodor.Tests
         }
 
         [Fact]
+        public void RecogeRectangle_FindsWideBoxesAt200Dpi()
+        {
+            using (MainFrame frame = ObjectModelTests.ShowFrame())
+            {
+                // an A4 page at 200 dpi; the blurred edge image rounds the inner corners of thick lines
+                Bitmap back = WhitePage(1654, 2339);
+                back.SetResolution(200, 200);
+                using (Graphics g = Graphics.FromImage(back))
+                using (Pen pen = new Pen(Color.Black, 6))
+                {
+                    g.DrawRectangle(pen, 200, 300, 1245, 395);
+                    g.DrawRectangle(pen, 200, 900, 600, 300);
+                }
+                frame.Document.BackgroundImage = back;
+
+                Answer<SetOffsetRecogRect>(DialogResult.OK);
+                frame.Document.RecogeRectangle();
+
+                List<ItiRect> frames = frame.Document.m_listObjects.OfType<ItiRect>().ToList();
+                Assert.Equal(2, frames.Count);
+                Assert.InRange(frames[0].Region.Width, 1235, 1245);
+                Assert.InRange(frames[0].Region.Height, 385, 395);
+            }
+        }
+
+        [Fact]
         public void OpenItipro3File_ImportsTheObjectsOfAnOldFile()
         {
             using (MainFrame frame = ObjectModelTests.ShowFrame())

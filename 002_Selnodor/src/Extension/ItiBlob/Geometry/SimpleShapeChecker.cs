@@ -29,6 +29,8 @@ namespace Selnodor.Extension.ItiBlob.Geometry
         private const float MinAcceptableDistortion = 0.5f;
         // A corner must lie this far (in pixels) from the diagonal through the other two.
         private const double MinCornerDistance = 1.0;
+        // Edge points this far (in pixels) from a side found through the farthest points belong to it.
+        private const double SideWidth = 2.0;
         // Largest difference from 90 degrees of a rectangle's corner.
         private const double AngleError = 7.0;
 
@@ -93,7 +95,8 @@ namespace Selnodor.Extension.ItiBlob.Geometry
         /// <summary>
         /// The point farthest from the centre (A) and the point farthest from it (B) span a
         /// diagonal; the farthest point on each side of AB (C and D) are the other two corners.
-        /// Returns A, C, B, D, or fewer points when a side has no point far enough from AB.
+        /// Returns A, C, B, D, or fewer points when a side has no point far enough from AB. Four
+        /// corners are then moved to where the lines fitted through their sides meet.
         /// </summary>
         private static List<IntPoint> FindCorners(List<IntPoint> points)
         {
@@ -165,7 +168,57 @@ namespace Selnodor.Extension.ItiBlob.Geometry
             {
                 corners.Add(d2);
             }
+            if (corners.Count == 4)
+            {
+                // A rounded corner lies inside the corner of its sides, so the farthest points tilt
+                // the sides: each corner is taken again where its two sides' fitted lines meet.
+                double[][] sides = new double[4][];
+                for (int i = 0; i < 4; i++)
+                {
+                    sides[i] = FitSide(points, corners[i], corners[(i + 1) % 4]);
+                }
+                for (int i = 0; i < 4; i++)
+                {
+                    double[] s1 = sides[(i + 3) % 4], s2 = sides[i];
+                    double dDet = s1[2] * s2[3] - s1[3] * s2[2];
+                    if (Math.Abs(dDet) > 1e-9)
+                    {
+                        double dT = ((s2[0] - s1[0]) * s2[3] - (s2[1] - s1[1]) * s2[2]) / dDet;
+                        corners[i] = new IntPoint((int)Math.Round(s1[0] + dT * s1[2]), (int)Math.Round(s1[1] + dT * s1[3]));
+                    }
+                }
+            }
             return corners;
+        }
+
+        /// <summary>
+        /// The line (a point and a direction) fitted through the edge points of the middle half of
+        /// the side from p1 to p2, those within SideWidth of it; the side itself with too few.
+        /// </summary>
+        private static double[] FitSide(List<IntPoint> points, IntPoint p1, IntPoint p2)
+        {
+            double dx = p2.X - p1.X, dy = p2.Y - p1.Y;
+            double n = 0, dSx = 0, dSy = 0, dSxx = 0, dSyy = 0, dSxy = 0;
+            foreach (IntPoint pt in points)
+            {
+                double t = ((pt.X - p1.X) * dx + (pt.Y - p1.Y) * dy) / (dx * dx + dy * dy);
+                if (t >= 0.25 && t <= 0.75 && DistanceToSegment(pt, p1, p2) <= SideWidth)
+                {
+                    n++;
+                    dSx += pt.X;
+                    dSy += pt.Y;
+                    dSxx += (double)pt.X * pt.X;
+                    dSyy += (double)pt.Y * pt.Y;
+                    dSxy += (double)pt.X * pt.Y;
+                }
+            }
+            if (n < 2)
+            {
+                return new double[] { p1.X, p1.Y, dx, dy };
+            }
+            double dMx = dSx / n, dMy = dSy / n;
+            double dAngle = 0.5 * Math.Atan2(2 * (dSxy / n - dMx * dMy), (dSxx / n - dMx * dMx) - (dSyy / n - dMy * dMy));
+            return new double[] { dMx, dMy, Math.Cos(dAngle), Math.Sin(dAngle) };
         }
 
         private static double DistanceToSegment(IntPoint pt, IntPoint p1, IntPoint p2)
