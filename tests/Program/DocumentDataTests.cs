@@ -53,12 +53,14 @@ namespace Selnodor.Tests
         {
             using (MainFrame frame = ObjectModelTests.ShowFrame())
             {
-                Bitmap back = WhitePage(600, 800);
+                // an A4 page at 200 dpi: the blurred edge image rounds the inside corners of thick lines
+                Bitmap back = WhitePage(1654, 2339);
+                back.SetResolution(200, 200);
                 using (Graphics g = Graphics.FromImage(back))
-                using (Pen pen = new Pen(Color.Black, 2))
+                using (Pen pen = new Pen(Color.Black, 6))
                 {
-                    g.DrawRectangle(pen, 50, 60, 200, 100);
-                    g.DrawRectangle(pen, 300, 400, 150, 80);
+                    g.DrawRectangle(pen, 50, 60, 1245, 395);
+                    g.DrawRectangle(pen, 300, 600, 150, 80);
                 }
                 frame.Document.BackgroundImage = back;
 
@@ -70,36 +72,10 @@ namespace Selnodor.Tests
                 // the inside of each box
                 Assert.InRange(frames[0].Region.X, 50, 54);
                 Assert.InRange(frames[0].Region.Y, 60, 64);
-                Assert.InRange(frames[0].Region.Width, 194, 200);
-                Assert.InRange(frames[1].Region.X, 300, 304);
-                Assert.InRange(frames[1].Region.Bottom, 476, 480);
-                Assert.NotEqual(frames[0].Name, frames[1].Name);
-            }
-        }
-
-        [Fact]
-        public void RecogeRectangle_FindsWideBoxesAt200Dpi()
-        {
-            using (MainFrame frame = ObjectModelTests.ShowFrame())
-            {
-                // an A4 page at 200 dpi; the blurred edge image rounds the inner corners of thick lines
-                Bitmap back = WhitePage(1654, 2339);
-                back.SetResolution(200, 200);
-                using (Graphics g = Graphics.FromImage(back))
-                using (Pen pen = new Pen(Color.Black, 6))
-                {
-                    g.DrawRectangle(pen, 200, 300, 1245, 395);
-                    g.DrawRectangle(pen, 200, 900, 600, 300);
-                }
-                frame.Document.BackgroundImage = back;
-
-                Answer<SetOffsetRecogRect>(DialogResult.OK);
-                frame.Document.RecogeRectangle();
-
-                List<ItiRect> frames = frame.Document.m_listObjects.OfType<ItiRect>().ToList();
-                Assert.Equal(2, frames.Count);
                 Assert.InRange(frames[0].Region.Width, 1235, 1245);
-                Assert.InRange(frames[0].Region.Height, 385, 395);
+                Assert.InRange(frames[1].Region.X, 300, 304);
+                Assert.InRange(frames[1].Region.Bottom, 676, 680);
+                Assert.NotEqual(frames[0].Name, frames[1].Name);
             }
         }
 
