@@ -107,6 +107,11 @@ namespace Selnodor
         {
             try
             {
+                // Mono writes the background's png without its resolution; older files have none kept
+                if (m_bmpBackImage != null && m_szfBackResolution.Width > 0)
+                {
+                    m_bmpBackImage.SetResolution(m_szfBackResolution.Width, m_szfBackResolution.Height);
+                }
                 if (SheetName == null)
                 {
                     SheetName = "新規書類1";
@@ -195,6 +200,8 @@ namespace Selnodor
                 return;
             }
             string strTempFile = ItiApp.WorkPath + "bmpBackSave";
+            // kept beside the image, which Mono re-encodes below without it
+            m_szfBackResolution = new SizeF(BackgroundImage.HorizontalResolution, BackgroundImage.VerticalResolution);
             if (this.nBackImageSaveType == 0)
             {
                 BackgroundImage.Save(ItiApp.WorkPath + "bmpTempBackSave", ImageFormat.Bmp);
@@ -215,6 +222,7 @@ namespace Selnodor
             this.BackgroundImage.Dispose();
             this.BackgroundImage = null;
             this.BackgroundImage = ImageCodec.Decode(strTempFile);
+            this.BackgroundImage.SetResolution(m_szfBackResolution.Width, m_szfBackResolution.Height);
             GC.Collect(2, GCCollectionMode.Forced);
             File.Delete(strTempFile);
         }
@@ -268,6 +276,8 @@ namespace Selnodor
         }
         #endregion
         private Bitmap m_bmpBackImage = null;
+        [OptionalField(VersionAdded = 7)]
+        private SizeF m_szfBackResolution;
         public Bitmap BackgroundImage
         {
             get

@@ -152,6 +152,7 @@ namespace Selnodor.Tests
             using (MainFrame frame = ObjectModelTests.ShowFrame())
             {
                 Bitmap back = WhitePage(300, 200);
+                back.SetResolution(200, 200);
                 back.SetPixel(10, 20, Color.Red);
                 frame.Document.BackgroundImage = back;
 
@@ -169,6 +170,8 @@ namespace Selnodor.Tests
                 Bitmap kept = frame.Document.BackgroundImage;
                 Assert.Equal(new Size(300, 200), kept.Size);
                 Assert.Equal(Color.Red.ToArgb(), kept.GetPixel(10, 20).ToArgb());
+                // Mono writes a png without its resolution
+                Assert.Equal(new SizeF(200, 200), new SizeF(kept.HorizontalResolution, kept.VerticalResolution));
                 Assert.NotNull(frame.Document.Background4EdgeDetect);
             }
         }
