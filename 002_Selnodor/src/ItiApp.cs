@@ -1386,7 +1386,14 @@ namespace Selnodor
                     else if (PrinterName != "")
                     {
                         itiDoc.TabDocument.m_strPrinterName = PrinterName;
-                        printDocument.PrinterSettings.PrinterName = PrinterName;
+                        try
+                        {
+                            printDocument.PrinterSettings.PrinterName = PrinterName;
+                        }
+                        catch (NullReferenceException)
+                        {
+                            // Mono throws for a printer it does not know; the check below falls back to the default one
+                        }
                     }
                     bool bExistPrinter = false;
                     for (int i = 0; i < PrinterSettings.InstalledPrinters.Count; i++)
@@ -1475,7 +1482,14 @@ namespace Selnodor
                 else if (PrinterName != "")
                 {
                     itiDoc.TabDocument.m_strPrinterName = PrinterName;
-                    printDocument.PrinterSettings.PrinterName = PrinterName;
+                    try
+                    {
+                        printDocument.PrinterSettings.PrinterName = PrinterName;
+                    }
+                    catch (NullReferenceException)
+                    {
+                        // Mono throws for a printer it does not know; the check below falls back to the default one
+                    }
                 }
                 bool bExistPrinter = false;
                 for (int i = 0; i < PrinterSettings.InstalledPrinters.Count; i++)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -166,6 +167,15 @@ namespace Selnodor.Tests
                 strPdf = pdf == null ? "" : File.ReadAllText(pdf.FullName, Encoding.GetEncoding("ISO-8859-1"));
             }
             Assert.Equal(2, Regex.Matches(strPdf, @"/Type\s*/Page(?!s)").Count);
+        }
+
+        [Fact]
+        public void UnknownPrinter_GivesItsMessage_AndTheDefaultPrinterIsTaken()
+        {
+            // Mono throws where the name is set; the program's own check must still be reached
+            Assert.False(Run("-i", SaveDocument(), "-p", "NoSuchPrinter"));
+            Assert.StartsWith("設定に保存されているプリンターが見つかりませんでした。", Assert.Single(m_listMessages));
+            Assert.Equal(new PrinterSettings().PrinterName, ItiApp.printDocument.PrinterSettings.PrinterName);
         }
     }
 }
