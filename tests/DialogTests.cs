@@ -45,6 +45,28 @@ namespace Selnodor.Tests
         }
 
         [Fact]
+        public void AdjustBackImage_OneKeyInVertical_AfterHorizontalChanged_IsKept()
+        {
+            using (Bitmap bmp = new Bitmap(200, 300))
+            using (AdjustBackImageExt dlg = new AdjustBackImageExt())
+            {
+                bmp.SetResolution(96, 96);
+                dlg.Image = bmp;
+                dlg.Unit = (int)ItiUnit.Milimeter;
+                dlg.Show();
+                Application.DoEvents();
+
+                Find<NumericUpDownEx>(dlg, "num_offset_h").Value = 10;
+                NumericUpDownEx num_v = Find<NumericUpDownEx>(dlg, "num_offset_v");
+                num_v.Text = "3";   // one key typed into the field, then the field is left
+                Find<NumericUpDownEx>(dlg, "num_offset_h").Focus();
+                Application.DoEvents();
+
+                Assert.Equal(3 * 72 / 25.4f, dlg.Offset.Y, 2);
+            }
+        }
+
+        [Fact]
         public void SortingProgress_StepsPastPositionAndCancels()
         {
             using (ItiProgSortingData dlg = new ItiProgSortingData())

@@ -34,6 +34,7 @@ namespace Selnodor.Extension
             try
             {
                 base.UpdateEditText();
+                ChangingText = false;   // 表示が変わらないとき Mono はこれを戻さず、次の一打が確定されない
                 if (m_strUnit.Length > 0)
                 {
                     Text += " " + m_strUnit;
