@@ -52,6 +52,46 @@ namespace Selnodor.Tests
             return c.R > 200 && c.G < 60 && c.B < 60;
         }
 
+        /// <summary>
+        /// Answers the next common dialog (the colour dialog) with the given result once it is shown.
+        /// </summary>
+        private static void Answer(DialogResult result)
+        {
+            Timer timer = new Timer() { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
+                if (form != null)
+                {
+                    timer.Dispose();
+                    form.DialogResult = result;
+                }
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void SelectColor_DrawsTheStampInTheChosenColour_UnlessCancelled()
+        {
+            using (ItiHankoDlg dlg = ShowDialog())
+            {
+                Rectangle rtAll = new Rectangle(Point.Empty, dlg.Workspace.Size);
+                dlg.hankoStyleItiListView.Items[2].Selected = true;
+                dlg.btnStyleApply.PerformClick();
+                dlg.hankoColorDialog.Color = Color.Blue;
+
+                Answer(DialogResult.Cancel);
+                dlg.btnSelectColor.PerformClick();
+                Assert.True(Count(Render(dlg), rtAll, IsRed) > 100);
+
+                Answer(DialogResult.OK);
+                dlg.btnSelectColor.PerformClick();
+                Bitmap bmp = Render(dlg);
+                Assert.Equal(0, Count(bmp, rtAll, IsRed));
+                Assert.True(Count(bmp, rtAll, c => c.B > 200 && c.R < 60 && c.G < 60) > 100);
+            }
+        }
+
         [Fact]
         public void StyleApply_DrawsTheChosenStyle()
         {

@@ -2945,7 +2945,9 @@ namespace Selnodor.PropSheet
 
         private void btnSelectColor_Click(object sender, EventArgs e)
         {
-            hankoColorDialog.ShowDialog();
+            if (hankoColorDialog.ShowDialog() != DialogResult.OK) return;
+            Document.m_hankoStyle.m_colorPen = Document.m_hankoStyle.m_colorBrush = hankoColorDialog.Color;
+            Workspace.Invalidate();
         }
 
         private void numericUpDownNumsOfRows_ValueChanged(object sender, EventArgs e)
