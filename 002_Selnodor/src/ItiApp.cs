@@ -682,6 +682,29 @@ namespace Selnodor
                 }
             }
         }
+        /// <summary>
+        /// Writes a document (the main window's pages, a stamp) to a file through BinaryFormatter;
+        /// the document's OnSerializing/OnSerialized hooks take its background along.
+        /// </summary>
+        internal static void SaveDocumentFile(string strFileName, object document)
+        {
+            using (FileStream fsOut = new FileStream(strFileName, FileMode.Create, FileAccess.Write))
+            {
+                new BinaryFormatter().Serialize(fsOut, document);
+            }
+        }
+
+        /// <summary>
+        /// Reads a document written by SaveDocumentFile.
+        /// </summary>
+        internal static T OpenDocumentFile<T>(string strFileName)
+        {
+            using (FileStream fsIn = new FileStream(strFileName, FileMode.Open, FileAccess.Read))
+            {
+                return (T)new BinaryFormatter().Deserialize(fsIn);
+            }
+        }
+
         public static void RetrieveFileFormat(string strFilename)
         {
             string[] types = { ".td2", ".tp2", ".tp3", ".tp4", ".tp5", ".tp6", ".tp7", ".tp8", ".tp9" };

@@ -137,11 +137,7 @@ namespace Selnodor
         private void OpenFile(string strFileName)
         {
             ItiApp.RetrieveFileFormat(strFileName);
-            Iti6Document opened;
-            using (FileStream fsIn = new FileStream(strFileName, FileMode.Open, FileAccess.Read))
-            {
-                opened = (Iti6Document)new BinaryFormatter().Deserialize(fsIn);
-            }
+            Iti6Document opened = ItiApp.OpenDocumentFile<Iti6Document>(strFileName);
 
             _iti6document.Dispose();
             _iti6document = new Iti6Document();
@@ -468,10 +464,7 @@ namespace Selnodor
         /// </summary>
         private void SaveFile(string strFileName)
         {
-            using (FileStream fsOut = new FileStream(strFileName, FileMode.Create, FileAccess.Write))
-            {
-                new BinaryFormatter().Serialize(fsOut, _iti6document);
-            }
+            ItiApp.SaveDocumentFile(strFileName, _iti6document);
             _iti6document.m_strFileName = strFileName;
             _iti6document.IsModified = false;
             UpdateToolStrip();

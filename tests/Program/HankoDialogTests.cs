@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -89,6 +90,43 @@ namespace Selnodor.Tests
                 Bitmap bmp = Render(dlg);
                 Assert.Equal(0, Count(bmp, rtAll, IsRed));
                 Assert.True(Count(bmp, rtAll, c => c.B > 200 && c.R < 60 && c.G < 60) > 100);
+            }
+        }
+
+        [Fact]
+        public void SavedStamp_OpensInANewDialog_WithItsTextAndStyle()
+        {
+            string strFile = Path.Combine(Path.GetTempPath(), "selnodor-" + Guid.NewGuid().ToString("N") + ".hnk");
+            try
+            {
+                using (ItiHankoDlg dlg = ShowDialog())
+                {
+                    dlg.hankoStyleItiListView.Items[2].Selected = true;
+                    dlg.btnStyleApply.PerformClick();
+                    dlg.Document.m_hankoStyle.m_colorPen = Color.Blue;
+                    dlg.tabProperty.SelectedIndex = 2;
+                    dlg.txtInputMain.Lines = new string[] { "Tanaka" };
+                    dlg.btnTextApply.PerformClick();
+                    dlg.Document.m_strFileName = strFile;
+                    dlg.fileSaveMenuItem.PerformClick();
+                }
+                using (ItiHankoDlg dlg = ShowDialog())
+                {
+                    typeof(ItiHankoDlg).GetMethod("OpenFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { strFile });
+
+                    Assert.Equal(ItiHankoStyleType.NormalEllipse, dlg.Document.m_hankoStyle.m_styleType);
+                    Assert.Equal(Color.Blue.ToArgb(), dlg.Document.m_hankoStyle.m_colorPen.ToArgb());
+                    ItiHankoRect frame = Assert.Single(dlg.Document.m_listObjects.OfType<ItiHankoRect>());
+                    Assert.Equal("Tanaka", frame.Text);
+                    Assert.Same(dlg.Document, dlg.View.Document);
+                    Bitmap bmp = Render(dlg);
+                    Assert.True(Count(bmp, new Rectangle(Point.Empty, bmp.Size), c => c.B > 200 && c.R < 60 && c.G < 60) > 100);
+                    Assert.True(Count(bmp, dlg.View.ToClient(frame.Region), c => c.GetBrightness() < 0.3f) > 10);
+                }
+            }
+            finally
+            {
+                File.Delete(strFile);
             }
         }
 

@@ -50,6 +50,7 @@ namespace Selnodor.Objects
 
         public Size m_styleSize;
 
+        [NonSerialized]
         public Region m_styleRegion;//..回転後の範囲
 
         private float _fAngle;

@@ -1226,6 +1226,7 @@ namespace Selnodor.PropSheet
             this.fileOpenMenuItem.Name = "fileOpenMenuItem";
             this.fileOpenMenuItem.Size = new System.Drawing.Size(134, 22);
             this.fileOpenMenuItem.Text = "開く";
+            this.fileOpenMenuItem.Click += new System.EventHandler(this.fileOpenMenuItem_Click);
             // 
             // toolStripSeparator1
             // 
@@ -1237,6 +1238,7 @@ namespace Selnodor.PropSheet
             this.fileSaveMenuItem.Name = "fileSaveMenuItem";
             this.fileSaveMenuItem.Size = new System.Drawing.Size(134, 22);
             this.fileSaveMenuItem.Text = "保存";
+            this.fileSaveMenuItem.Click += new System.EventHandler(this.fileSaveMenuItem_Click);
             // 
             // fileImageSaveMenuItem
             // 
@@ -2948,6 +2950,48 @@ namespace Selnodor.PropSheet
             if (hankoColorDialog.ShowDialog() != DialogResult.OK) return;
             Document.m_hankoStyle.m_colorPen = Document.m_hankoStyle.m_colorBrush = hankoColorDialog.Color;
             Workspace.Invalidate();
+        }
+
+        private const string HankoFileFilter = "ハンコファイル (*.hnk)|*.hnk";
+
+        /// <summary>
+        /// ハンコを保存する（名前がまだなければ保存先を尋ねる）
+        /// </summary>
+        private void fileSaveMenuItem_Click(object sender, EventArgs e)
+        {
+            if (string.IsNullOrEmpty(Document.m_strFileName))
+            {
+                using (SaveFileDialog dlg = new SaveFileDialog() { Filter = HankoFileFilter, DefaultExt = "hnk" })
+                {
+                    if (dlg.ShowDialog(this) != DialogResult.OK) return;
+                    Document.m_strFileName = dlg.FileName;
+                }
+            }
+            ItiApp.SaveDocumentFile(Document.m_strFileName, Document);
+        }
+
+        private void fileOpenMenuItem_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog() { Filter = HankoFileFilter })
+            {
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    OpenFile(dlg.FileName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 保存したハンコを開き、そのハンコのビューを作り直して表示する
+        /// </summary>
+        private void OpenFile(string strFileName)
+        {
+            ItiHankoDocument opened = ItiApp.OpenDocumentFile<ItiHankoDocument>(strFileName);
+            Document.Dispose();
+            Document = opened;
+            Document.m_strFileName = strFileName;
+            View = new ItiHankoView(Document);
+            ResizeBackScreen(this, EventArgs.Empty);
         }
 
         private void numericUpDownNumsOfRows_ValueChanged(object sender, EventArgs e)
