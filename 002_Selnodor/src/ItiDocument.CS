@@ -2049,6 +2049,7 @@ namespace Selnodor
 
                 Bitmap temp = ImageCodec.Decode(strScannedImage);
                 ItiApp.MainFrame.strScanImageForAutoPrintAdjust = "";
+                ItiApp.MainFrame.Document.m_DPIforAdjust = new PointF(temp.HorizontalResolution, temp.VerticalResolution);
 
                 Rectangle rt = new Rectangle(0, 0, temp.Width, temp.Height);
                 if (rt.IsEmpty)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
@@ -485,6 +486,27 @@ namespace Selnodor
             }
         }
 
+        private void menuFileSetTwain_Click(object sender, EventArgs e)
+        {
+            Document.OnSelectScanner();
+        }
+
+        private void menuFilePrintAdjust_Click(object sender, EventArgs e)
+        {
+            Document.AdjustOffsetAuto(printDocument);
+        }
+
+        /// <summary>
+        /// The page on the scanner becomes the current page's background.
+        /// </summary>
+        private void menuBackgroundFromScanner_Click(object sender, EventArgs e)
+        {
+            if (Document.ImageFromScanner())
+            {
+                ResizeBackScreen(sender, e);
+            }
+        }
+
         /// <summary>
         /// Puts the selected objects on ItiClipboard; group members go with their group.
         /// </summary>
@@ -530,6 +552,19 @@ namespace Selnodor
         #endregion
 
         #region スキャナ(TWAIN)
+
+        /// <summary>
+        /// What printDocument prints: while the print position is adjusted (AdjustOffsetAuto), the
+        /// test page with the box, in points, that AdjustOffsetAutoSecond looks for in its scan.
+        /// </summary>
+        private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
+        {
+            if (Document.m_bNowAdjustOffsetPrint)
+            {
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                e.Graphics.DrawRectangle(Pens.Black, ItiDocument.AdjustOffsetRect);
+            }
+        }
 
         /// <summary>
         /// Scans one page through TWAIN into strScanImageForAutoPrintAdjust. The scan ends with

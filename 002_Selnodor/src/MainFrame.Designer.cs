@@ -21,7 +21,7 @@ namespace Selnodor
 
         #region Windows Form Designer generated code
         /// <summary>
-        /// The menu bar (File, Edit), the status bar and the tab control. The pages of the tab
+        /// The menu bar (File, Edit, Background), the status bar and the tab control. The pages of the tab
         /// control and their views are made for each page of the document (CreateTabPages).
         /// </summary>
         private void InitializeComponent()
@@ -31,6 +31,8 @@ namespace Selnodor
             this.menuFile = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuFileSave = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuFileSaveAs = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuFileSetTwain = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuFilePrintAdjust = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.toolStripSeparatorBeforeHanko = new System.Windows.Forms.ToolStripSeparator();
             this.menuFileLaunchHanko = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuEdit = new Selnodor.PropSheet.Commons.CustomToolStripItem();
@@ -40,6 +42,8 @@ namespace Selnodor
             this.menuEditCopy = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuEditPaste = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuEditDelete = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuBackground = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuBackgroundFromScanner = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.itiStatusBar = new System.Windows.Forms.StatusStrip();
             this.statusHelp = new System.Windows.Forms.ToolStripStatusLabel();
             this.statusImageSize = new System.Windows.Forms.ToolStripStatusLabel();
@@ -54,7 +58,8 @@ namespace Selnodor
             //
             this.itiMenuBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuFile,
-            this.menuEdit});
+            this.menuEdit,
+            this.menuBackground});
             this.itiMenuBar.Location = new System.Drawing.Point(0, 0);
             this.itiMenuBar.Name = "itiMenuBar";
             this.itiMenuBar.TabIndex = 0;
@@ -64,6 +69,8 @@ namespace Selnodor
             this.menuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuFileSave,
             this.menuFileSaveAs,
+            this.menuFileSetTwain,
+            this.menuFilePrintAdjust,
             this.toolStripSeparatorBeforeHanko,
             this.menuFileLaunchHanko});
             this.menuFile.Name = "menuFile";
@@ -81,6 +88,18 @@ namespace Selnodor
             this.menuFileSaveAs.Name = "menuFileSaveAs";
             this.menuFileSaveAs.Text = "名前を付けて保存(&A)...";
             this.menuFileSaveAs.Click += new System.EventHandler(this.menuFileSaveAs_Click);
+            //
+            // menuFileSetTwain
+            //
+            this.menuFileSetTwain.Name = "menuFileSetTwain";
+            this.menuFileSetTwain.Text = "スキャナの選択(&T)...";
+            this.menuFileSetTwain.Click += new System.EventHandler(this.menuFileSetTwain_Click);
+            //
+            // menuFilePrintAdjust
+            //
+            this.menuFilePrintAdjust.Name = "menuFilePrintAdjust";
+            this.menuFilePrintAdjust.Text = "印刷位置の自動調整(&J)...";
+            this.menuFilePrintAdjust.Click += new System.EventHandler(this.menuFilePrintAdjust_Click);
             //
             // menuFileLaunchHanko
             //
@@ -135,6 +154,19 @@ namespace Selnodor
             this.menuEditDelete.Text = "削除(&D)";
             this.menuEditDelete.Click += new System.EventHandler(this.menuEditDelete_Click);
             //
+            // menuBackground
+            //
+            this.menuBackground.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuBackgroundFromScanner});
+            this.menuBackground.Name = "menuBackground";
+            this.menuBackground.Text = "背景(&B)";
+            //
+            // menuBackgroundFromScanner
+            //
+            this.menuBackgroundFromScanner.Name = "menuBackgroundFromScanner";
+            this.menuBackgroundFromScanner.Text = "スキャナから読み込み(&S)...";
+            this.menuBackgroundFromScanner.Click += new System.EventHandler(this.menuBackgroundFromScanner_Click);
+            //
             // itiStatusBar
             //
             this.itiStatusBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -164,6 +196,10 @@ namespace Selnodor
             this.tabControl.Name = "tabControl";
             this.tabControl.TabIndex = 1;
             this.tabControl.SelectionChanged += new System.EventHandler(this.tabControl_SelectionChanged);
+            //
+            // printDocument
+            //
+            this.printDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocument_PrintPage);
             //
             // MainFrame
             //
