@@ -37,7 +37,7 @@ namespace Selnodor.Tests
             timer.Start();
         }
 
-        private static Bitmap WhitePage(int nWidth, int nHeight)
+        internal static Bitmap WhitePage(int nWidth, int nHeight)
         {
             Bitmap bmp = new Bitmap(nWidth, nHeight, PixelFormat.Format24bppRgb);
             bmp.SetResolution(96, 96);

@@ -14,7 +14,7 @@ namespace Selnodor.Tests
     /// </summary>
     public class MainWindowTests
     {
-        private static void Menu(MainFrame frame, string strHandler)
+        internal static void Menu(MainFrame frame, string strHandler)
         {
             typeof(MainFrame).GetMethod(strHandler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
                 .Invoke(frame, new object[] { frame, EventArgs.Empty });

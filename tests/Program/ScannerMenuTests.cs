@@ -1,0 +1,142 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Drawing.Printing;
+using System.Linq;
+using System.Windows.Forms;
+using Selnodor.PropSheet.ItiRecogRegion;
+using Xunit;
+
+namespace Selnodor.Tests
+{
+    /// <summary>
+    /// The scanner and print-adjustment items of the main window's menus, with the scanner
+    /// stand-in (stubs/native/ItiProLinker.c: SELNODOR_SCANNER_IMAGE is the page on its glass).
+    /// </summary>
+    public class ScannerMenuTests
+    {
+        /// <summary>
+        /// Answers every dialog the job shows: its questions with Yes, the print dialog and the
+        /// messages with OK.
+        /// </summary>
+        private static Timer AnswerDialogs()
+        {
+            Timer timer = new Timer() { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form dlg in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    dlg.DialogResult = dlg is ItiMessageDialog ? DialogResult.Yes : DialogResult.OK;
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void FromScanner_MakesThePageOnTheGlassTheBackground()
+        {
+            using (MainFrame frame = ObjectModelTests.ShowFrame())
+            {
+                Size szBlank = frame.Document.BackgroundImage.Size;
+                string strGlass = ItiApp.WorkPath + "glass.png";
+                DocumentDataTests.WhitePage(300, 200).Save(strGlass, ImageFormat.Png);
+
+                // no page on the glass: the scan is not done, the background stays
+                MainWindowTests.Menu(frame, "menuBackgroundFromScanner_Click");
+                Assert.Equal(szBlank, frame.Document.BackgroundImage.Size);
+
+                Environment.SetEnvironmentVariable("SELNODOR_SCANNER_IMAGE", strGlass);
+                try
+                {
+                    MainWindowTests.Menu(frame, "menuBackgroundFromScanner_Click");
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("SELNODOR_SCANNER_IMAGE", null);
+                }
+                Assert.Equal(new Size(300, 200), frame.Document.BackgroundImage.Size);
+                Assert.Equal(new PointF(150, 100), frame.Document.m_ptViewOffset);
+            }
+        }
+
+        [Fact]
+        public void SelectScanner_RunsWithoutAScanner()
+        {
+            using (MainFrame frame = ObjectModelTests.ShowFrame())
+            {
+                MainWindowTests.Menu(frame, "menuFileSetTwain_Click");
+                Assert.NotNull(frame.Document.BackgroundImage);
+            }
+        }
+
+        [Fact]
+        public void PrintAdjust_PrintsTheTestPageWithTheBox()
+        {
+            using (MainFrame frame = ObjectModelTests.ShowFrame())
+            {
+                PreviewPrintController printed = new PreviewPrintController();
+                frame.printDocument.PrintController = printed;
+                using (AnswerDialogs())
+                {
+                    MainWindowTests.Menu(frame, "menuFilePrintAdjust_Click");
+                }
+
+                // the box, in points, on the one page printed (a preview page is drawn at 96 dpi);
+                // the scan after it is not done
+                Bitmap page = (Bitmap)Assert.Single(printed.GetPreviewPageInfo()).Image;
+                Assert.Equal(ItiDocument.AdjustOffsetRect, DarkBounds(page, 72f / 96));
+                Assert.False(frame.Document.m_bNowAdjustOffsetPrint);
+            }
+        }
+
+        [Fact]
+        public void AdjustOffsetAutoSecond_MeasuresTheBoxAtTheScansResolution()
+        {
+            using (MainFrame frame = ObjectModelTests.ShowFrame())
+            {
+                // the test page scanned at 96 dpi (the resolution a .bmp is written with here),
+                // printed 10 points to the right and 10 up
+                Bitmap scan = DocumentDataTests.WhitePage(794, 1123);
+                using (Graphics g = Graphics.FromImage(scan))
+                using (Pen pen = new Pen(Color.Black, 1))
+                {
+                    g.PageUnit = GraphicsUnit.Point;
+                    g.DrawRectangle(pen, 210, 190, 200, 300);
+                }
+                frame.strScanImageForAutoPrintAdjust = ItiApp.WorkPath + "ImageFileForAdjustOffset.bmp";
+                scan.Save(frame.strScanImageForAutoPrintAdjust, ImageFormat.Bmp);
+
+                using (AnswerDialogs())
+                {
+                    frame.Document.AdjustOffsetAutoSecond();
+                }
+                Assert.Equal(new PointF(96, 96), frame.Document.m_DPIforAdjust);
+                Assert.InRange(frame.Document.m_ptCoordinate.X, -11, -9);
+                Assert.InRange(frame.Document.m_ptCoordinate.Y, 9, 11);
+            }
+        }
+
+        /// <summary>
+        /// The bounds of the dark pixels of bmp, scaled by fScale and rounded.
+        /// </summary>
+        private static Rectangle DarkBounds(Bitmap bmp, float fScale)
+        {
+            int nLeft = bmp.Width, nTop = bmp.Height, nRight = -1, nBottom = -1;
+            for (int y = 0; y < bmp.Height; y++)
+            {
+                for (int x = 0; x < bmp.Width; x++)
+                {
+                    if (bmp.GetPixel(x, y).GetBrightness() < 0.5f)
+                    {
+                        nLeft = Math.Min(nLeft, x);
+                        nTop = Math.Min(nTop, y);
+                        nRight = Math.Max(nRight, x);
+                        nBottom = Math.Max(nBottom, y);
+                    }
+                }
+            }
+            return Rectangle.Round(new RectangleF(nLeft * fScale, nTop * fScale, (nRight - nLeft) * fScale, (nBottom - nTop) * fScale));
+        }
+    }
+}
