@@ -1641,193 +1641,7 @@ namespace Selnodor
                         fpSpread.Sheets[0].AddSelection(nRow, -1, 1, -1);
                         fpSpread.Sheets[0].SetActiveCell(nRow, 0, false);
 
-                        bool bHasTable = false;
-                        bool bIsField = false;
-                        #region  Find tag in document
-                        foreach (ItiDrawObject obj in itiDoc.TabDocument.m_listObjects)
-                        {
-                            if (obj is ItiTableLink || obj is ItiLabelTable)
-                            {
-                                bHasTable = true;
-                                break;
-                            }
-                            else if (obj is ItiGroup)
-                            {
-                                foreach (ItiDrawObject o in (obj as ItiGroup).m_listGroupObject)
-                                {
-                                    if ((o is ItiLabelTable) || (o is ItiTableLink))
-                                    {
-                                        bHasTable = true;
-                                        break;
-                                    }
-                                }
-                                if (bHasTable)
-                                {
-                                    break;
-                                }
-                            }
-                        }
-                        foreach (ItiDrawObject obj in itiDoc.TabDocument.m_listObjects)
-                        {
-                            if (obj is ItiRect && (obj as ItiRect).TableFieldIndex > -1)
-                            {
-                                bIsField = true;
-                                break;
-                            }
-                            else if (obj is ItiCheck && (obj as ItiCheck).TableFieldIndex > -1)
-                            {
-                                bIsField = true;
-                                break;
-                            }
-                            else if (obj is ItiImage && (obj as ItiImage).TableFieldIndex > -1)
-                            {
-                                bIsField = true;
-                                break;
-                            }
-                            else if (obj is ItiQRCode && (obj as ItiQRCode).TableFieldIndex > -1)
-                            {
-                                bIsField = true;
-                                break;
-                            }
-                            else if (obj is ItiGroup)
-                            {
-                                foreach (ItiDrawObject o in (obj as ItiGroup).m_listGroupObject)
-                                {
-                                    if (o is ItiRect && (o as ItiRect).TableFieldIndex > -1)
-                                    {
-                                        bIsField = true;
-                                        break;
-                                    }
-                                    else if (o is ItiCheck && (o as ItiCheck).TableFieldIndex > -1)
-                                    {
-                                        bIsField = true;
-                                        break;
-                                    }
-                                    else if (o is ItiImage && (o as ItiImage).TableFieldIndex > -1)
-                                    {
-                                        bIsField = true;
-                                        break;
-                                    }
-                                    else if (o is ItiQRCode && (o as ItiQRCode).TableFieldIndex > -1)
-                                    {
-                                        bIsField = true;
-                                        break;
-                                    }
-                                }
-                                if (bIsField)
-                                {
-                                    break;
-                                }
-                            }
-                        }
-                        #endregion
-                        itiDoc.TabDocument.m_bIsFieldObject = bIsField;
-                        int nBeginRow = (itiDoc.TabDocument.m_bIsBookPrintMode && bIsField) ? 0
-                            : fpSpread.Sheets[0].ActiveRowIndex;
-                        foreach (ItiDrawObject obj in itiDoc.TabDocument.m_listObjects)
-                        {
-                            if (obj is ItiTableLink)
-                            {
-                                (obj as ItiTableLink).BeginRow = nBeginRow;
-                            }
-                            else if (obj is ItiLabelTable)
-                            {
-                                (obj as ItiLabelTable).BeginRow = nBeginRow;
-                            }
-                            else if (obj is ItiGroup)
-                            {
-
-                                foreach (ItiDrawObject o in (obj as ItiGroup).m_listGroupObject)
-                                {
-                                    if ((o is ItiTableLink))
-                                    {
-                                        (o as ItiTableLink).BeginRow = nBeginRow;
-                                    }
-                                    else if ((o is ItiLabelTable))
-                                    {
-                                        (o as ItiLabelTable).BeginRow = nBeginRow;
-                                    }
-
-                                }
-                            }
-                        }
-
-
-
-
-                        foreach (ItiDrawObject obj in itiDoc.TabDocument.m_listObjects)
-                        {
-                            if (obj is ItiRect)
-                            {
-                                if (!bHasTable || itiDoc.TabDocument.m_bIsBookPrintMode)
-                                {
-                                    (obj as ItiRect).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
-                                }
-                                obj.Refresh();
-                            }
-                            else if (obj is ItiCheck)
-                            {
-                                if (!bHasTable || itiDoc.TabDocument.m_bIsBookPrintMode)
-                                {
-                                    (obj as ItiCheck).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
-                                }
-                                obj.Refresh();
-                            }
-                            else if (obj is ItiImage)
-                            {
-                                if (!bHasTable || itiDoc.TabDocument.m_bIsBookPrintMode)
-                                {
-                                    (obj as ItiImage).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
-                                }
-                                obj.Refresh();
-                            }
-                            else if (obj is ItiQRCode)
-                            {
-                                if (!bHasTable || itiDoc.TabDocument.m_bIsBookPrintMode)
-                                {
-                                    (obj as ItiQRCode).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
-                                }
-                                obj.Refresh();
-                            }
-                            else if (obj is ItiGroup)
-                            {
-                                foreach (ItiDrawObject o in (obj as ItiGroup).m_listGroupObject)
-                                {
-                                    if (o is ItiRect)
-                                    {
-                                        if (!bHasTable || itiDoc.TabDocument.m_bIsBookPrintMode)
-                                        {
-                                            (o as ItiRect).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
-                                        }
-                                        o.Refresh();
-                                    }
-                                    else if (o is ItiCheck)
-                                    {
-                                        if (!bHasTable || itiDoc.TabDocument.m_bIsBookPrintMode)
-                                        {
-                                            (o as ItiCheck).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
-                                        }
-                                        o.Refresh();
-                                    }
-                                    else if (o is ItiImage)
-                                    {
-                                        if (!bHasTable || itiDoc.TabDocument.m_bIsBookPrintMode)
-                                        {
-                                            (o as ItiImage).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
-                                        }
-                                        o.Refresh();
-                                    }
-                                    else if (o is ItiQRCode)
-                                    {
-                                        if (!bHasTable || itiDoc.TabDocument.m_bIsBookPrintMode)
-                                        {
-                                            (o as ItiQRCode).TableRowIndex = fpSpread.Sheets[0].ActiveRowIndex;
-                                        }
-                                        o.Refresh();
-                                    }
-                                }
-                            }
-                        }
+                        ShowTableRow(itiDoc.TabDocument, fpSpread.Sheets[0].ActiveRowIndex);
 
                         e.HasMorePages = itiDoc.TabDocument.GetRowIdxOfPage(nNowPage + 1, nTotalLinePerPage) >= 0
                             && nNowPage + 1 >= printDocument.PrinterSettings.FromPage - 1
@@ -1877,6 +1691,201 @@ namespace Selnodor
             catch (Exception excep)
             {
                 WriteBJYLogFile(excep.ToString());
+            }
+        }
+        /// <summary>
+        /// Shows the page at row nActiveRow of its table: the tables begin at it, the field objects
+        /// outside tables take it, and every text, check, picture and QR code is refreshed (a
+        /// text writes its value or formula to the formula sheet).
+        /// </summary>
+        internal static void ShowTableRow(ItiDocument doc, int nActiveRow)
+        {
+            bool bHasTable = false;
+            bool bIsField = false;
+            #region  Find tag in document
+            foreach (ItiDrawObject obj in doc.m_listObjects)
+            {
+                if (obj is ItiTableLink || obj is ItiLabelTable)
+                {
+                    bHasTable = true;
+                    break;
+                }
+                else if (obj is ItiGroup)
+                {
+                    foreach (ItiDrawObject o in (obj as ItiGroup).m_listGroupObject)
+                    {
+                        if ((o is ItiLabelTable) || (o is ItiTableLink))
+                        {
+                            bHasTable = true;
+                            break;
+                        }
+                    }
+                    if (bHasTable)
+                    {
+                        break;
+                    }
+                }
+            }
+            foreach (ItiDrawObject obj in doc.m_listObjects)
+            {
+                if (obj is ItiRect && (obj as ItiRect).TableFieldIndex > -1)
+                {
+                    bIsField = true;
+                    break;
+                }
+                else if (obj is ItiCheck && (obj as ItiCheck).TableFieldIndex > -1)
+                {
+                    bIsField = true;
+                    break;
+                }
+                else if (obj is ItiImage && (obj as ItiImage).TableFieldIndex > -1)
+                {
+                    bIsField = true;
+                    break;
+                }
+                else if (obj is ItiQRCode && (obj as ItiQRCode).TableFieldIndex > -1)
+                {
+                    bIsField = true;
+                    break;
+                }
+                else if (obj is ItiGroup)
+                {
+                    foreach (ItiDrawObject o in (obj as ItiGroup).m_listGroupObject)
+                    {
+                        if (o is ItiRect && (o as ItiRect).TableFieldIndex > -1)
+                        {
+                            bIsField = true;
+                            break;
+                        }
+                        else if (o is ItiCheck && (o as ItiCheck).TableFieldIndex > -1)
+                        {
+                            bIsField = true;
+                            break;
+                        }
+                        else if (o is ItiImage && (o as ItiImage).TableFieldIndex > -1)
+                        {
+                            bIsField = true;
+                            break;
+                        }
+                        else if (o is ItiQRCode && (o as ItiQRCode).TableFieldIndex > -1)
+                        {
+                            bIsField = true;
+                            break;
+                        }
+                    }
+                    if (bIsField)
+                    {
+                        break;
+                    }
+                }
+            }
+            #endregion
+            doc.m_bIsFieldObject = bIsField;
+            int nBeginRow = (doc.m_bIsBookPrintMode && bIsField) ? 0
+                : nActiveRow;
+            foreach (ItiDrawObject obj in doc.m_listObjects)
+            {
+                if (obj is ItiTableLink)
+                {
+                    (obj as ItiTableLink).BeginRow = nBeginRow;
+                }
+                else if (obj is ItiLabelTable)
+                {
+                    (obj as ItiLabelTable).BeginRow = nBeginRow;
+                }
+                else if (obj is ItiGroup)
+                {
+
+                    foreach (ItiDrawObject o in (obj as ItiGroup).m_listGroupObject)
+                    {
+                        if ((o is ItiTableLink))
+                        {
+                            (o as ItiTableLink).BeginRow = nBeginRow;
+                        }
+                        else if ((o is ItiLabelTable))
+                        {
+                            (o as ItiLabelTable).BeginRow = nBeginRow;
+                        }
+
+                    }
+                }
+            }
+
+
+
+
+            foreach (ItiDrawObject obj in doc.m_listObjects)
+            {
+                if (obj is ItiRect)
+                {
+                    if (!bHasTable || doc.m_bIsBookPrintMode)
+                    {
+                        (obj as ItiRect).TableRowIndex = nActiveRow;
+                    }
+                    obj.Refresh();
+                }
+                else if (obj is ItiCheck)
+                {
+                    if (!bHasTable || doc.m_bIsBookPrintMode)
+                    {
+                        (obj as ItiCheck).TableRowIndex = nActiveRow;
+                    }
+                    obj.Refresh();
+                }
+                else if (obj is ItiImage)
+                {
+                    if (!bHasTable || doc.m_bIsBookPrintMode)
+                    {
+                        (obj as ItiImage).TableRowIndex = nActiveRow;
+                    }
+                    obj.Refresh();
+                }
+                else if (obj is ItiQRCode)
+                {
+                    if (!bHasTable || doc.m_bIsBookPrintMode)
+                    {
+                        (obj as ItiQRCode).TableRowIndex = nActiveRow;
+                    }
+                    obj.Refresh();
+                }
+                else if (obj is ItiGroup)
+                {
+                    foreach (ItiDrawObject o in (obj as ItiGroup).m_listGroupObject)
+                    {
+                        if (o is ItiRect)
+                        {
+                            if (!bHasTable || doc.m_bIsBookPrintMode)
+                            {
+                                (o as ItiRect).TableRowIndex = nActiveRow;
+                            }
+                            o.Refresh();
+                        }
+                        else if (o is ItiCheck)
+                        {
+                            if (!bHasTable || doc.m_bIsBookPrintMode)
+                            {
+                                (o as ItiCheck).TableRowIndex = nActiveRow;
+                            }
+                            o.Refresh();
+                        }
+                        else if (o is ItiImage)
+                        {
+                            if (!bHasTable || doc.m_bIsBookPrintMode)
+                            {
+                                (o as ItiImage).TableRowIndex = nActiveRow;
+                            }
+                            o.Refresh();
+                        }
+                        else if (o is ItiQRCode)
+                        {
+                            if (!bHasTable || doc.m_bIsBookPrintMode)
+                            {
+                                (o as ItiQRCode).TableRowIndex = nActiveRow;
+                            }
+                            o.Refresh();
+                        }
+                    }
+                }
             }
         }
         [STAThread]

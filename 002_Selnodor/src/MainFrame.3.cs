@@ -230,6 +230,7 @@ namespace Selnodor
                 lstm_itiInBox.Add(editor);
                 lstfpSpread.Add(spread);
                 lstfpSheetForFormula.Add(ItiApp.NewFormulaSheet(new ItiFpSpread()));
+                ShowTableRow();
 
                 Crownwood.Magic.Controls.TabPage page = new Crownwood.Magic.Controls.TabPage(doc.SheetName);
                 page.Controls.Add(panel);
@@ -239,6 +240,15 @@ namespace Selnodor
             _iti6document.CurrentPage = 0;
             tabControl.SelectedIndex = 0;
             tabControl_SelectionChanged(tabControl, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Fills the current page's formula sheet from its objects and shows the table's active
+        /// row in its field objects, as the command-line preview shows a page.
+        /// </summary>
+        private void ShowTableRow()
+        {
+            ItiApp.ShowTableRow(Document, SpreadMain.Sheets.Count > 0 ? SpreadMain.Sheets[0].ActiveRowIndex : -1);
         }
 
         private void tabControl_SelectionChanged(object sender, EventArgs e)
@@ -522,6 +532,8 @@ namespace Selnodor
             {
                 _iti6document.IsModified = true;
             }
+            // The restore emptied the formula sheet.
+            ShowTableRow();
             ClearProperty();
             UpdateToolStrip();
             Workspace.Invalidate();
