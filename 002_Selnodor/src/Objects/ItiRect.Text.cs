@@ -65,6 +65,14 @@ namespace Selnodor.Objects
             }
         }
 
+        /// <summary>
+        /// The text with its layout settings, which the page's text editor copies to edit.
+        /// </summary>
+        internal ItiTextCore TextCore
+        {
+            get { return m_text; }
+        }
+
         public ItiRectTextMode TextMode
         {
             get { return m_text.m_textMode; }
