@@ -254,11 +254,13 @@ namespace Selnodor
                         }
 
                         // A paste into the same document, or a name already in use, gets a fresh
-                        // index so two objects never share a formula-sheet row.
+                        // index and the name that goes with it, so two objects never share a name
+                        // or a formula-sheet row.
                         if (m_nIdentificationOfDocumentinClipboad == Document.m_nIdentificationOfDocument ||
                             Document.IsUsedName(pEqu.Name, ref nDuplicationIndex, 1))
                         {
                             pEqu.Index = Document.GetAvailableObjectIndex(typeof(ItiRect));
+                            pEqu.Name = Document.GetProperName(typeof(ItiRect), pEqu.Index);
                         }
                         // A field binding has nothing to point at when the document has no data
                         // sheet, so it is cleared.
