@@ -110,9 +110,9 @@ namespace Selnodor.Tests
 
         /// <summary>
         /// A document of two tabs saved as the program saves it; the first tab has a table of
-        /// three rows and a text frame showing its first column.
+        /// three rows and a text frame showing its first column, then what addToFirstTab adds.
         /// </summary>
-        private static string SaveDocument()
+        internal static string SaveDocument(Action<ItiDocument> addToFirstTab = null)
         {
             using (MainFrame frame = ObjectModelTests.ShowFrame())
             {
@@ -132,6 +132,10 @@ namespace Selnodor.Tests
                 File.WriteAllText(ItiApp.WorkPath + "rows.csv", "Alice,10\nBob,20\nCarol,30\n");
                 Assert.True(first.m_itiTable.MakeDataTable(ItiApp.WorkPath + "rows.csv", 0, true));
                 first.m_listObjects.Add(new ItiRect(first) { Region = new RectangleF(80, 180, 400, 50), TextMode = ItiRectTextMode.Field, TableFieldIndex = 1 });
+                if (addToFirstTab != null)
+                {
+                    addToFirstTab(first);
+                }
 
                 string strFile = ItiApp.WorkPath + "doc.tp9";
                 using (FileStream stream = File.Create(strFile))
