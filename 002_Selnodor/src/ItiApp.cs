@@ -697,6 +697,19 @@ namespace Selnodor
             }
             TPVersion = ItiVersion.NONE;
         }
+        /// <summary>
+        /// Reads an old-format file (.tp2, .tp3, .td2) into doc as its one page, through the
+        /// converter (OpenItipro3File); false when the file could not be read.
+        /// </summary>
+        internal static bool OpenOldFormatFile(Iti6Document doc, string szFilename)
+        {
+            ItiDocument okLegacy = new ItiDocument();
+            doc.CurrentPage = 0;
+            doc.TabDocument = okLegacy;
+            doc.m_strFileName = szFilename;
+            doc.TabDocument.m_strFileName = szFilename;
+            return okLegacy.OpenItipro3File(szFilename);
+        }
         //獨自モードでの印刷及びプレビューの処理を行います。
         private static bool ProcessCommandLine()
         {
@@ -774,12 +787,7 @@ namespace Selnodor
                 if (TPVersion < ItiVersion.TP4)
                 {
                     itiDoc = new Iti6Document();
-                    ItiDocument okLegacy = new ItiDocument();
-                    itiDoc.CurrentPage = 0;
-                    itiDoc.TabDocument = okLegacy;
-                    itiDoc.m_strFileName = szFilename;
-                    itiDoc.TabDocument.m_strFileName = szFilename;
-                    okLegacy.OpenItipro3File(szFilename);
+                    OpenOldFormatFile(itiDoc, szFilename);
                 }
                 else
                 {

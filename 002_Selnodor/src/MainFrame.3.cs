@@ -131,16 +131,41 @@ namespace Selnodor
         }
 
         /// <summary>
-        /// Reads a document saved by this version (menuFileSave) and shows its pages: a page and
-        /// a tab are made for each of its pages, and OpenData fills them.
+        /// Reads a document and shows its pages. One saved by this version (menuFileSave) gets a
+        /// page and a tab for each of its pages, and OpenData fills them; an older one (.tp2, .tp3,
+        /// .td2) is read as the command line reads it, into one page. A file that cannot be read
+        /// gives a message and the document stays as it was.
         /// </summary>
         private void OpenFile(string strFileName)
         {
             ItiApp.RetrieveFileFormat(strFileName);
-            Iti6Document opened;
-            using (FileStream fsIn = new FileStream(strFileName, FileMode.Open, FileAccess.Read))
+            if (ItiApp.TPVersion < ItiVersion.TP4)
             {
-                opened = (Iti6Document)new BinaryFormatter().Deserialize(fsIn);
+                // its reading sets the grid and the unit of _iti6document, so the new one is in place first
+                Iti6Document previous = _iti6document;
+                _iti6document = new Iti6Document();
+                if (!ItiApp.OpenOldFormatFile(_iti6document, strFileName))
+                {
+                    _iti6document = previous;
+                    MessageBox.Show(string.Format(Selnodor.Properties.Resources.FileNoFile, strFileName), Application.ProductName);
+                    return;
+                }
+                previous.Dispose();
+                CreateTabPages();
+                return;
+            }
+            Iti6Document opened;
+            try
+            {
+                using (FileStream fsIn = new FileStream(strFileName, FileMode.Open, FileAccess.Read))
+                {
+                    opened = (Iti6Document)new BinaryFormatter().Deserialize(fsIn);
+                }
+            }
+            catch (Exception excep)
+            {
+                MessageBox.Show(Selnodor.Properties.Resources.FileOpenError0 + "\n" + excep.Message, Application.ProductName);
+                return;
             }
 
             _iti6document.Dispose();
@@ -188,6 +213,9 @@ namespace Selnodor
             lstm_itiInBox = new List<Objects.ItiEditBox>();
             lstfpSpread = new List<ItiFpSpread>();
             lstfpSheetForFormula = new List<FarPoint.Win.Spread.SheetView>();
+            // Under Mono, a page removed while it holds the focus hands it to the tab control,
+            // which then reads its selected page from the emptied list; the tab control takes it first.
+            tabControl.Focus();
             while (tabControl.TabPages.Count > 0)
             {
                 tabControl.TabPages[0].Dispose();
@@ -395,6 +423,8 @@ namespace Selnodor
                 menuEditCopy.Enabled = bSelected;
                 menuEditDelete.Enabled = bSelected || View.m_listSelectedHGuide.Count > 0 || View.m_listSelectedVGuide.Count > 0;
                 menuEditPaste.Enabled = Document.BackgroundImage != null && ItiClipboard.ContainsObjects();
+                menuViewGrid.Checked = Document.m_bIsGridOn;
+                menuViewGrideSnap.Checked = Document.m_bIsSnapeToGrid;
 
                 this.Text = Path.GetFileName(_iti6document.m_strFileName) + " - " + Application.ProductName;
                 statusImageSize.Text = Document.BackgroundImage == null ? "" : Document.BackgroundImage.Width + " x " + Document.BackgroundImage.Height;
@@ -436,6 +466,18 @@ namespace Selnodor
         public void RefreshObjectRectList()
         {
             ShowProperty();
+        }
+
+        private void menuFileOpen_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog())
+            {
+                dlg.Filter = "書類ファイル (*.tp2-*.tp9, *.td2)|*.tp2;*.tp3;*.tp4;*.tp5;*.tp6;*.tp7;*.tp8;*.tp9;*.td2";
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    OpenFile(dlg.FileName);
+                }
+            }
         }
 
         private void menuFileSave_Click(object sender, EventArgs e)
@@ -525,6 +567,63 @@ namespace Selnodor
             ClearProperty();
             UpdateToolStrip();
             Workspace.Invalidate();
+        }
+
+        /// <summary>
+        /// The next drag on the page draws a new text frame (ItiObjectView.ResizeObject).
+        /// </summary>
+        private void menuObjectNewText_Click(object sender, EventArgs e)
+        {
+            View.m_itiCreateOption = ItiEnumCreateOption.ITI_RECT_CREATE_NORMAL;
+            enumPreCreateState = ItiEnumCreateOption.ITI_RECT_CREATE_NORMAL;
+        }
+
+        /// <summary>
+        /// The next drag on the page draws a new shape.
+        /// </summary>
+        private void menuObjectNewShape_Click(object sender, EventArgs e)
+        {
+            View.m_itiCreateOption = ItiEnumCreateOption.createShap;
+            enumPreCreateState = ItiEnumCreateOption.createShap;
+        }
+
+        /// <summary>
+        /// Text frames at the boxes found in the page's background (ItiDocument.RecogeRectangle).
+        /// </summary>
+        private void menuObjectRecognizeTable_Click(object sender, EventArgs e)
+        {
+            Document.RecogeRectangle();
+            Workspace.Invalidate();
+            UpdateToolStrip();
+        }
+
+        private void menuViewGrid_Click(object sender, EventArgs e)
+        {
+            Document.m_bIsGridOn = !Document.m_bIsGridOn;
+            Workspace.Invalidate();
+            UpdateToolStrip();
+        }
+
+        private void menuViewGrideSnap_Click(object sender, EventArgs e)
+        {
+            Document.m_bIsSnapeToGrid = !Document.m_bIsSnapeToGrid;
+            UpdateToolStrip();
+        }
+
+        /// <summary>
+        /// An image file becomes the page's background; the page is sized and drawn anew.
+        /// </summary>
+        private void menuBackgroundFromFile_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog())
+            {
+                dlg.Filter = Selnodor.Extension.ImageCodec.DecodeFilterString;
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    Document.BackgroundImage = Selnodor.Extension.ImageCodec.Decode(dlg.FileName);
+                    ResizeBackScreen(sender, e);
+                }
+            }
         }
 
         #endregion

@@ -21,7 +21,7 @@ namespace Selnodor
 
         #region Windows Form Designer generated code
         /// <summary>
-        /// The menu bar (File, Edit), the status bar and the tab control. The pages of the tab
+        /// The menu bar (File, Edit, View, Object, Background), the status bar and the tab control. The pages of the tab
         /// control and their views are made for each page of the document (CreateTabPages).
         /// </summary>
         private void InitializeComponent()
@@ -29,6 +29,7 @@ namespace Selnodor
             this.components = new System.ComponentModel.Container();
             this.itiMenuBar = new System.Windows.Forms.MenuStrip();
             this.menuFile = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuFileOpen = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuFileSave = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuFileSaveAs = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.toolStripSeparatorBeforeHanko = new System.Windows.Forms.ToolStripSeparator();
@@ -40,6 +41,16 @@ namespace Selnodor
             this.menuEditCopy = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuEditPaste = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuEditDelete = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuView = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuViewGrid = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuViewGrideSnap = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObject = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObjectNewText = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObjectNewShape = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.toolStripSeparator21 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuObjectRecognizeTable = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuBackground = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuBackgroundFromFile = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.itiStatusBar = new System.Windows.Forms.StatusStrip();
             this.statusHelp = new System.Windows.Forms.ToolStripStatusLabel();
             this.statusImageSize = new System.Windows.Forms.ToolStripStatusLabel();
@@ -54,7 +65,10 @@ namespace Selnodor
             //
             this.itiMenuBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuFile,
-            this.menuEdit});
+            this.menuEdit,
+            this.menuView,
+            this.menuObject,
+            this.menuBackground});
             this.itiMenuBar.Location = new System.Drawing.Point(0, 0);
             this.itiMenuBar.Name = "itiMenuBar";
             this.itiMenuBar.TabIndex = 0;
@@ -62,12 +76,20 @@ namespace Selnodor
             // menuFile
             //
             this.menuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuFileOpen,
             this.menuFileSave,
             this.menuFileSaveAs,
             this.toolStripSeparatorBeforeHanko,
             this.menuFileLaunchHanko});
             this.menuFile.Name = "menuFile";
             this.menuFile.Text = "ファイル(&F)";
+            //
+            // menuFileOpen
+            //
+            this.menuFileOpen.Name = "menuFileOpen";
+            this.menuFileOpen.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O)));
+            this.menuFileOpen.Text = "開く(&O)...";
+            this.menuFileOpen.Click += new System.EventHandler(this.menuFileOpen_Click);
             //
             // menuFileSave
             //
@@ -134,6 +156,67 @@ namespace Selnodor
             this.menuEditDelete.ShortcutKeys = System.Windows.Forms.Keys.Delete;
             this.menuEditDelete.Text = "削除(&D)";
             this.menuEditDelete.Click += new System.EventHandler(this.menuEditDelete_Click);
+            //
+            // menuView
+            //
+            this.menuView.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuViewGrid,
+            this.menuViewGrideSnap});
+            this.menuView.Name = "menuView";
+            this.menuView.Text = "表示(&V)";
+            //
+            // menuViewGrid
+            //
+            this.menuViewGrid.Name = "menuViewGrid";
+            this.menuViewGrid.Text = "グリッド(&G)";
+            this.menuViewGrid.Click += new System.EventHandler(this.menuViewGrid_Click);
+            //
+            // menuViewGrideSnap
+            //
+            this.menuViewGrideSnap.Name = "menuViewGrideSnap";
+            this.menuViewGrideSnap.Text = "グリッドにスナップ(&S)";
+            this.menuViewGrideSnap.Click += new System.EventHandler(this.menuViewGrideSnap_Click);
+            //
+            // menuObject
+            //
+            this.menuObject.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuObjectNewText,
+            this.menuObjectNewShape,
+            this.toolStripSeparator21,
+            this.menuObjectRecognizeTable});
+            this.menuObject.Name = "menuObject";
+            this.menuObject.Text = "オブジェクト(&O)";
+            //
+            // menuObjectNewText
+            //
+            this.menuObjectNewText.Name = "menuObjectNewText";
+            this.menuObjectNewText.Text = "新規文字(&T)";
+            this.menuObjectNewText.Click += new System.EventHandler(this.menuObjectNewText_Click);
+            //
+            // menuObjectNewShape
+            //
+            this.menuObjectNewShape.Name = "menuObjectNewShape";
+            this.menuObjectNewShape.Text = "新規図形(&S)";
+            this.menuObjectNewShape.Click += new System.EventHandler(this.menuObjectNewShape_Click);
+            //
+            // menuObjectRecognizeTable
+            //
+            this.menuObjectRecognizeTable.Name = "menuObjectRecognizeTable";
+            this.menuObjectRecognizeTable.Text = "自動表認識(&R)...";
+            this.menuObjectRecognizeTable.Click += new System.EventHandler(this.menuObjectRecognizeTable_Click);
+            //
+            // menuBackground
+            //
+            this.menuBackground.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuBackgroundFromFile});
+            this.menuBackground.Name = "menuBackground";
+            this.menuBackground.Text = "背景(&B)";
+            //
+            // menuBackgroundFromFile
+            //
+            this.menuBackgroundFromFile.Name = "menuBackgroundFromFile";
+            this.menuBackgroundFromFile.Text = "ファイルから(&F)...";
+            this.menuBackgroundFromFile.Click += new System.EventHandler(this.menuBackgroundFromFile_Click);
             //
             // itiStatusBar
             //

@@ -22,7 +22,7 @@ namespace Selnodor.Tests
         /// <summary>
         /// Closes the next dialog of type T with the given answer once it is shown.
         /// </summary>
-        private static void Answer<T>(DialogResult result) where T : Form
+        internal static void Answer<T>(DialogResult result) where T : Form
         {
             Timer timer = new Timer() { Interval = 50 };
             timer.Tick += (sender, e) =>

@@ -14,7 +14,7 @@ namespace Selnodor.Tests
     /// </summary>
     public class MainWindowTests
     {
-        private static void Menu(MainFrame frame, string strHandler)
+        internal static void Menu(MainFrame frame, string strHandler)
         {
             typeof(MainFrame).GetMethod(strHandler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
                 .Invoke(frame, new object[] { frame, EventArgs.Empty });
@@ -119,7 +119,7 @@ namespace Selnodor.Tests
             }
         }
 
-        private static void Mouse(MainFrame frame, string strHandler, PointF ptDocument)
+        internal static void Mouse(MainFrame frame, string strHandler, PointF ptDocument)
         {
             Point pt = frame.View.ToClient(new RectangleF(ptDocument, SizeF.Empty)).Location;
             typeof(MainFrame).GetMethod(strHandler, BindingFlags.NonPublic | BindingFlags.Instance)
