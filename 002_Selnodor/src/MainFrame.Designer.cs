@@ -21,7 +21,7 @@ namespace Selnodor
 
         #region Windows Form Designer generated code
         /// <summary>
-        /// The menu bar (File, Edit, Background), the status bar and the tab control. The pages of the tab
+        /// The menu bar (File, Edit, View, Object, Background), the status bar and the tab control. The pages of the tab
         /// control and their views are made for each page of the document (CreateTabPages).
         /// </summary>
         private void InitializeComponent()
@@ -29,6 +29,7 @@ namespace Selnodor
             this.components = new System.ComponentModel.Container();
             this.itiMenuBar = new System.Windows.Forms.MenuStrip();
             this.menuFile = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuFileOpen = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuFileSave = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuFileSaveAs = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuFileSetTwain = new Selnodor.PropSheet.Commons.CustomToolStripItem();
@@ -42,7 +43,16 @@ namespace Selnodor
             this.menuEditCopy = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuEditPaste = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuEditDelete = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuView = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuViewGrid = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuViewGrideSnap = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObject = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObjectNewText = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObjectNewShape = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.toolStripSeparator21 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuObjectRecognizeTable = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuBackground = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuBackgroundFromFile = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuBackgroundFromScanner = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.itiStatusBar = new System.Windows.Forms.StatusStrip();
             this.statusHelp = new System.Windows.Forms.ToolStripStatusLabel();
@@ -59,6 +69,8 @@ namespace Selnodor
             this.itiMenuBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuFile,
             this.menuEdit,
+            this.menuView,
+            this.menuObject,
             this.menuBackground});
             this.itiMenuBar.Location = new System.Drawing.Point(0, 0);
             this.itiMenuBar.Name = "itiMenuBar";
@@ -67,6 +79,7 @@ namespace Selnodor
             // menuFile
             //
             this.menuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuFileOpen,
             this.menuFileSave,
             this.menuFileSaveAs,
             this.menuFileSetTwain,
@@ -75,6 +88,13 @@ namespace Selnodor
             this.menuFileLaunchHanko});
             this.menuFile.Name = "menuFile";
             this.menuFile.Text = "ファイル(&F)";
+            //
+            // menuFileOpen
+            //
+            this.menuFileOpen.Name = "menuFileOpen";
+            this.menuFileOpen.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O)));
+            this.menuFileOpen.Text = "開く(&O)...";
+            this.menuFileOpen.Click += new System.EventHandler(this.menuFileOpen_Click);
             //
             // menuFileSave
             //
@@ -154,12 +174,67 @@ namespace Selnodor
             this.menuEditDelete.Text = "削除(&D)";
             this.menuEditDelete.Click += new System.EventHandler(this.menuEditDelete_Click);
             //
+            // menuView
+            //
+            this.menuView.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuViewGrid,
+            this.menuViewGrideSnap});
+            this.menuView.Name = "menuView";
+            this.menuView.Text = "表示(&V)";
+            //
+            // menuViewGrid
+            //
+            this.menuViewGrid.Name = "menuViewGrid";
+            this.menuViewGrid.Text = "グリッド(&G)";
+            this.menuViewGrid.Click += new System.EventHandler(this.menuViewGrid_Click);
+            //
+            // menuViewGrideSnap
+            //
+            this.menuViewGrideSnap.Name = "menuViewGrideSnap";
+            this.menuViewGrideSnap.Text = "グリッドにスナップ(&S)";
+            this.menuViewGrideSnap.Click += new System.EventHandler(this.menuViewGrideSnap_Click);
+            //
+            // menuObject
+            //
+            this.menuObject.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuObjectNewText,
+            this.menuObjectNewShape,
+            this.toolStripSeparator21,
+            this.menuObjectRecognizeTable});
+            this.menuObject.Name = "menuObject";
+            this.menuObject.Text = "オブジェクト(&O)";
+            //
+            // menuObjectNewText
+            //
+            this.menuObjectNewText.Name = "menuObjectNewText";
+            this.menuObjectNewText.Text = "新規文字(&T)";
+            this.menuObjectNewText.Click += new System.EventHandler(this.menuObjectNewText_Click);
+            //
+            // menuObjectNewShape
+            //
+            this.menuObjectNewShape.Name = "menuObjectNewShape";
+            this.menuObjectNewShape.Text = "新規図形(&S)";
+            this.menuObjectNewShape.Click += new System.EventHandler(this.menuObjectNewShape_Click);
+            //
+            // menuObjectRecognizeTable
+            //
+            this.menuObjectRecognizeTable.Name = "menuObjectRecognizeTable";
+            this.menuObjectRecognizeTable.Text = "自動表認識(&R)...";
+            this.menuObjectRecognizeTable.Click += new System.EventHandler(this.menuObjectRecognizeTable_Click);
+            //
             // menuBackground
             //
             this.menuBackground.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuBackgroundFromFile,
             this.menuBackgroundFromScanner});
             this.menuBackground.Name = "menuBackground";
             this.menuBackground.Text = "背景(&B)";
+            //
+            // menuBackgroundFromFile
+            //
+            this.menuBackgroundFromFile.Name = "menuBackgroundFromFile";
+            this.menuBackgroundFromFile.Text = "ファイルから(&F)...";
+            this.menuBackgroundFromFile.Click += new System.EventHandler(this.menuBackgroundFromFile_Click);
             //
             // menuBackgroundFromScanner
             //
