@@ -15,17 +15,24 @@ namespace Selnodor.Tests
             return (T)form.Controls.Find(name, true)[0];
         }
 
+        /// <summary>The background dialog shown for a 96-dpi image, its unit millimetres.</summary>
+        private static AdjustBackImageExt ShowInMillimetres(Bitmap bmp)
+        {
+            AdjustBackImageExt dlg = new AdjustBackImageExt();
+            bmp.SetResolution(96, 96);
+            dlg.Image = bmp;
+            dlg.Unit = (int)ItiUnit.Milimeter;
+            dlg.Show();
+            Application.DoEvents();
+            return dlg;
+        }
+
         [Fact]
         public void AdjustBackImage_OffsetFollowsUnitAndZoom()
         {
             using (Bitmap bmp = new Bitmap(200, 300))
-            using (AdjustBackImageExt dlg = new AdjustBackImageExt())
+            using (AdjustBackImageExt dlg = ShowInMillimetres(bmp))
             {
-                bmp.SetResolution(96, 96);
-                dlg.Image = bmp;
-                dlg.Unit = (int)ItiUnit.Milimeter;
-                dlg.Show();
-                Application.DoEvents();
 
                 // 10 mm to the right is kept in points
                 Find<NumericUpDownEx>(dlg, "num_offset_h").Value = 10;
@@ -48,13 +55,8 @@ namespace Selnodor.Tests
         public void AdjustBackImage_OneKeyInVertical_AfterHorizontalChanged_IsKept()
         {
             using (Bitmap bmp = new Bitmap(200, 300))
-            using (AdjustBackImageExt dlg = new AdjustBackImageExt())
+            using (AdjustBackImageExt dlg = ShowInMillimetres(bmp))
             {
-                bmp.SetResolution(96, 96);
-                dlg.Image = bmp;
-                dlg.Unit = (int)ItiUnit.Milimeter;
-                dlg.Show();
-                Application.DoEvents();
 
                 Find<NumericUpDownEx>(dlg, "num_offset_h").Value = 10;
                 NumericUpDownEx num_v = Find<NumericUpDownEx>(dlg, "num_offset_v");

@@ -51,16 +51,7 @@ namespace Selnodor.Tests
         /// </summary>
         private bool Run(params string[] args)
         {
-            Timer timer = new Timer() { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    m_listMessages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                    box.Close();
-                }
-            };
-            timer.Start();
+            Timer timer = Dialogs.CloseMessages(m_listMessages.Add, false);
             try
             {
                 string[] command = new[] { "Selnodor.exe" }.Concat(args).ToArray();

@@ -24,17 +24,7 @@ namespace Selnodor.Tests
         /// </summary>
         internal static void Answer<T>(DialogResult result) where T : Form
         {
-            Timer timer = new Timer() { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                T dlg = Application.OpenForms.OfType<T>().FirstOrDefault();
-                if (dlg != null)
-                {
-                    timer.Dispose();
-                    dlg.DialogResult = result;
-                }
-            };
-            timer.Start();
+            Dialogs.WhenShown(f => f is T, dlg => dlg.DialogResult = result);
         }
 
         internal static Bitmap WhitePage(int nWidth, int nHeight)

@@ -58,17 +58,7 @@ namespace Selnodor.Tests
         /// </summary>
         private static void Answer(DialogResult result)
         {
-            Timer timer = new Timer() { Interval = 50 };
-            timer.Tick += delegate
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
-                if (form != null)
-                {
-                    timer.Dispose();
-                    form.DialogResult = result;
-                }
-            };
-            timer.Start();
+            Dialogs.WhenShown(Dialogs.IsCommonDialog, form => form.DialogResult = result);
         }
 
         [Fact]

@@ -30,18 +30,11 @@ namespace Selnodor.Tests
         /// </summary>
         private static void AnswerFileDialog(string strFileName)
         {
-            Timer timer = new Timer() { Interval = 100 };
-            timer.Tick += delegate
+            Dialogs.WhenShown(Dialogs.IsCommonDialog, dlg =>
             {
-                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
-                if (dlg != null)
-                {
-                    timer.Dispose();
-                    dlg.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = strFileName;
-                    dlg.Controls.OfType<Button>().First(b => b.Text.Contains("Open")).PerformClick();
-                }
-            };
-            timer.Start();
+                dlg.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = strFileName;
+                dlg.Controls.OfType<Button>().First(b => b.Text.Contains("Open")).PerformClick();
+            });
         }
 
         [Fact]
@@ -77,17 +70,7 @@ namespace Selnodor.Tests
             string strBad = ItiApp.WorkPath + "bad.tp3";
             File.WriteAllText(strBad, "not a form");
             string strMessage = null;
-            Timer timer = new Timer() { Interval = 50 };
-            timer.Tick += delegate
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box != null)
-                {
-                    strMessage = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                    box.Close();
-                }
-            };
-            timer.Start();
+            Timer timer = Dialogs.CloseMessages(strText => strMessage = strText);
             ItiApp.FileName = strBad;
             try
             {

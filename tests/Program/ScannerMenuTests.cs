@@ -21,16 +21,7 @@ namespace Selnodor.Tests
         /// </summary>
         private static Timer AnswerDialogs()
         {
-            Timer timer = new Timer() { Interval = 50 };
-            timer.Tick += delegate
-            {
-                foreach (Form dlg in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    dlg.DialogResult = dlg is ItiMessageDialog ? DialogResult.Yes : DialogResult.OK;
-                }
-            };
-            timer.Start();
-            return timer;
+            return Dialogs.WhenShown(f => f.Modal, dlg => dlg.DialogResult = dlg is ItiMessageDialog ? DialogResult.Yes : DialogResult.OK, false);
         }
 
         [Fact]
