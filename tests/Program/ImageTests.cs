@@ -14,7 +14,7 @@ namespace Selnodor.Tests
     public class ImageTests
     {
         [Fact]
-        public void Decode_ReadsPngAndBmpFiles()
+        public void Decode_ReadsPngAndBmpFiles_WithTheirResolution()
         {
             using (Bitmap bmp = new Bitmap(4, 3))
             {
@@ -35,6 +35,24 @@ namespace Selnodor.Tests
                         Assert.Equal(Color.White.ToArgb(), decoded.GetPixel(0, 0).ToArgb());
                     }
                 }
+
+                // a bmp keeps the resolution its header holds (pixels per metre: 7874 is 200 dpi),
+                // and one that holds none is taken as 96 dpi
+                string strBmp = Path.Combine(Path.GetTempPath(), "ImageTests.bmp");
+                bmp.Save(strBmp, ImageFormat.Bmp);
+                byte[] data = File.ReadAllBytes(strBmp);
+                foreach (int nPixelsPerMetre in new[] { 7874, 0 })
+                {
+                    Array.Copy(BitConverter.GetBytes(nPixelsPerMetre), 0, data, 38, 4);
+                    Array.Copy(BitConverter.GetBytes(nPixelsPerMetre), 0, data, 42, 4);
+                    File.WriteAllBytes(strBmp, data);
+                    using (Bitmap decoded = ImageCodec.Decode(strBmp))
+                    {
+                        Assert.Equal(nPixelsPerMetre == 0 ? 96 : 200, decoded.HorizontalResolution, 0);
+                        Assert.Equal(nPixelsPerMetre == 0 ? 96 : 200, decoded.VerticalResolution, 0);
+                    }
+                }
+                File.Delete(strBmp);
             }
         }
 

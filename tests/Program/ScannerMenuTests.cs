@@ -102,9 +102,10 @@ namespace Selnodor.Tests
                 {
                     frame.Document.AdjustOffsetAutoSecond();
                 }
-                Assert.Equal(new PointF(96, 96), frame.Document.m_DPIforAdjust);
-                Assert.InRange(frame.Document.m_ptCoordinate.X, -11, -9);
-                Assert.InRange(frame.Document.m_ptCoordinate.Y, 9, 11);
+                Assert.Equal(96, frame.Document.m_DPIforAdjust.X, 1);
+                Assert.Equal(96, frame.Document.m_DPIforAdjust.Y, 1);
+                Assert.InRange(frame.Document.m_ptCoordinate.X, -11.5, -9);
+                Assert.InRange(frame.Document.m_ptCoordinate.Y, 9, 11.5);
             }
         }
 

@@ -86,24 +86,43 @@ namespace Selnodor.Extension
             {
                 return DecodePdf(strFileName);
             }
-            using (MemoryStream ms = new MemoryStream(File.ReadAllBytes(strFileName)))
+            byte[] data = File.ReadAllBytes(strFileName);
+            using (MemoryStream ms = new MemoryStream(data))
             {
                 using (Image image = Image.FromStream(ms))
                 {
                     Bitmap bmp = new Bitmap(image);
-                    // Mono's libgdiplus reports 0 dpi for some formats (bmp); those get the 96 dpi
-                    // that Windows gives a file without a resolution.
+                    // Mono's libgdiplus reports 0 dpi for a bmp; its resolution is then read from its header.
                     if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
                     {
                         bmp.SetResolution(image.HorizontalResolution, image.VerticalResolution);
                     }
                     else
                     {
-                        bmp.SetResolution(96, 96);
+                        SizeF dpi = BmpResolution(data);
+                        bmp.SetResolution(dpi.Width, dpi.Height);
                     }
                     return bmp;
                 }
             }
+        }
+
+        /// <summary>
+        /// The resolution that a bmp file's header holds (pixels per metre), or the 96 dpi that
+        /// Windows gives a file without one.
+        /// </summary>
+        private static SizeF BmpResolution(byte[] data)
+        {
+            if (data.Length >= 46 && data[0] == 'B' && data[1] == 'M' && BitConverter.ToInt32(data, 14) >= 40)
+            {
+                int nX = BitConverter.ToInt32(data, 38);
+                int nY = BitConverter.ToInt32(data, 42);
+                if (nX > 0 && nY > 0)
+                {
+                    return new SizeF(nX * 0.0254f, nY * 0.0254f);
+                }
+            }
+            return new SizeF(96, 96);
         }
 
         /// <summary>
