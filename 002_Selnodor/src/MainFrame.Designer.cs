@@ -248,6 +248,7 @@ namespace Selnodor
             this.statusHelp,
             this.statusImageSize,
             this.statusPaperSize});
+            this.itiStatusBar.AutoSize = false;
             this.itiStatusBar.Name = "itiStatusBar";
             this.itiStatusBar.TabIndex = 2;
             //

@@ -140,9 +140,9 @@ namespace Selnodor.Tests
                 ItiUndoRedoAction.ClearHistory();
 
                 Mouse(frame, "Workspace_MouseDown", new PointF(120, 110));
-                Mouse(frame, "Workspace_MouseMove", new PointF(142, 141));
-                Mouse(frame, "Workspace_MouseUp", new PointF(142, 141));
-                // moved by (22, 31) to (112, 121), whose left-top corner goes to the 15-unit grid
+                Mouse(frame, "Workspace_MouseMove", new PointF(140, 141));
+                Mouse(frame, "Workspace_MouseUp", new PointF(140, 141));
+                // moved by about (20, 31) (the window's size sets the zoom) to (110, 121), whose left-top corner goes to the 15-unit grid
                 Assert.Equal(new RectangleF(105, 120, 60, 45), shape.Region);
                 Assert.True(ItiUndoRedoAction.CanUndo());
             }
