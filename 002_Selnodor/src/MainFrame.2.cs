@@ -327,6 +327,7 @@ namespace Selnodor
                                     Document.IsUsedName(per_article_label.Name, ref nDuplicationIndex, 1))
                                 {
                                     per_article_label.Index = Document.GetAvailableObjectIndex(typeof(ItiRect));
+                                    per_article_label.Name = Document.GetProperName(typeof(ItiRect), per_article_label.Index);
                                 }
                                 // A binding to a column beyond the source sheet's columns is
                                 // cleared.

@@ -94,7 +94,7 @@ namespace Selnodor.Tests
         }
 
         [Fact]
-        public void PastedTextFrame_TakesANewName()
+        public void PastedTextFrame_TakesANewName_AlsoInAGroup()
         {
             using (MainFrame frame = ObjectModelTests.ShowFrame())
             {
@@ -105,6 +105,17 @@ namespace Selnodor.Tests
                 MainWindowTests.Menu(frame, "menuEditCopy_Click");
                 MainWindowTests.Menu(frame, "menuEditPaste_Click");
                 Assert.Equal(new[] { "文字1", "文字2" }, frame.Document.m_listObjects.Select(o => o.Name));
+
+                // a group's text frame pasted into the same page takes a new name too
+                ItiGroup group = new ItiGroup(frame.Document) { Region = new RectangleF(50, 150, 100, 30) };
+                group.m_listGroupObject.Add(new ItiRect(frame.Document) { Region = new RectangleF(50, 150, 100, 30) });
+                frame.Document.m_listObjects.Add(group);
+                frame.View.select_object(group, false);
+                MainWindowTests.Menu(frame, "menuEditCopy_Click");
+                MainWindowTests.Menu(frame, "menuEditPaste_Click");
+                ItiGroup pasted = (ItiGroup)frame.Document.m_listObjects.Last();
+                Assert.NotSame(group, pasted);
+                Assert.Equal("文字4", pasted.m_listGroupObject[0].Name);
             }
         }
     }
