@@ -347,7 +347,7 @@ namespace Selnodor
         public bool m_bLockGuid;
         public bool m_bIsSnapeToGuide;
         public bool m_bIsSnapeToGrid;
-        public ItiGridSnapDirection m_itiGridSnapDirect;
+        public ItiGridSnapDirection m_itiGridSnapDirect = ItiGridSnapDirection.LeftTop;
         public bool m_bStretchToPage;
         public bool SetLockRate;
 

@@ -45,6 +45,11 @@ namespace Selnodor
         private RectangleF rtVirtualGuideHorizontal = RectangleF.Empty;
         private RectangleF rtVirtualGuideVertial = RectangleF.Empty;
 
+        /// <summary>
+        /// Kind of the shape the create mode createShap draws (Object > New shape).
+        /// </summary>
+        public ItiKindShape m_itiCreateShape;
+
         private ItiDocument m_pDocument;
 
         public ItiObjectView(ItiDocument itiDoc)
@@ -250,7 +255,7 @@ namespace Selnodor
         protected override ItiDrawObject CopyOf(ItiDrawObject obj) { return (ItiDrawObject)obj.Clone(); }
         protected override void CancelResize(ItiDrawObject obj) { obj.CancelResize(); }
 
-        protected override ItiDrawObject NewShape() { return new ItiShape(Document); }
+        protected override ItiDrawObject NewShape() { return new ItiShape(Document) { m_shape = m_itiCreateShape }; }
         protected override ItiDrawObject NewText() { return new ItiRect(Document); }
 
         protected override bool DragTo(object sender, PointF pt, int nMode)

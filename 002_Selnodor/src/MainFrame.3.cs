@@ -433,6 +433,10 @@ namespace Selnodor
                 menuEditPaste.Enabled = Document.BackgroundImage != null && ItiClipboard.ContainsObjects();
                 menuViewGrid.Checked = Document.m_bIsGridOn;
                 menuViewGrideSnap.Checked = Document.m_bIsSnapeToGrid;
+                foreach (ToolStripMenuItem item in menuViewGrideSnapDirection.DropDownItems)
+                {
+                    item.Checked = Document.m_itiGridSnapDirect.Equals(item.Tag);
+                }
 
                 this.Text = Path.GetFileName(_iti6document.m_strFileName) + " - " + Application.ProductName;
                 statusImageSize.Text = Document.BackgroundImage == null ? "" : Document.BackgroundImage.Width + " x " + Document.BackgroundImage.Height;
@@ -607,10 +611,11 @@ namespace Selnodor
         }
 
         /// <summary>
-        /// The next drag on the page draws a new shape.
+        /// The next drag on the page draws a new shape of the item's kind (its Tag).
         /// </summary>
         private void menuObjectNewShape_Click(object sender, EventArgs e)
         {
+            View.m_itiCreateShape = (ItiKindShape)((ToolStripItem)sender).Tag;
             View.m_itiCreateOption = ItiEnumCreateOption.createShap;
             enumPreCreateState = ItiEnumCreateOption.createShap;
         }
@@ -635,6 +640,15 @@ namespace Selnodor
         private void menuViewGrideSnap_Click(object sender, EventArgs e)
         {
             Document.m_bIsSnapeToGrid = !Document.m_bIsSnapeToGrid;
+            UpdateToolStrip();
+        }
+
+        /// <summary>
+        /// The corner of a moved object that snaps to the grid (the item's Tag), for this page.
+        /// </summary>
+        private void menuViewGrideSnapDirection_Click(object sender, EventArgs e)
+        {
+            Document.m_itiGridSnapDirect = (ItiGridSnapDirection)((ToolStripItem)sender).Tag;
             UpdateToolStrip();
         }
 

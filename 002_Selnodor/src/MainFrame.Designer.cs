@@ -46,9 +46,23 @@ namespace Selnodor
             this.menuView = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuViewGrid = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuViewGrideSnap = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuViewGrideSnapDirection = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuViewGrideSnapDirectionLeftTop = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuViewGrideSnapDirectionRightTop = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuViewGrideSnapDirectionLeftBottom = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuViewGrideSnapDirectionRightBottom = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuObject = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuObjectNewText = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuObjectNewShape = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObjectShapeNewLine = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObjectShapeRect = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObjectShapeRound = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObjectShapeRoundRect = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObjectShapeStar = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObjectShapeDiamond = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObjectShapeHeart = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObjectShapeCheck1 = new Selnodor.PropSheet.Commons.CustomToolStripItem();
+            this.menuObjectShapeCheck2 = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.toolStripSeparator21 = new System.Windows.Forms.ToolStripSeparator();
             this.menuObjectRecognizeTable = new Selnodor.PropSheet.Commons.CustomToolStripItem();
             this.menuBackground = new Selnodor.PropSheet.Commons.CustomToolStripItem();
@@ -178,7 +192,8 @@ namespace Selnodor
             //
             this.menuView.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuViewGrid,
-            this.menuViewGrideSnap});
+            this.menuViewGrideSnap,
+            this.menuViewGrideSnapDirection});
             this.menuView.Name = "menuView";
             this.menuView.Text = "表示(&V)";
             //
@@ -193,6 +208,44 @@ namespace Selnodor
             this.menuViewGrideSnap.Name = "menuViewGrideSnap";
             this.menuViewGrideSnap.Text = "グリッドにスナップ(&S)";
             this.menuViewGrideSnap.Click += new System.EventHandler(this.menuViewGrideSnap_Click);
+            //
+            // menuViewGrideSnapDirection
+            //
+            this.menuViewGrideSnapDirection.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuViewGrideSnapDirectionLeftTop,
+            this.menuViewGrideSnapDirectionRightTop,
+            this.menuViewGrideSnapDirectionLeftBottom,
+            this.menuViewGrideSnapDirectionRightBottom});
+            this.menuViewGrideSnapDirection.Name = "menuViewGrideSnapDirection";
+            this.menuViewGrideSnapDirection.Text = "スナップの方向(&D)";
+            //
+            // menuViewGrideSnapDirectionLeftTop
+            //
+            this.menuViewGrideSnapDirectionLeftTop.Name = "menuViewGrideSnapDirectionLeftTop";
+            this.menuViewGrideSnapDirectionLeftTop.Tag = Selnodor.ItiGridSnapDirection.LeftTop;
+            this.menuViewGrideSnapDirectionLeftTop.Text = "左上(&1)";
+            this.menuViewGrideSnapDirectionLeftTop.Click += new System.EventHandler(this.menuViewGrideSnapDirection_Click);
+            //
+            // menuViewGrideSnapDirectionRightTop
+            //
+            this.menuViewGrideSnapDirectionRightTop.Name = "menuViewGrideSnapDirectionRightTop";
+            this.menuViewGrideSnapDirectionRightTop.Tag = Selnodor.ItiGridSnapDirection.RightTop;
+            this.menuViewGrideSnapDirectionRightTop.Text = "右上(&2)";
+            this.menuViewGrideSnapDirectionRightTop.Click += new System.EventHandler(this.menuViewGrideSnapDirection_Click);
+            //
+            // menuViewGrideSnapDirectionLeftBottom
+            //
+            this.menuViewGrideSnapDirectionLeftBottom.Name = "menuViewGrideSnapDirectionLeftBottom";
+            this.menuViewGrideSnapDirectionLeftBottom.Tag = Selnodor.ItiGridSnapDirection.LeftBottom;
+            this.menuViewGrideSnapDirectionLeftBottom.Text = "左下(&3)";
+            this.menuViewGrideSnapDirectionLeftBottom.Click += new System.EventHandler(this.menuViewGrideSnapDirection_Click);
+            //
+            // menuViewGrideSnapDirectionRightBottom
+            //
+            this.menuViewGrideSnapDirectionRightBottom.Name = "menuViewGrideSnapDirectionRightBottom";
+            this.menuViewGrideSnapDirectionRightBottom.Tag = Selnodor.ItiGridSnapDirection.RightBottom;
+            this.menuViewGrideSnapDirectionRightBottom.Text = "右下(&4)";
+            this.menuViewGrideSnapDirectionRightBottom.Click += new System.EventHandler(this.menuViewGrideSnapDirection_Click);
             //
             // menuObject
             //
@@ -212,9 +265,81 @@ namespace Selnodor
             //
             // menuObjectNewShape
             //
+            this.menuObjectNewShape.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuObjectShapeNewLine,
+            this.menuObjectShapeRect,
+            this.menuObjectShapeRound,
+            this.menuObjectShapeRoundRect,
+            this.menuObjectShapeStar,
+            this.menuObjectShapeDiamond,
+            this.menuObjectShapeHeart,
+            this.menuObjectShapeCheck1,
+            this.menuObjectShapeCheck2});
             this.menuObjectNewShape.Name = "menuObjectNewShape";
             this.menuObjectNewShape.Text = "新規図形(&S)";
-            this.menuObjectNewShape.Click += new System.EventHandler(this.menuObjectNewShape_Click);
+            //
+            // menuObjectShapeNewLine
+            //
+            this.menuObjectShapeNewLine.Name = "menuObjectShapeNewLine";
+            this.menuObjectShapeNewLine.Tag = Selnodor.Objects.ItiKindShape.line;
+            this.menuObjectShapeNewLine.Text = "直線(&L)";
+            this.menuObjectShapeNewLine.Click += new System.EventHandler(this.menuObjectNewShape_Click);
+            //
+            // menuObjectShapeRect
+            //
+            this.menuObjectShapeRect.Name = "menuObjectShapeRect";
+            this.menuObjectShapeRect.Tag = Selnodor.Objects.ItiKindShape.rectangle;
+            this.menuObjectShapeRect.Text = "四角形(&R)";
+            this.menuObjectShapeRect.Click += new System.EventHandler(this.menuObjectNewShape_Click);
+            //
+            // menuObjectShapeRound
+            //
+            this.menuObjectShapeRound.Name = "menuObjectShapeRound";
+            this.menuObjectShapeRound.Tag = Selnodor.Objects.ItiKindShape.ellipse;
+            this.menuObjectShapeRound.Text = "楕円(&E)";
+            this.menuObjectShapeRound.Click += new System.EventHandler(this.menuObjectNewShape_Click);
+            //
+            // menuObjectShapeRoundRect
+            //
+            this.menuObjectShapeRoundRect.Name = "menuObjectShapeRoundRect";
+            this.menuObjectShapeRoundRect.Tag = Selnodor.Objects.ItiKindShape.roundedrectangle;
+            this.menuObjectShapeRoundRect.Text = "丸い四角形(&O)";
+            this.menuObjectShapeRoundRect.Click += new System.EventHandler(this.menuObjectNewShape_Click);
+            //
+            // menuObjectShapeStar
+            //
+            this.menuObjectShapeStar.Name = "menuObjectShapeStar";
+            this.menuObjectShapeStar.Tag = Selnodor.Objects.ItiKindShape.star;
+            this.menuObjectShapeStar.Text = "星形(&S)";
+            this.menuObjectShapeStar.Click += new System.EventHandler(this.menuObjectNewShape_Click);
+            //
+            // menuObjectShapeDiamond
+            //
+            this.menuObjectShapeDiamond.Name = "menuObjectShapeDiamond";
+            this.menuObjectShapeDiamond.Tag = Selnodor.Objects.ItiKindShape.diamond;
+            this.menuObjectShapeDiamond.Text = "ひし形(&D)";
+            this.menuObjectShapeDiamond.Click += new System.EventHandler(this.menuObjectNewShape_Click);
+            //
+            // menuObjectShapeHeart
+            //
+            this.menuObjectShapeHeart.Name = "menuObjectShapeHeart";
+            this.menuObjectShapeHeart.Tag = Selnodor.Objects.ItiKindShape.heart;
+            this.menuObjectShapeHeart.Text = "ハート形(&H)";
+            this.menuObjectShapeHeart.Click += new System.EventHandler(this.menuObjectNewShape_Click);
+            //
+            // menuObjectShapeCheck1
+            //
+            this.menuObjectShapeCheck1.Name = "menuObjectShapeCheck1";
+            this.menuObjectShapeCheck1.Tag = Selnodor.Objects.ItiKindShape.check1;
+            this.menuObjectShapeCheck1.Text = "チェックマーク１(&1)";
+            this.menuObjectShapeCheck1.Click += new System.EventHandler(this.menuObjectNewShape_Click);
+            //
+            // menuObjectShapeCheck2
+            //
+            this.menuObjectShapeCheck2.Name = "menuObjectShapeCheck2";
+            this.menuObjectShapeCheck2.Tag = Selnodor.Objects.ItiKindShape.check2;
+            this.menuObjectShapeCheck2.Text = "チェックマーク２(&2)";
+            this.menuObjectShapeCheck2.Click += new System.EventHandler(this.menuObjectNewShape_Click);
             //
             // menuObjectRecognizeTable
             //

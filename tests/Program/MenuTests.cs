@@ -24,6 +24,11 @@ namespace Selnodor.Tests
             MainWindowTests.Mouse(frame, "Workspace_MouseUp", ptTo);
         }
 
+        private static ToolStripMenuItem Item(MainFrame frame, string strField)
+        {
+            return (ToolStripMenuItem)typeof(MainFrame).GetField(strField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frame);
+        }
+
         /// <summary>
         /// Fills the file name of the next file dialog with strFileName and presses its Open
         /// button, as a user does (Mono's dialog: a "File name" combo box and an "Open" button).
@@ -105,7 +110,7 @@ namespace Selnodor.Tests
             {
                 MainWindowTests.Menu(frame, "menuObjectNewText_Click");
                 Drag(frame, new PointF(50, 60), new PointF(250, 100));
-                MainWindowTests.Menu(frame, "menuObjectNewShape_Click");
+                Item(frame, "menuObjectShapeRect").PerformClick();
                 Drag(frame, new PointF(300, 60), new PointF(400, 160));
 
                 Assert.Equal(new[] { typeof(ItiRect), typeof(ItiShape) }, frame.Document.m_listObjects.Select(o => o.GetType()));
@@ -114,6 +119,41 @@ namespace Selnodor.Tests
                 Assert.Equal(new Rectangle(300, 60, 100, 100), Rounded(frame.Document.m_listObjects[1].Region));
                 // one object a drag: the page is back to selecting
                 Assert.Equal(ItiEnumCreateOption.select, frame.View.m_itiCreateOption);
+            }
+        }
+
+        [Fact]
+        public void ShapeKindItem_ThenADrag_MakesAShapeOfThatKind_ALineFromPressToRelease()
+        {
+            using (MainFrame frame = ObjectModelTests.ShowFrame())
+            {
+                Item(frame, "menuObjectShapeNewLine").PerformClick();
+                Drag(frame, new PointF(100, 300), new PointF(250, 150));
+
+                ItiShape line = Assert.IsType<ItiShape>(Assert.Single(frame.Document.m_listObjects));
+                Assert.Equal(ItiKindShape.line, line.m_shape);
+                // up and to the right: turned by -45 degrees
+                Assert.InRange(line.Curl, 314, 316);
+                Assert.Equal(new Rectangle(100, 150, 150, 150), Rounded(line.Region));
+            }
+        }
+
+        [Fact]
+        public void SnapCornerRightBottom_FromTheViewMenu_PutsThatCornerOfAMovedFrameOnTheGrid()
+        {
+            using (MainFrame frame = ObjectModelTests.ShowFrame())
+            {
+                MainWindowTests.Menu(frame, "menuViewGrid_Click");
+                MainWindowTests.Menu(frame, "menuViewGrideSnap_Click");
+                Item(frame, "menuViewGrideSnapDirectionRightBottom").PerformClick();
+                Assert.True(Item(frame, "menuViewGrideSnapDirectionRightBottom").Checked && !Item(frame, "menuViewGrideSnapDirectionLeftTop").Checked);
+                ItiShape shape = new ItiShape(frame.Document) { m_shape = ItiKindShape.rectangle, Region = new RectangleF(86, 86, 61, 47) };
+                frame.Document.m_listObjects.Add(shape);
+
+                // moved by about half a grid cell, the right-bottom corner (155, 141) goes to the 15-unit grid
+                Drag(frame, new PointF(110, 110), new PointF(118, 118));
+                Assert.Equal(150, shape.Region.Right, 3);
+                Assert.Equal(135, shape.Region.Bottom, 3);
             }
         }
 

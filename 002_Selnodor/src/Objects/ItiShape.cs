@@ -74,6 +74,27 @@ namespace Selnodor.Objects
         }
 
         /// <summary>
+        /// A line being drawn gets the view's signed box, from where the button went down to the
+        /// mouse, and becomes a turned line between those points; its box stays the one given.
+        /// </summary>
+        public override RectangleF Region
+        {
+            set
+            {
+                if (m_shape != ItiKindShape.line || !m_bIsCreating)
+                {
+                    base.Region = value;
+                    return;
+                }
+                _szfsize = new SizeF(Convert.ToSingle(Math.Sqrt(value.Width * value.Width + value.Height * value.Height)), 1);
+                _ptfcenter = new PointF(value.Left + value.Width / 2, value.Top + value.Height / 2);
+                _fcurl = Convert.ToSingle((Math.Atan2(value.Height, value.Width) * 180 / Math.PI + 360) % 360);
+                _Position = RectangleF.FromLTRB(Math.Min(value.Left, value.Right), Math.Min(value.Top, value.Bottom), Math.Max(value.Left, value.Right), Math.Max(value.Top, value.Bottom));
+            }
+            get { return base.Region; }
+        }
+
+        /// <summary>
         /// Reads a figure of an old file (CKDrawRect) with the stamp figure's reader.
         /// </summary>
         public override bool ParsingItiXML(string strItiRect)
