@@ -11,7 +11,8 @@ namespace Selnodor.Tests
 {
     /// <summary>
     /// The scanner and print-adjustment items of the main window's menus, with the scanner
-    /// stand-in (stubs/native/ItiProLinker.c: SELNODOR_SCANNER_IMAGE is the page on its glass).
+    /// stand-ins (stubs/native/ItiProLinker.c, and TWAIN in PageSetupDlg.c: SELNODOR_SCANNER_IMAGE is
+    /// the page on the glass).
     /// </summary>
     public class ScannerMenuTests
     {
@@ -62,32 +63,15 @@ namespace Selnodor.Tests
         }
 
         [Fact]
-        public void PrintAdjust_PrintsTheTestPageWithTheBox()
+        public void PrintAdjust_PrintsTheTestPage_AndStoresTheOffsetOfTheBoxScanned()
         {
             using (MainFrame frame = ObjectModelTests.ShowFrame())
             {
                 PreviewPrintController printed = new PreviewPrintController();
                 frame.printDocument.PrintController = printed;
-                using (AnswerDialogs())
-                {
-                    MainWindowTests.Menu(frame, "menuFilePrintAdjust_Click");
-                }
-
-                // the box, in points, on the one page printed (a preview page is drawn at 96 dpi);
-                // the scan after it is not done
-                Bitmap page = (Bitmap)Assert.Single(printed.GetPreviewPageInfo()).Image;
-                Assert.Equal(ItiDocument.AdjustOffsetRect, DarkBounds(page, 72f / 96));
-                Assert.False(frame.Document.m_bNowAdjustOffsetPrint);
-            }
-        }
-
-        [Fact]
-        public void AdjustOffsetAutoSecond_MeasuresTheBoxAtTheScansResolution()
-        {
-            using (MainFrame frame = ObjectModelTests.ShowFrame())
-            {
-                // the test page scanned at 96 dpi (the resolution a .bmp is written with here),
-                // printed 10 points to the right and 10 up
+                // on the glass: the test page scanned at 96 dpi (the resolution a .bmp is written
+                // with here), printed 10 points to the right and 10 up
+                string strGlass = ItiApp.WorkPath + "glass.bmp";
                 Bitmap scan = DocumentDataTests.WhitePage(794, 1123);
                 using (Graphics g = Graphics.FromImage(scan))
                 using (Pen pen = new Pen(Color.Black, 1))
@@ -95,17 +79,36 @@ namespace Selnodor.Tests
                     g.PageUnit = GraphicsUnit.Point;
                     g.DrawRectangle(pen, 210, 190, 200, 300);
                 }
-                frame.strScanImageForAutoPrintAdjust = ItiApp.WorkPath + "ImageFileForAdjustOffset.bmp";
-                scan.Save(frame.strScanImageForAutoPrintAdjust, ImageFormat.Bmp);
+                scan.Save(strGlass, ImageFormat.Bmp);
 
-                using (AnswerDialogs())
+                // the pointer off the windows: under Mono its entering one is message 0x401 too
+                // (WM_MOUSE_ENTER), which would end the scan before the scanner tells it
+                Cursor.Position = Point.Empty;
+                Environment.SetEnvironmentVariable("SELNODOR_SCANNER_IMAGE", strGlass);
+                try
                 {
-                    frame.Document.AdjustOffsetAutoSecond();
+                    using (AnswerDialogs())
+                    {
+                        MainWindowTests.Menu(frame, "menuFilePrintAdjust_Click");
+                        // the scanner tells the window that the scan is done, through its messages
+                        for (int i = 0; i < 500 && frame.strScanImageForAutoPrintAdjust != ""; i++)
+                        {
+                            Application.DoEvents();
+                            System.Threading.Thread.Sleep(10);
+                        }
+                    }
                 }
-                Assert.Equal(96, frame.Document.m_DPIforAdjust.X, 1);
-                Assert.Equal(96, frame.Document.m_DPIforAdjust.Y, 1);
-                Assert.InRange(frame.Document.m_ptCoordinate.X, -11.5, -9);
-                Assert.InRange(frame.Document.m_ptCoordinate.Y, 9, 11.5);
+                finally
+                {
+                    Environment.SetEnvironmentVariable("SELNODOR_SCANNER_IMAGE", null);
+                }
+
+                // the box, in points, on the one page printed (a preview page is drawn at 96 dpi)
+                Bitmap page = (Bitmap)Assert.Single(printed.GetPreviewPageInfo()).Image;
+                Assert.Equal(ItiDocument.AdjustOffsetRect, DarkBounds(page, 72f / 96));
+                Assert.InRange(ItiRegistry.AutoValue.PrintVertMove, -11.5, -9);
+                Assert.InRange(ItiRegistry.AutoValue.PrintHorizMove, 9, 11.5);
+                Assert.False(frame.Document.m_bNowAdjustOffsetPrint);
             }
         }
 
