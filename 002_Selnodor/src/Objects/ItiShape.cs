@@ -86,8 +86,7 @@ namespace Selnodor.Objects
                     base.Region = value;
                     return;
                 }
-                _szfsize = new SizeF(Convert.ToSingle(Math.Sqrt(value.Width * value.Width + value.Height * value.Height)), 1);
-                _ptfcenter = new PointF(value.Left + value.Width / 2, value.Top + value.Height / 2);
+                SetLineFromSignedBox(value);
                 _fcurl = Convert.ToSingle((Math.Atan2(value.Height, value.Width) * 180 / Math.PI + 360) % 360);
                 _Position = RectangleF.FromLTRB(Math.Min(value.Left, value.Right), Math.Min(value.Top, value.Bottom), Math.Max(value.Left, value.Right), Math.Max(value.Top, value.Bottom));
             }
@@ -126,11 +125,20 @@ namespace Selnodor.Objects
             if (m_shape == ItiKindShape.line)
             {
                 // The stamp line keeps its direction in a signed box; here it is a turned line.
-                _szfsize = new SizeF(Convert.ToSingle(Math.Sqrt(_Position.Width * _Position.Width + _Position.Height * _Position.Height)), 1);
-                _ptfcenter = new PointF(_Position.Left + _Position.Width / 2, _Position.Top + _Position.Height / 2);
+                SetLineFromSignedBox(_Position);
                 ResetRegion();
             }
             return true;
+        }
+
+        /// <summary>
+        /// The length and the middle of a line given as a signed box, from its start to its end;
+        /// a line is one unit wide.
+        /// </summary>
+        private void SetLineFromSignedBox(RectangleF rtSigned)
+        {
+            _szfsize = new SizeF(Convert.ToSingle(Math.Sqrt(rtSigned.Width * rtSigned.Width + rtSigned.Height * rtSigned.Height)), 1);
+            _ptfcenter = new PointF(rtSigned.Left + rtSigned.Width / 2, rtSigned.Top + rtSigned.Height / 2);
         }
     }
 }
