@@ -43,6 +43,10 @@ namespace Selnodor.Tests
                 Assert.Equal(10 / 25.4, (double)Find<NumericUpDownEx>(dlg, "num_offset_h").Value, 2);
                 Assert.Equal(10 * 72 / 25.4f, dlg.Offset.X, 2);
 
+                // in points it shows points, not screen pixels
+                Find<ComboBox>(dlg, "cmb_unit").SelectedIndex = (int)ItiUnit.Point;
+                Assert.Equal(10 * 72 / 25.4, (double)Find<NumericUpDownEx>(dlg, "num_offset_h").Value, 2);
+
                 // the 200% zoom entry moves the track bar and doubles the picture
                 ComboBox zoom = Find<ComboBox>(dlg, "cmb_zoom");
                 zoom.SelectedIndex = zoom.Items.IndexOf("200%");

@@ -65,8 +65,10 @@ namespace Selnodor.PropSheet.Commons
             get
             {
                 if (Application.OpenForms.Count < 1) return new PointF(96, 96);
-                Graphics g = Application.OpenForms[0].CreateGraphics();
-                return new PointF(g.DpiX, g.DpiY);
+                using (Graphics g = Application.OpenForms[0].CreateGraphics())
+                {
+                    return new PointF(g.DpiX, g.DpiY);
+                }
             }
         }
 
@@ -1571,7 +1573,8 @@ namespace Selnodor.PropSheet.Commons
                     break;
 
                 case ItiUnit.Point:
-                    retPoint = ptPointUnit;
+                    retPoint = new PointF(ptPointUnit.X * 72 / ScreenResolution.X,
+                                            ptPointUnit.Y * 72 / ScreenResolution.Y);
                     break;
             }
 
