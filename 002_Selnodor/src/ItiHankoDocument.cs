@@ -27,8 +27,8 @@ namespace Selnodor
 		[NonSerialized]
 		public string m_strFileName;
 		/// <summary>
-		/// When a stream lacks a field marked OptionalField, deserialization leaves it at zero,
-		/// false or null, because field initializers such as 0.5f and 4 do not run on that path.
+		/// Field initializers such as 0.5f and 4 do not run on the deserialization path, so
+		/// OnDeserializing sets those defaults for streams that lack these OptionalField fields.
 		/// </summary>
 		[OptionalField(VersionAdded = 6)]
 		private float		m_fHPositionRatio = 0.5f;
@@ -47,7 +47,7 @@ namespace Selnodor
 		[NonSerialized]
 		public PointF m_DPIforAdjust = new PointF();
 		/// <summary>
-		/// This list is not stored, so after deserialization it is null, not empty.
+		/// This list is not stored, so OnDeserializing creates it empty.
 		/// </summary>
 		[NonSerialized]
 		public List<Selnodor.Objects.ItiHankoDrawObject> m_lstNotSelected_Objects = new List<Selnodor.Objects.ItiHankoDrawObject>();
@@ -163,6 +163,12 @@ namespace Selnodor
 		[OnDeserializing]
 		private void OnDeserializing(StreamingContext context)
 		{
+			m_fHPositionRatio = 0.5f;
+			m_fVPositionRatio = 0.5f;
+			m_nindexZoom = 4;
+			SelectedObjectIdx = "";
+			SelectedObjectName = "";
+			m_lstNotSelected_Objects = new List<Selnodor.Objects.ItiHankoDrawObject>();
 		}
 
 		/// <summary>
