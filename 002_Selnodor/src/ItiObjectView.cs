@@ -137,6 +137,12 @@ namespace Selnodor
                 Selnodor.Objects.ItiDrawObject hrect = null;
                 Selnodor.Objects.ItiDrawObject vrect = null;
 
+                if (obj is Selnodor.Objects.ItiLabelTable && (obj as Objects.ItiLabelTable).State
+                    == Selnodor.Objects.ItiLabelTable.ItiLabelTableState.EDITING)
+                {
+                    continue;
+                }
+
                 // 컨텐츠 속성에 LockRegion이 적용되어 있으면 region의 변경이 없게 한다.
                 if (obj.m_bIsGroupMember)
                 {
@@ -174,6 +180,9 @@ namespace Selnodor
 
                     obj = obj.m_itiGroupParent;
                 }
+
+                if (isObjInRect && !(obj is Selnodor.Objects.ItiRectSet))
+                    continue;
 
                 System.Drawing.RectangleF tempregion = new System.Drawing.RectangleF();
 
@@ -635,7 +644,13 @@ namespace Selnodor
                                     System.Drawing.PointF ptAdd = new System.Drawing.PointF(ptMousePoint.X + tempregion.Location.X - obj.Region.X,
                                                                                             ptMousePoint.Y + tempregion.Location.Y - obj.Region.Y);
                                     obj.CalcHW(nIsMovingMode);
-                                    obj.Resize(m_itiResizeState, m_ptLBtnDown, ptAdd, nIsMovingMode);
+                                    ItiEnumResize replayState = m_itiResizeState;
+                                    if (m_itiResizeState != ItiEnumResize.resizeNone && m_itiRealResizePos != ItiEnumResize.resizeNone)
+                                    {
+                                        int position = ((8 + Convert.ToInt32(m_itiRealResizePos) - Convert.ToInt32((obj.Curl/45))) % 8);
+                                        replayState = (ItiEnumResize)((position == 0) ? 8 : position);
+                                    }
+                                    obj.Resize(replayState, m_ptLBtnDown, ptAdd, nIsMovingMode);
                                 }
                                 else
                                 {

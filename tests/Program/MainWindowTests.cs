@@ -145,6 +145,18 @@ namespace Selnodor.Tests
                 // moved by about (20, 31) (the window's size sets the zoom) to (110, 121), whose left-top corner goes to the 15-unit grid
                 Assert.Equal(new RectangleF(105, 120, 60, 45), shape.Region);
                 Assert.True(ItiUndoRedoAction.CanUndo());
+
+                // with a rect set in the selection only the rect set moves: the shape stays off the grid
+                shape.Region = new RectangleF(92, 92, 60, 45);
+                ItiRectSet set = new ItiRectSet(page) { Region = new RectangleF(300, 300, 60, 45) };
+                page.m_listObjects.Add(set);
+                frame.View.select_object(shape, false);
+                frame.View.select_object(set, true);
+                Mouse(frame, "Workspace_MouseDown", new PointF(330, 320));
+                Mouse(frame, "Workspace_MouseMove", new PointF(350, 351));
+                Mouse(frame, "Workspace_MouseUp", new PointF(350, 351));
+                Assert.NotEqual(300, set.Region.X);
+                Assert.Equal(new RectangleF(92, 92, 60, 45), shape.Region);
             }
         }
 
