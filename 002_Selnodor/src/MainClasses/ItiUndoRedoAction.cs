@@ -99,9 +99,9 @@ namespace Selnodor.MainClasses
                 // deserialize in that same order, so all three must change together.
                 bFormat.Serialize(_savefile, doctosave.ID);
                 List<ItiDrawObject> newlist = new List<ItiDrawObject>();
-                // nListCount is capped at the list size; with the default arguments the whole list
-                // is saved.
-                newlist = doctosave.m_listObjects.GetRange(nListStart, (nListCount > doctosave.m_listObjects.Count ? doctosave.m_listObjects.Count : nListCount));
+                // nListCount is capped at the items remaining from nListStart; with the default
+                // arguments the whole list is saved.
+                newlist = doctosave.m_listObjects.GetRange(nListStart, (nListCount > doctosave.m_listObjects.Count - nListStart ? doctosave.m_listObjects.Count - nListStart : nListCount));
                 bFormat.Serialize(_savefile, newlist);
                 _savefile.Close();
                 m_currentIndex++;
@@ -160,6 +160,7 @@ namespace Selnodor.MainClasses
             _undoredoObj._newObjList.AddRange(_oldList);
             // The entry goes in at the current position, the loop removes entries after it, and
             // m_Count is cut to the new position, so the old redo branch can no longer be reached.
+            while (m_objets.Count < m_Count) m_objets.Add(null);
             m_objets.Insert(m_currentIndex, _undoredoObj);
             if (m_currentIndex < m_Count)
             {
@@ -184,6 +185,7 @@ namespace Selnodor.MainClasses
             _undoredoObj._newObjList.Clear();
             _undoredoObj._newIndexList.AddRange(_indexList);
             _undoredoObj._newObjList.AddRange(_newList);
+            while (m_objets.Count < m_Count) m_objets.Add(null);
             m_objets.Insert(m_currentIndex, _undoredoObj);
             if (m_currentIndex < m_Count)
             {
@@ -238,6 +240,7 @@ namespace Selnodor.MainClasses
                 ItiDrawObject _c = d.Clone() as ItiDrawObject;
                 _undoredoObj._newObjList.Add(_c);
             }
+            while (m_objets.Count < m_Count) m_objets.Add(null);
             m_objets.Insert(m_currentIndex, _undoredoObj);
             if (m_currentIndex < m_Count)
             {
@@ -264,6 +267,7 @@ namespace Selnodor.MainClasses
                 ItiDrawObject _c = d.Clone() as ItiDrawObject;
                 _undoredoObj._newObjList.Add(_c);
             }
+            while (m_objets.Count < m_Count) m_objets.Add(null);
             m_objets.Insert(m_currentIndex, _undoredoObj);
             if (m_currentIndex < m_Count)
             {
@@ -294,6 +298,7 @@ namespace Selnodor.MainClasses
             _undoredoObj._newIndexList.AddRange(_deleteIndexList);
             _undoredoObj._assistObjList.AddRange(_addObjList);
             _undoredoObj._assistIndexList.AddRange(_addIndexList);
+            while (m_objets.Count < m_Count) m_objets.Add(null);
             m_objets.Insert(m_currentIndex, _undoredoObj);
             if (m_currentIndex < m_Count)
             {
