@@ -70,6 +70,11 @@ namespace Selnodor
                 return;
             }
 
+            if (!ItiClipboard.ContainsObjects())
+            {
+                ItiApp.IsDeserializing = false;
+            }
+
             if (ItiClipboard.ContainsObjects())
             {
                 // The undo snapshot is taken before anything is changed, so one undo step restores
@@ -195,7 +200,7 @@ namespace Selnodor
                 {
                     ItiDrawObject obj = pasteObjects[i];
 
-                    obj.m_pDocument = this.Document;
+                    obj.SetDocument(this.Document);
 
                     RectangleF rt = new RectangleF();
 
@@ -339,7 +344,7 @@ namespace Selnodor
                                 {
                                     if (per_article_label.TextMode == ItiRectTextMode.Formula)
                                     {
-                                        fpSheetForFormula.SetValue(per_article_label.Index - 1, per_article_label.IsInLabelTable == true ? 499 : 500, per_article_label.Formula);
+                                        fpSheetForFormula.SetFormula(per_article_label.Index - 1, per_article_label.IsInLabelTable == true ? 499 : 500, per_article_label.Formula);
                                     }
                                     else
                                     {

@@ -116,6 +116,16 @@ namespace Selnodor.Tests
                 ItiGroup pasted = (ItiGroup)frame.Document.m_listObjects.Last();
                 Assert.NotSame(group, pasted);
                 Assert.Equal("文字4", pasted.m_listGroupObject[0].Name);
+
+                // a group's formula frame pasted keeps its formula in the formula sheet
+                ItiRect sum = new ItiRect(frame.Document) { Region = new RectangleF(50, 250, 100, 30), TextMode = ItiRectTextMode.Formula };
+                group.m_listGroupObject.Add(sum);
+                sum.FormulaText = "文字1+5";
+                frame.View.select_object(group, false);
+                MainWindowTests.Menu(frame, "menuEditCopy_Click");
+                MainWindowTests.Menu(frame, "menuEditPaste_Click");
+                ItiRect pastedSum = (ItiRect)((ItiGroup)frame.Document.m_listObjects.Last()).m_listGroupObject[1];
+                Assert.Equal(sum.Formula, frame.SheetForFormula.GetFormula(pastedSum.Index - 1, 500));
             }
         }
     }
