@@ -106,7 +106,7 @@ namespace Selnodor.Objects
         [field: NonSerialized]
         protected float fOldAngle;
         [field: NonSerialized]
-        private static int m_RandomSeed;
+        private static int m_RandomSeed = Environment.TickCount;
         [field: NonSerialized]
         public bool m_bIsCreating;
         public bool m_bIsCreated;
@@ -134,8 +134,8 @@ namespace Selnodor.Objects
         }
 
         /// <summary>
-        /// Each ID seeds the generator that makes the next one. The static seed starts at 0, so a
-        /// fresh process yields the same ID sequence each time.
+        /// Each ID seeds the generator that makes the next one. The static seed starts from the
+        /// system tick count, so each process yields a different ID sequence.
         /// </summary>
         private ItiHankoDrawObject()
         {
