@@ -935,7 +935,7 @@ namespace Selnodor.Objects
                         // example, a 3-character match at index 2 gives 4, and replacing it with
                         // one character removes entries 4 and 3, keeping entry 2 for the new
                         // character.
-                        nReplaceLength += (nIndex + nSourceLength - 1);
+                        nReplaceLength = strtemp.Length - strReplace.Length + nSourceLength - 1;
 
                         nReplaceLength = Math.Max(0, nReplaceLength);
 
