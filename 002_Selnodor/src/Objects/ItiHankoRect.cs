@@ -915,7 +915,7 @@ namespace Selnodor.Objects
                 {
                     for (int i = 0; i < this.m_listFontName.Count; i++)
                     {
-                        this.m_listFontName[i] = value;
+                        this.m_listFontName[i] = _defaultfontname;
                     }
                 }
 
