@@ -430,7 +430,7 @@ namespace Selnodor.Objects
                         case "m_rectShape":
                             // Stored shape numbers are zero based and the enum is offset by one.
                             // For example, a stored 0 maps to enum value 1.
-                            m_styleType = (ItiHankoStyleType)(Convert.ToInt32(strValue) + 1);
+                            SetHankoStyleType((ItiHankoStyleType)(Convert.ToInt32(strValue) + 1));
                             break;
                         case "m_fHeight":
                             _szfsize = new SizeF(_szfsize.Width, Convert.ToSingle(strValue));
