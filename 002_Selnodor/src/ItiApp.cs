@@ -198,8 +198,10 @@ namespace Selnodor
                 {
                     return new PointF(96, 96);
                 }
-                System.Drawing.Graphics g = System.Windows.Forms.Application.OpenForms[0].CreateGraphics();
-                return new PointF(g.DpiX, g.DpiY);
+                using (System.Drawing.Graphics g = System.Windows.Forms.Application.OpenForms[0].CreateGraphics())
+                {
+                    return new PointF(g.DpiX, g.DpiY);
+                }
             }
         }
 

@@ -28,8 +28,9 @@ namespace Selnodor.PropSheet.Commons {
 					return new PointF(96.0F, 96.0F);
 				}
 
-				Graphics g = Application.OpenForms[0].CreateGraphics();
-				return new PointF(g.DpiX, g.DpiY);
+				using (Graphics g = Application.OpenForms[0].CreateGraphics()) {
+					return new PointF(g.DpiX, g.DpiY);
+				}
 			}
 		}
 	}

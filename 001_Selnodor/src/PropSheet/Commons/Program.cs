@@ -25,9 +25,11 @@ namespace Selnodor.PropSheet.Commons
                 {
                     return new PointF(96F, 96F);
                 }
-                // Uses the first open form's DPI; the Graphics is not disposed.
-                Graphics gfx = Application.OpenForms[0].CreateGraphics();
-                return new PointF(gfx.DpiX, gfx.DpiY);
+                // Uses the first open form's DPI.
+                using (Graphics gfx = Application.OpenForms[0].CreateGraphics())
+                {
+                    return new PointF(gfx.DpiX, gfx.DpiY);
+                }
             }
         }
 
