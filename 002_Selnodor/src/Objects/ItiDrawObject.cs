@@ -60,7 +60,7 @@ namespace Selnodor.Objects
         [NonSerialized]
         public ItiDocument m_pCloneDocument;
 
-        private static int m_RandomSeed;
+        private static int m_RandomSeed = Environment.TickCount;
         [NonSerialized]
         public bool m_bIsCreating;
         [NonSerialized]
