@@ -968,8 +968,7 @@ namespace Selnodor.Objects
             catch (Exception ex)
             {
                 ItiApp.WriteBJYLogFile(ex.ToString());
-                // The error is logged first, so the details survive the rethrow.
-                ThrowOutException();
+                RepairFontListsAndRelayout();
             }
             finally
             {

@@ -210,7 +210,7 @@ namespace Selnodor.Objects
             {
                 // On any error the per-character lists are repaired if their lengths are off.
                 ItiApp.WriteBJYLogFile(ex.ToString());
-                ThrowOutException();
+                RepairFontListsAndRelayout();
             }
         }
 
@@ -219,7 +219,7 @@ namespace Selnodor.Objects
         /// default style, size, face and colour, and the layout is rebuilt. Lists that are null, or
         /// already the right length, are left alone.
         /// </summary>
-        private void ThrowOutException()
+        private void RepairFontListsAndRelayout()
         {
             if (!m_text.RepairFontLists())
                 return;
@@ -363,7 +363,7 @@ namespace Selnodor.Objects
             catch (Exception ex)
             {
                 ItiApp.WriteBJYLogFile(ex.ToString());
-                ThrowOutException();
+                RepairFontListsAndRelayout();
             }
         }
 
@@ -979,7 +979,7 @@ namespace Selnodor.Objects
             catch (Exception ex)
             {
                 ItiApp.WriteBJYLogFile(ex.ToString());
-                ThrowOutException();
+                RepairFontListsAndRelayout();
             }
         }
         #endregion

@@ -1003,10 +1003,11 @@ namespace Selnodor.Objects
             }
             catch (Exception ex)
             {
-                // The exception is logged before it is passed on through ThrowOutException. The
-                // finally block still releases the HDC if it is held.
+                // The exception is logged and goes no further; RepairFontListsAndRelayout lays the
+                // text out again when its lists were broken. The finally block still releases the HDC
+                // if it is held.
                 ItiApp.WriteBJYLogFile(ex.ToString());
-                ThrowOutException();
+                RepairFontListsAndRelayout();
             }
             finally
             {

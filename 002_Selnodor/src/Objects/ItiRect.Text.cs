@@ -288,7 +288,7 @@ namespace Selnodor.Objects
             catch (Exception ex)
             {
                 ItiApp.WriteBJYLogFile(ex.ToString());
-                ThrowOutException();
+                RepairFontListsAndRelayout();
             }
         }
 
@@ -301,7 +301,7 @@ namespace Selnodor.Objects
         /// After a layout error: when the attribute lists no longer match the text they are reset
         /// to the default font and the text is laid out again.
         /// </summary>
-        private void ThrowOutException()
+        private void RepairFontListsAndRelayout()
         {
             if (!m_text.RepairFontLists())
                 return;
