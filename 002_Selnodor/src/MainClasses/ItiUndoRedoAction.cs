@@ -237,8 +237,8 @@ namespace Selnodor.MainClasses
             {
                 int id = itidoc.m_listObjects.IndexOf(d);
                 _undoredoObj._newIndexList.Add(id);
-                ItiDrawObject _c = d.Clone() as ItiDrawObject;
-                _undoredoObj._newObjList.Add(_c);
+                ItiDrawObject clone = d.Clone() as ItiDrawObject;
+                _undoredoObj._newObjList.Add(clone);
             }
             while (m_objets.Count < m_Count) m_objets.Add(null);
             m_objets.Insert(m_currentIndex, _undoredoObj);
@@ -264,8 +264,8 @@ namespace Selnodor.MainClasses
             _undoredoObj._newObjList.Clear();
             foreach (ItiDrawObject d in itidoc.m_listObjects)
             {
-                ItiDrawObject _c = d.Clone() as ItiDrawObject;
-                _undoredoObj._newObjList.Add(_c);
+                ItiDrawObject clone = d.Clone() as ItiDrawObject;
+                _undoredoObj._newObjList.Add(clone);
             }
             while (m_objets.Count < m_Count) m_objets.Add(null);
             m_objets.Insert(m_currentIndex, _undoredoObj);
@@ -333,14 +333,14 @@ namespace Selnodor.MainClasses
                 BinaryFormatter bFormat = new BinaryFormatter();
                 // In command-line mode the formula sheet comes from ItiApp instead of the main
                 // frame.
-                SheetView _tmpSheet = ItiApp.IsProcessCommandLine ? ItiApp.fpSheetForFormula : ItiApp.MainFrame.SheetForFormula;
+                SheetView sheetFormula = ItiApp.IsProcessCommandLine ? ItiApp.fpSheetForFormula : ItiApp.MainFrame.SheetForFormula;
                 // The formula sheet is cleared before the restore, including a block sized to the
                 // current table's rows and columns. dataOnly false clears formatting as well as
                 // values.
-                _tmpSheet.ClearRange(0, 500, 2000, 1, false);
+                sheetFormula.ClearRange(0, 500, 2000, 1, false);
                 if (ItiApp.MainFrame.Document.m_itiTable != null && ItiApp.MainFrame.Document.m_itiTable.SheetView != null)
                 {
-                    _tmpSheet.ClearRange(0, 0, ItiApp.MainFrame.Document.m_itiTable.SheetView.RowCount, ItiApp.MainFrame.Document.m_itiTable.SheetView.ColumnCount, false);
+                    sheetFormula.ClearRange(0, 0, ItiApp.MainFrame.Document.m_itiTable.SheetView.RowCount, ItiApp.MainFrame.Document.m_itiTable.SheetView.ColumnCount, false);
                 }
 
             
@@ -408,24 +408,24 @@ namespace Selnodor.MainClasses
                     }
                     else if (d is ItiLabelTable)
                     {
-                        ItiLabelTable _temp = d as ItiLabelTable;
-                        foreach (ItiRect r in _temp.m_listRects)
+                        ItiLabelTable labelTable = d as ItiLabelTable;
+                        foreach (ItiRect r in labelTable.m_listRects)
                         {
                             r.m_pDocument = ItiApp.MainFrame.Document;
                         }
-                        foreach (ItiCheck c in _temp.m_listChecks)
+                        foreach (ItiCheck c in labelTable.m_listChecks)
                         {
                             c.m_pDocument = ItiApp.MainFrame.Document;
                         }
-                        foreach (ItiImage ii in _temp.m_listImages)
+                        foreach (ItiImage ii in labelTable.m_listImages)
                         {
                             ii.m_pDocument = ItiApp.MainFrame.Document;
                         }
-                        foreach (ItiShape s in _temp.m_listShapes)
+                        foreach (ItiShape s in labelTable.m_listShapes)
                         {
                             s.m_pDocument = ItiApp.MainFrame.Document;
                         }
-                        foreach (ItiQRCode q in _temp.m_listQrcode)
+                        foreach (ItiQRCode q in labelTable.m_listQrcode)
                         {
                             q.m_pDocument = ItiApp.MainFrame.Document;
                         }
@@ -435,153 +435,153 @@ namespace Selnodor.MainClasses
                         // list holds. An entry with no match in the top-level list is dropped.
                         // Each list is copied to a temporary first because the original is cleared
                         // before it is refilled.
-                        if (_temp._state == ItiLabelTable.ItiLabelTableState.EDITING)
+                        if (labelTable._state == ItiLabelTable.ItiLabelTableState.EDITING)
                         {
                             List<ItiRect> _TempRectList = new List<ItiRect>();
-                            _TempRectList.AddRange(_temp.NewCellRects);
-                            _temp.NewCellRects.Clear();
+                            _TempRectList.AddRange(labelTable.NewCellRects);
+                            labelTable.NewCellRects.Clear();
                             foreach (ItiRect ri in _TempRectList)
                             {
                                 foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                                 {
                                     if (dii is ItiRect && dii.ID == ri.ID)
                                     {
-                                        _temp.NewCellRects.Add(dii as ItiRect);
+                                        labelTable.NewCellRects.Add(dii as ItiRect);
                                         break;
                                     }
                                 }
 
                             }
                             _TempRectList = new List<ItiRect>();
-                            _TempRectList.AddRange(_temp.m_listRects);
-                            _temp.m_listRects.Clear();
+                            _TempRectList.AddRange(labelTable.m_listRects);
+                            labelTable.m_listRects.Clear();
                             foreach (ItiRect ri in _TempRectList)
                             {
                                 foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                                 {
                                     if (dii is ItiRect && dii.ID == ri.ID)
                                     {
-                                        _temp.m_listRects.Add(dii as ItiRect);
+                                        labelTable.m_listRects.Add(dii as ItiRect);
                                         break;
                                     }
                                 }
 
                             }
                             List<ItiShape> _TempShapeList = new List<ItiShape>();
-                            _TempShapeList.AddRange(_temp.NewCellShapes);
-                            _temp.NewCellShapes.Clear();
+                            _TempShapeList.AddRange(labelTable.NewCellShapes);
+                            labelTable.NewCellShapes.Clear();
                             foreach (ItiShape ri in _TempShapeList)
                             {
                                 foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                                 {
                                     if (dii is ItiShape && dii.ID == ri.ID)
                                     {
-                                        _temp.NewCellShapes.Add(dii as ItiShape);
+                                        labelTable.NewCellShapes.Add(dii as ItiShape);
                                         break;
                                     }
                                 }
 
                             }
                             _TempShapeList = new List<ItiShape>();
-                            _TempShapeList.AddRange(_temp.m_listShapes);
-                            _temp.m_listShapes.Clear();
+                            _TempShapeList.AddRange(labelTable.m_listShapes);
+                            labelTable.m_listShapes.Clear();
                             foreach (ItiShape ri in _TempShapeList)
                             {
                                 foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                                 {
                                     if (dii is ItiShape && dii.ID == ri.ID)
                                     {
-                                        _temp.m_listShapes.Add(dii as ItiShape);
+                                        labelTable.m_listShapes.Add(dii as ItiShape);
                                         break;
                                     }
                                 }
 
                             }
                             List<ItiCheck> _TempCheckList = new List<ItiCheck>();
-                            _TempCheckList.AddRange(_temp.NewCellChecks);
-                            _temp.NewCellChecks.Clear();
+                            _TempCheckList.AddRange(labelTable.NewCellChecks);
+                            labelTable.NewCellChecks.Clear();
                             foreach (ItiCheck ri in _TempCheckList)
                             {
                                 foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                                 {
                                     if (dii is ItiCheck && dii.ID == ri.ID)
                                     {
-                                        _temp.NewCellChecks.Add(dii as ItiCheck);
+                                        labelTable.NewCellChecks.Add(dii as ItiCheck);
                                         break;
                                     }
                                 }
 
                             }
                             _TempCheckList = new List<ItiCheck>();
-                            _TempCheckList.AddRange(_temp.m_listChecks);
-                            _temp.m_listChecks.Clear();
+                            _TempCheckList.AddRange(labelTable.m_listChecks);
+                            labelTable.m_listChecks.Clear();
                             foreach (ItiCheck ri in _TempCheckList)
                             {
                                 foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                                 {
                                     if (dii is ItiCheck && dii.ID == ri.ID)
                                     {
-                                        _temp.m_listChecks.Add(dii as ItiCheck);
+                                        labelTable.m_listChecks.Add(dii as ItiCheck);
                                         break;
                                     }
                                 }
 
                             }
                             List<ItiImage> _TempImageList = new List<ItiImage>();
-                            _TempImageList.AddRange(_temp.NewCellImages);
-                            _temp.NewCellImages.Clear();
+                            _TempImageList.AddRange(labelTable.NewCellImages);
+                            labelTable.NewCellImages.Clear();
                             foreach (ItiImage ri in _TempImageList)
                             {
                                 foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                                 {
                                     if (dii is ItiImage && dii.ID == ri.ID)
                                     {
-                                        _temp.NewCellImages.Add(dii as ItiImage);
+                                        labelTable.NewCellImages.Add(dii as ItiImage);
                                         break;
                                     }
                                 }
 
                             }
                             _TempImageList = new List<ItiImage>();
-                            _TempImageList.AddRange(_temp.m_listImages);
-                            _temp.m_listImages.Clear();
+                            _TempImageList.AddRange(labelTable.m_listImages);
+                            labelTable.m_listImages.Clear();
                             foreach (ItiImage ri in _TempImageList)
                             {
                                 foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                                 {
                                     if (dii is ItiImage && dii.ID == ri.ID)
                                     {
-                                        _temp.m_listImages.Add(dii as ItiImage);
+                                        labelTable.m_listImages.Add(dii as ItiImage);
                                         break;
                                     }
                                 }
 
                             }
                             List<ItiQRCode> _TempQrcodeList = new List<ItiQRCode>();
-                            _TempQrcodeList.AddRange(_temp.NewCellQrcode);
-                            _temp.NewCellQrcode.Clear();
+                            _TempQrcodeList.AddRange(labelTable.NewCellQrcode);
+                            labelTable.NewCellQrcode.Clear();
                             foreach (ItiQRCode ri in _TempQrcodeList)
                             {
                                 foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                                 {
                                     if (dii is ItiQRCode && dii.ID == ri.ID)
                                     {
-                                        _temp.NewCellQrcode.Add(dii as ItiQRCode);
+                                        labelTable.NewCellQrcode.Add(dii as ItiQRCode);
                                         break;
                                     }
                                 }
 
                             }
                             _TempQrcodeList = new List<ItiQRCode>();
-                            _TempQrcodeList.AddRange(_temp.m_listQrcode);
-                            _temp.m_listQrcode.Clear();
+                            _TempQrcodeList.AddRange(labelTable.m_listQrcode);
+                            labelTable.m_listQrcode.Clear();
                             foreach (ItiQRCode ri in _TempQrcodeList)
                             {
                                 foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                                 {
                                     if (dii is ItiQRCode && dii.ID == ri.ID)
                                     {
-                                        _temp.m_listQrcode.Add(dii as ItiQRCode);
+                                        labelTable.m_listQrcode.Add(dii as ItiQRCode);
                                         break;
                                     }
                                 }
@@ -589,7 +589,7 @@ namespace Selnodor.MainClasses
                             }
                             // The restored table becomes the forced-edit table, and while it stays
                             // in editing state Add records nothing.
-                            ItiApp.MainFrame.ForcedEdit_LabelTable = _temp;
+                            ItiApp.MainFrame.ForcedEdit_LabelTable = labelTable;
                         }
 
                     }
@@ -608,8 +608,8 @@ namespace Selnodor.MainClasses
                             }
                             else if (gobj is ItiLabelTable)
                             {
-                                ItiLabelTable _temp = gobj as ItiLabelTable;
-                                foreach (ItiRect r in _temp.m_listRects)
+                                ItiLabelTable labelTable = gobj as ItiLabelTable;
+                                foreach (ItiRect r in labelTable.m_listRects)
                                 {
                                     r.m_pDocument = ItiApp.MainFrame.Document;
                                 }
@@ -660,11 +660,11 @@ namespace Selnodor.MainClasses
             string filename = ItiApp.WorkPath + "Undo" + ItiApp.AppKey.ToString() + "_" + Convert.ToString(m_currentIndex);
             _savefile = File.Open(filename, FileMode.Open, FileAccess.Read);
             BinaryFormatter bFormat = new BinaryFormatter();
-            SheetView _tmpSheet = ItiApp.IsProcessCommandLine ? ItiApp.fpSheetForFormula : ItiApp.MainFrame.SheetForFormula;
-            _tmpSheet.ClearRange(0, 500, 2000, 1, false);
+            SheetView sheetFormula = ItiApp.IsProcessCommandLine ? ItiApp.fpSheetForFormula : ItiApp.MainFrame.SheetForFormula;
+            sheetFormula.ClearRange(0, 500, 2000, 1, false);
             if (ItiApp.MainFrame.Document.m_itiTable != null && ItiApp.MainFrame.Document.m_itiTable.SheetView != null)
             {
-                _tmpSheet.ClearRange(0, 0, ItiApp.MainFrame.Document.m_itiTable.SheetView.RowCount, ItiApp.MainFrame.Document.m_itiTable.SheetView.ColumnCount, false);
+                sheetFormula.ClearRange(0, 0, ItiApp.MainFrame.Document.m_itiTable.SheetView.RowCount, ItiApp.MainFrame.Document.m_itiTable.SheetView.ColumnCount, false);
             }
             ItiDocument newditidoc = new ItiDocument();
             // Both parts of the file are read before the tab check; Undo reads the list only after
@@ -708,179 +708,179 @@ namespace Selnodor.MainClasses
                 }
                 else if (d is ItiLabelTable)
                 {
-                    ItiLabelTable _temp = d as ItiLabelTable;
-                    foreach (ItiRect r in _temp.m_listRects)
+                    ItiLabelTable labelTable = d as ItiLabelTable;
+                    foreach (ItiRect r in labelTable.m_listRects)
                     {
                         r.m_pDocument = ItiApp.MainFrame.Document;
                     }
-                    foreach (ItiCheck c in _temp.m_listChecks)
+                    foreach (ItiCheck c in labelTable.m_listChecks)
                     {
                         c.m_pDocument = ItiApp.MainFrame.Document;
                     }
-                    foreach (ItiImage ii in _temp.m_listImages)
+                    foreach (ItiImage ii in labelTable.m_listImages)
                     {
                         ii.m_pDocument = ItiApp.MainFrame.Document;
                     }
-                    foreach (ItiShape s in _temp.m_listShapes)
+                    foreach (ItiShape s in labelTable.m_listShapes)
                     {
                         s.m_pDocument = ItiApp.MainFrame.Document;
                     }
-                    foreach (ItiQRCode q in _temp.m_listQrcode)
+                    foreach (ItiQRCode q in labelTable.m_listQrcode)
                     {
                         q.m_pDocument = ItiApp.MainFrame.Document;
                     }
                     // Same rebuilding by type and ID as in Undo; unmatched entries are dropped.
-                    if (_temp._state == ItiLabelTable.ItiLabelTableState.EDITING)
+                    if (labelTable._state == ItiLabelTable.ItiLabelTableState.EDITING)
                     {
                         List<ItiRect> _TempRectList = new List<ItiRect>();
-                        _TempRectList.AddRange(_temp.NewCellRects);
-                        _temp.NewCellRects.Clear();
+                        _TempRectList.AddRange(labelTable.NewCellRects);
+                        labelTable.NewCellRects.Clear();
                         foreach (ItiRect ri in _TempRectList)
                         {
                             foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                             {
                                 if (dii is ItiRect && dii.ID == ri.ID)
                                 {
-                                    _temp.NewCellRects.Add(dii as ItiRect);
+                                    labelTable.NewCellRects.Add(dii as ItiRect);
                                     break;
                                 }
                             }
 
                         }
                         _TempRectList = new List<ItiRect>();
-                        _TempRectList.AddRange(_temp.m_listRects);
-                        _temp.m_listRects.Clear();
+                        _TempRectList.AddRange(labelTable.m_listRects);
+                        labelTable.m_listRects.Clear();
                         foreach (ItiRect ri in _TempRectList)
                         {
                             foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                             {
                                 if (dii is ItiRect && dii.ID == ri.ID)
                                 {
-                                    _temp.m_listRects.Add(dii as ItiRect);
+                                    labelTable.m_listRects.Add(dii as ItiRect);
                                     break;
                                 }
                             }
 
                         }
                         List<ItiShape> _TempShapeList = new List<ItiShape>();
-                        _TempShapeList.AddRange(_temp.NewCellShapes);
-                        _temp.NewCellShapes.Clear();
+                        _TempShapeList.AddRange(labelTable.NewCellShapes);
+                        labelTable.NewCellShapes.Clear();
                         foreach (ItiShape ri in _TempShapeList)
                         {
                             foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                             {
                                 if (dii is ItiShape && dii.ID == ri.ID)
                                 {
-                                    _temp.NewCellShapes.Add(dii as ItiShape);
+                                    labelTable.NewCellShapes.Add(dii as ItiShape);
                                     break;
                                 }
                             }
 
                         }
                         _TempShapeList = new List<ItiShape>();
-                        _TempShapeList.AddRange(_temp.m_listShapes);
-                        _temp.m_listShapes.Clear();
+                        _TempShapeList.AddRange(labelTable.m_listShapes);
+                        labelTable.m_listShapes.Clear();
                         foreach (ItiShape ri in _TempShapeList)
                         {
                             foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                             {
                                 if (dii is ItiShape && dii.ID == ri.ID)
                                 {
-                                    _temp.m_listShapes.Add(dii as ItiShape);
+                                    labelTable.m_listShapes.Add(dii as ItiShape);
                                     break;
                                 }
                             }
 
                         }
                         List<ItiCheck> _TempCheckList = new List<ItiCheck>();
-                        _TempCheckList.AddRange(_temp.NewCellChecks);
-                        _temp.NewCellChecks.Clear();
+                        _TempCheckList.AddRange(labelTable.NewCellChecks);
+                        labelTable.NewCellChecks.Clear();
                         foreach (ItiCheck ri in _TempCheckList)
                         {
                             foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                             {
                                 if (dii is ItiCheck && dii.ID == ri.ID)
                                 {
-                                    _temp.NewCellChecks.Add(dii as ItiCheck);
+                                    labelTable.NewCellChecks.Add(dii as ItiCheck);
                                     break;
                                 }
                             }
 
                         }
                         _TempCheckList = new List<ItiCheck>();
-                        _TempCheckList.AddRange(_temp.m_listChecks);
-                        _temp.m_listChecks.Clear();
+                        _TempCheckList.AddRange(labelTable.m_listChecks);
+                        labelTable.m_listChecks.Clear();
                         foreach (ItiCheck ri in _TempCheckList)
                         {
                             foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                             {
                                 if (dii is ItiCheck && dii.ID == ri.ID)
                                 {
-                                    _temp.m_listChecks.Add(dii as ItiCheck);
+                                    labelTable.m_listChecks.Add(dii as ItiCheck);
                                     break;
                                 }
                             }
 
                         }
                         List<ItiImage> _TempImageList = new List<ItiImage>();
-                        _TempImageList.AddRange(_temp.NewCellImages);
-                        _temp.NewCellImages.Clear();
+                        _TempImageList.AddRange(labelTable.NewCellImages);
+                        labelTable.NewCellImages.Clear();
                         foreach (ItiImage ri in _TempImageList)
                         {
                             foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                             {
                                 if (dii is ItiImage && dii.ID == ri.ID)
                                 {
-                                    _temp.NewCellImages.Add(dii as ItiImage);
+                                    labelTable.NewCellImages.Add(dii as ItiImage);
                                     break;
                                 }
                             }
 
                         }
                         _TempImageList = new List<ItiImage>();
-                        _TempImageList.AddRange(_temp.m_listImages);
-                        _temp.m_listImages.Clear();
+                        _TempImageList.AddRange(labelTable.m_listImages);
+                        labelTable.m_listImages.Clear();
                         foreach (ItiImage ri in _TempImageList)
                         {
                             foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                             {
                                 if (dii is ItiImage && dii.ID == ri.ID)
                                 {
-                                    _temp.m_listImages.Add(dii as ItiImage);
+                                    labelTable.m_listImages.Add(dii as ItiImage);
                                     break;
                                 }
                             }
 
                         }
                         List<ItiQRCode> _TempQrcodeList = new List<ItiQRCode>();
-                        _TempQrcodeList.AddRange(_temp.NewCellQrcode);
-                        _temp.NewCellQrcode.Clear();
+                        _TempQrcodeList.AddRange(labelTable.NewCellQrcode);
+                        labelTable.NewCellQrcode.Clear();
                         foreach (ItiQRCode ri in _TempQrcodeList)
                         {
                             foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                             {
                                 if (dii is ItiQRCode && dii.ID == ri.ID)
                                 {
-                                    _temp.NewCellQrcode.Add(dii as ItiQRCode);
+                                    labelTable.NewCellQrcode.Add(dii as ItiQRCode);
                                     break;
                                 }
                             }
                         }
                         _TempQrcodeList = new List<ItiQRCode>();
-                        _TempQrcodeList.AddRange(_temp.m_listQrcode);
-                        _temp.m_listQrcode.Clear();
+                        _TempQrcodeList.AddRange(labelTable.m_listQrcode);
+                        labelTable.m_listQrcode.Clear();
                         foreach (ItiQRCode ri in _TempQrcodeList)
                         {
                             foreach (ItiDrawObject dii in newditidoc.m_listObjects)
                             {
                                 if (dii is ItiQRCode && dii.ID == ri.ID)
                                 {
-                                    _temp.m_listQrcode.Add(dii as ItiQRCode);
+                                    labelTable.m_listQrcode.Add(dii as ItiQRCode);
                                     break;
                                 }
                             }
                         }
-                        ItiApp.MainFrame.ForcedEdit_LabelTable = _temp;
+                        ItiApp.MainFrame.ForcedEdit_LabelTable = labelTable;
                     }
 
                 }
@@ -899,8 +899,8 @@ namespace Selnodor.MainClasses
                         }
                         else if (gobj is ItiLabelTable)
                         {
-                            ItiLabelTable _temp = gobj as ItiLabelTable;
-                            foreach (ItiRect r in _temp.m_listRects)
+                            ItiLabelTable labelTable = gobj as ItiLabelTable;
+                            foreach (ItiRect r in labelTable.m_listRects)
                             {
                                 r.m_pDocument = ItiApp.MainFrame.Document;
                             }

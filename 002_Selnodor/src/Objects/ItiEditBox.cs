@@ -148,7 +148,7 @@ namespace Selnodor.Objects
                 int beginPoint = 0;//句首指针
                 int index = 0;//尾指针
 
-                PointF currentPos = new PointF();
+                PointF ptPen = new PointF();
 
                 if (!_bvertical)
                 {
@@ -192,7 +192,7 @@ namespace Selnodor.Objects
                     while (index < GetValidLength(_text))
                     {
                         fLineMaxUserSpacing = 0.0f;
-                        currentPos.X = 0;
+                        ptPen.X = 0;
                         if (!IsFixCharNum)
                         {
                             //找到以'\n'和跨lattice为结尾的字符串
@@ -211,7 +211,7 @@ namespace Selnodor.Objects
                                     // The line breaks when the next glyph would reach or pass the
                                     // inner width. With an inner width of 200 and 190 already
                                     // used, a 10-wide glyph breaks (200 is not < 200).
-                                    if (!(currentPos.X + m_listFontBound[tmpcursor].Width <
+                                    if (!(ptPen.X + m_listFontBound[tmpcursor].Width <
                                         (size.Width - (Margin7.Left + Margin7.Width) * zoom)))
                                         break;
                                 }
@@ -220,7 +220,7 @@ namespace Selnodor.Objects
                                     break;
                                 }
                                 if (m_listFontBound[tmpcursor].Width > 0)
-                                    currentPos.X += m_listFontBound[tmpcursor].Width + _chardis * zoom;
+                                    ptPen.X += m_listFontBound[tmpcursor].Width + _chardis * zoom;
                             }
 
                             //强制标点禁则处理
@@ -228,48 +228,48 @@ namespace Selnodor.Objects
                                 && ItiRegistry.AutoValue.TypographyUseState)
                             {
                                 // The punctuation rule starts from the last character that fit. A
-                                // break after nrbreak is rejected if _text[nrbreak] may not end a
-                                // line or _text[nrbreak+1] may not start one, and the break then
+                                // break after nFind is rejected if _text[nFind] may not end a
+                                // line or _text[nFind+1] may not start one, and the break then
                                 // moves back one character.
-                                int nrbreak = tmpcursor - 1;
-                                if (nrbreak >= 0)
+                                int nFind = tmpcursor - 1;
+                                if (nFind >= 0)
                                 {
-                                    bool frs = true;
+                                    bool bContinue = true;
                                     do
                                     {
-                                        frs = false;
-                                        char rcr = _text[nrbreak];
+                                        bContinue = false;
+                                        char chOne = _text[nFind];
                                         // A break just before a '\n', or at the very end of the
                                         // text, is always accepted, because the hard break makes
                                         // the line end there anyway.
-                                        if (nrbreak < _text.Length - 1 && _text.Substring(nrbreak + 1, 1) != "\n"
-                                            && ItiRegistry.AutoValue.TypographyCantEndLine.IndexOf(rcr) != -1)
+                                        if (nFind < _text.Length - 1 && _text.Substring(nFind + 1, 1) != "\n"
+                                            && ItiRegistry.AutoValue.TypographyCantEndLine.IndexOf(chOne) != -1)
                                         {
-                                            nrbreak--;
-                                            frs = true;
+                                            nFind--;
+                                            bContinue = true;
                                         }
-                                        else if (nrbreak < _text.Length - 1 && _text.Substring(nrbreak + 1, 1) != "\n")
+                                        else if (nFind < _text.Length - 1 && _text.Substring(nFind + 1, 1) != "\n")
                                         {
-                                            rcr = _text[nrbreak + 1];
-                                            if (ItiRegistry.AutoValue.TypographyCantStartLine.IndexOf(rcr) != -1)
+                                            chOne = _text[nFind + 1];
+                                            if (ItiRegistry.AutoValue.TypographyCantStartLine.IndexOf(chOne) != -1)
                                             {
-                                                nrbreak--;
-                                                frs = true;
+                                                nFind--;
+                                                bContinue = true;
                                             }
                                         }
                                     }
-                                    while (frs && nrbreak >= beginPoint);
+                                    while (bContinue && nFind >= beginPoint);
                                 }
-                                if (nrbreak >= beginPoint)
+                                if (nFind >= beginPoint)
                                 {
-                                    // nrbreak is the last character kept, so the exclusive end is
-                                    // nrbreak + 1.
-                                    tmpcursor = nrbreak + 1;
+                                    // nFind is the last character kept, so the exclusive end is
+                                    // nFind + 1.
+                                    tmpcursor = nFind + 1;
                                 }
                             }
 
                             //行首文本高度
-                            currentPos.X = 0;
+                            ptPen.X = 0;
                             // The line's height starts from the first character and is raised to
                             // the tallest glyph below. Mixed font sizes on one line share a common
                             // baseline.
@@ -279,7 +279,7 @@ namespace Selnodor.Objects
                                 if (index < 0)
                                     continue;
                                 if (m_listFontBound[index].Width > 0)
-                                    currentPos.X += m_listFontBound[index].Width + _chardis * zoom;
+                                    ptPen.X += m_listFontBound[index].Width + _chardis * zoom;
                                 // The font is rebuilt only when name, size or style differ from
                                 // the one selected, so runs of equal formatting reuse one GDI
                                 // font.
@@ -312,18 +312,18 @@ namespace Selnodor.Objects
                             }
                             // The spacing added after the last character is removed. The result is
                             // clamped at zero for lines whose glyphs all have zero width.
-                            currentPos.X -= _chardis * zoom;
-                            currentPos.X = Math.Max(0, currentPos.X);
+                            ptPen.X -= _chardis * zoom;
+                            ptPen.X = Math.Max(0, ptPen.X);
 
-                            // currentPos.Y is 0 only for the first line, so the inter-line gap is
+                            // ptPen.Y is 0 only for the first line, so the inter-line gap is
                             // added from the second line on. Justified text uses the computed gap;
                             // other alignments use the user line space.
-                            if (currentPos.Y != 0)//行距应该是差距
+                            if (ptPen.Y != 0)//行距应该是差距
                                 lineMaxHeight += _enumVertical == ItiTextAlignment.justify ? lineSpace : _linespace * zoom;
 
                             // If the line ends in italic, a quarter of the font size is added for
                             // the slanted overhang. Size 16 at zoom 1 adds 4.
-                            currentPos.X += ((index > 0) && ((m_listFontStyle[index - 1]
+                            ptPen.X += ((index > 0) && ((m_listFontStyle[index - 1]
                                 & FontStyle.Italic) == FontStyle.Italic)
                                 ? (m_listFontSize[index - 1] * zoom / 4f) : (0f));
                             // The loop leaves index one past the last character. Stepping back
@@ -335,8 +335,8 @@ namespace Selnodor.Objects
                             // In the fixed grid a leading '\n' is skipped and at most NumPerRows
                             // cells are taken. With no-wrap, only a '\n' or the end of the valid
                             // text ends the line.
-                            int delval = (index < 0 || _text.Substring(index, 1) == "\n" ? 1 : 0);
-                            int i = index + delval;
+                            int nSkip = (index < 0 || _text.Substring(index, 1) == "\n" ? 1 : 0);
+                            int i = index + nSkip;
                             for (int nCount = 0; i < GetValidLength(_text); i++, nCount++)
                             {
                                 if (!_bnowrap && nCount >= NumPerRows)//宽度定数时
@@ -366,14 +366,14 @@ namespace Selnodor.Objects
                                     break;
                                 case ItiTextAlignment.centre:
                                     lingPoint.X = Margin7.Left * zoom + (size.Width - (Margin7.Left + Margin7.Width) * zoom) / 2
-                                        - currentPos.X / 2f;
+                                        - ptPen.X / 2f;
                                     break;
                                 case ItiTextAlignment.right:
                                     // Right alignment puts the line's right edge at the inner
                                     // right margin. For a final italic glyph, the glyph bound's
                                     // Left is subtracted as well.
                                     lingPoint.X = (Margin7.Left * zoom + (size.Width - (Margin7.Left + Margin7.Width) * zoom) -
-                                        currentPos.X) - ((m_listFontStyle[index] & FontStyle.Italic) != FontStyle.Italic
+                                        ptPen.X) - ((m_listFontStyle[index] & FontStyle.Italic) != FontStyle.Italic
                                         ? (0f) : (m_listFontBound[index].Left));
                                     break;
                                 case ItiTextAlignment.justify:
@@ -384,13 +384,13 @@ namespace Selnodor.Objects
                                     if (index == beginPoint || (index - beginPoint == 1 && _text.Substring(beginPoint, 1) == "\n"))
                                     {
                                         lingPoint.X = Margin7.Left * zoom + (size.Width - (Margin7.Left + Margin7.Width) * zoom) / 2
-                                        - currentPos.X / 2f;
+                                        - ptPen.X / 2f;
                                     }
                                     // fTmp is the free width left on the line. It is shared among
                                     // the gaps between characters, and a leading '\n' is not
                                     // counted as one.
                                     float fTmp = (Convert.ToSingle(size.Width - (Margin7.Left + Margin7.Width) * zoom) -
-                                    currentPos.X) - m_listFontBound[index].Left;
+                                    ptPen.X) - m_listFontBound[index].Left;
                                     // For example, an inner width of 200, content of 170, a Left
                                     // of 0 and index - beginPoint = 6 give 30 / 6 = 5 extra per
                                     // gap.
@@ -401,7 +401,7 @@ namespace Selnodor.Objects
                             }
                         }
 
-                        currentPos.X = 0;
+                        ptPen.X = 0;
                         if (!IsFixCharNum)
                             for (int cout = beginPoint; cout <= index; cout++)
                             {
@@ -427,14 +427,14 @@ namespace Selnodor.Objects
                                     // the line bottom minus the largest descent share, and each
                                     // glyph is raised by its ascent share. A '\n' is raised by its
                                     // full height.
-                                    m_rtlistClips[cout] = (new RectangleF((lingPoint.X + currentPos.X),
-                                        (lingPoint.Y + currentPos.Y + lineMaxHeight - fLineMaxUserSpacing) -
+                                    m_rtlistClips[cout] = (new RectangleF((lingPoint.X + ptPen.X),
+                                        (lingPoint.Y + ptPen.Y + lineMaxHeight - fLineMaxUserSpacing) -
                                         m_listFontBound[cout].Height *
                                         (_text[cout] == '\n' ? 1 : fCellAscent / fLineSpacing),
                                         m_listFontBound[cout].Width,
                                         m_listFontBound[cout].Height));
                                     if (m_listFontBound[cout].Width > 0)
-                                        currentPos.X += m_listFontBound[cout].Width + _chardis * zoom + ExtraCharSpace;
+                                        ptPen.X += m_listFontBound[cout].Width + _chardis * zoom + ExtraCharSpace;
                                     // A '\n' just before this character gets a zero-width box at
                                     // this character's position, so a caret placed on it shows at
                                     // the start of the new line.
@@ -503,14 +503,14 @@ namespace Selnodor.Objects
                             //第一行新行，纵坐标和行高比起来
                             if (beginPoint == 0)
                             {
-                                // For the first grid line, currentPos.Y becomes the lowest glyph
+                                // For the first grid line, ptPen.Y becomes the lowest glyph
                                 // top on that line before a cell height is added below.
-                                currentPos.Y = m_rtlistClips[0].Top;
+                                ptPen.Y = m_rtlistClips[0].Top;
                                 for (int cc = 1; cc <= index; cc++)
                                 {
-                                    if (currentPos.Y < m_rtlistClips[cc].Top)
+                                    if (ptPen.Y < m_rtlistClips[cc].Top)
                                     {
-                                        currentPos.Y = m_rtlistClips[cc].Top;
+                                        ptPen.Y = m_rtlistClips[cc].Top;
                                     }
                                 }
                             }
@@ -518,9 +518,9 @@ namespace Selnodor.Objects
 
 
                         if (!IsFixCharNum)
-                            currentPos.Y += lineMaxHeight;
+                            ptPen.Y += lineMaxHeight;
                         else
-                            currentPos.Y += MassSize.Height;
+                            ptPen.Y += MassSize.Height;
 
                         // index now points at the first character after the line. m_lineEndNumber
                         // therefore holds exclusive line ends.
@@ -546,14 +546,14 @@ namespace Selnodor.Objects
                         {
                             if ((index != _text.Length - 1) && !(_text.Substring(index + 1, 1) == "\n"))
                                 break;
-                            m_rtlistClips[index] = new RectangleF(lingPoint.X, (lingPoint.Y + currentPos.Y)
+                            m_rtlistClips[index] = new RectangleF(lingPoint.X, (lingPoint.Y + ptPen.Y)
                                 + (_enumVertical == ItiTextAlignment.justify ? lineSpace : _linespace * zoom),
                                 0, m_listFontBound[index].Height);
                             if (!IsFixCharNum)
-                                currentPos.Y += m_listFontBound[index].Height +
+                                ptPen.Y += m_listFontBound[index].Height +
                                     (_enumVertical == ItiTextAlignment.justify ? lineSpace : _linespace * zoom);
                             else
-                                currentPos.Y = currentPos.Y + MassSize.Height;
+                                ptPen.Y = ptPen.Y + MassSize.Height;
                             index++;
                             m_lineEndNumber.Add(index);
                             nCout++;
@@ -573,17 +573,17 @@ namespace Selnodor.Objects
                 {
                     float fLineMax = 0;
 
-                    // Vertical text runs right to left, so currentPos.X starts at the right edge
+                    // Vertical text runs right to left, so ptPen.X starts at the right edge
                     // and each column is subtracted from it.
                     if (!IsFixCharNum)
-                        currentPos.X = m_rtTxtBound.Width;
+                        ptPen.X = m_rtTxtBound.Width;
                     else
-                        currentPos.X = this.Size.Width;
+                        ptPen.X = this.Size.Width;
 
                     // With several justified columns, the start is the full inner width, so
                     // columns spread over the whole box.
                     if (!IsFixCharNum && m_nRows > 1)
-                        currentPos.X = (_enumHorzontal == ItiTextAlignment.justify ? size.Width - (Margin7.Left + Margin7.Width) * zoom : m_rtTxtBound.Width);
+                        ptPen.X = (_enumHorzontal == ItiTextAlignment.justify ? size.Width - (Margin7.Left + Margin7.Width) * zoom : m_rtTxtBound.Width);
 
                     hDC = GetHdc();
 
@@ -622,7 +622,7 @@ namespace Selnodor.Objects
                     while (index < GetValidLength(_text))
                     {
                         fLineMaxUserSpacing = 0.0f;
-                        currentPos.Y = 0;
+                        ptPen.Y = 0;
                         if (!IsFixCharNum)
                         {
                             //找到以'\n'和跨lattice为结尾的字符串
@@ -634,7 +634,7 @@ namespace Selnodor.Objects
                                 {
                                     // Vertical wrapping compares the accumulated glyph heights
                                     // with the inner height.
-                                    if (!(currentPos.Y + m_listFontBound[tmpcursor].Height <
+                                    if (!(ptPen.Y + m_listFontBound[tmpcursor].Height <
                                         (size.Height - (Margin7.Top + Margin7.Height) * zoom)))
                                         break;
                                 }
@@ -643,47 +643,47 @@ namespace Selnodor.Objects
                                     break;
                                 }
                                 if (m_listFontBound[tmpcursor].Height > 0)
-                                    currentPos.Y += m_listFontBound[tmpcursor].Height + _chardis * zoom;
+                                    ptPen.Y += m_listFontBound[tmpcursor].Height + _chardis * zoom;
                             }
 
                             //强制标点禁则处理
                             if (!_bautofontsize && !_bnowrap && TypographyUseState
                                     && ItiRegistry.AutoValue.TypographyUseState)
                             {
-                                int nrbreak = tmpcursor - 1;
-                                if (nrbreak >= 0)
+                                int nFind = tmpcursor - 1;
+                                if (nFind >= 0)
                                 {
-                                    bool frs = true;
+                                    bool bContinue = true;
                                     do
                                     {
-                                        frs = false;
-                                        char rcr = _text[nrbreak];
-                                        if (nrbreak < _text.Length - 1 && _text.Substring(nrbreak + 1, 1) != "\n"
-                                            && ItiRegistry.AutoValue.TypographyCantEndLine.IndexOf(rcr) != -1)
+                                        bContinue = false;
+                                        char chOne = _text[nFind];
+                                        if (nFind < _text.Length - 1 && _text.Substring(nFind + 1, 1) != "\n"
+                                            && ItiRegistry.AutoValue.TypographyCantEndLine.IndexOf(chOne) != -1)
                                         {
-                                            nrbreak--;
-                                            frs = true;
+                                            nFind--;
+                                            bContinue = true;
                                         }
-                                        else if (nrbreak < _text.Length - 1 && _text.Substring(nrbreak + 1, 1) != "\n")
+                                        else if (nFind < _text.Length - 1 && _text.Substring(nFind + 1, 1) != "\n")
                                         {
-                                            rcr = _text[nrbreak + 1];
-                                            if (ItiRegistry.AutoValue.TypographyCantStartLine.IndexOf(rcr) != -1)
+                                            chOne = _text[nFind + 1];
+                                            if (ItiRegistry.AutoValue.TypographyCantStartLine.IndexOf(chOne) != -1)
                                             {
-                                                nrbreak--;
-                                                frs = true;
+                                                nFind--;
+                                                bContinue = true;
                                             }
                                         }
                                     }
-                                    while (frs && nrbreak >= beginPoint);
+                                    while (bContinue && nFind >= beginPoint);
                                 }
-                                if (nrbreak >= beginPoint)
+                                if (nFind >= beginPoint)
                                 {
-                                    tmpcursor = nrbreak + 1;
+                                    tmpcursor = nFind + 1;
                                 }
                             }
 
                             //找到最大的扁长度
-                            currentPos.Y = 0;
+                            ptPen.Y = 0;
                             // The column width starts from the first character and grows to the
                             // widest glyph.
                             fLineMax = m_listFontBound[beginPoint].Width;
@@ -692,7 +692,7 @@ namespace Selnodor.Objects
                                 if (index < 0)
                                     continue;
                                 if (m_listFontBound[index].Height > 0)
-                                    currentPos.Y += m_listFontBound[index].Height + _chardis * zoom;
+                                    ptPen.Y += m_listFontBound[index].Height + _chardis * zoom;
                                 if (tmpFont.lfFaceName != m_listFontName[index] ||
                                     Convert.ToInt32(m_listFontSize[index]) != tmpFont.lfHeight || m_listFontStyle[index] != tmpFont.GetStyle())
                                 {
@@ -714,22 +714,22 @@ namespace Selnodor.Objects
                                 if (fLineMaxUserSpacing < m_listFontBound[index].Width * tmpLS / fLineSp)
                                     fLineMaxUserSpacing = m_listFontBound[index].Width * tmpLS / fLineSp;
                             }
-                            currentPos.Y -= _chardis * zoom;
-                            currentPos.Y = Math.Max(0, currentPos.Y);
+                            ptPen.Y -= _chardis * zoom;
+                            ptPen.Y = Math.Max(0, ptPen.Y);
 
-                            // currentPos.X still equals its starting value only for the first
+                            // ptPen.X still equals its starting value only for the first
                             // column, so the column gap is added from the second column on.
-                            if (currentPos.X != (_enumHorzontal == ItiTextAlignment.justify ? size.Width - (Margin7.Left + Margin7.Width) * zoom : m_rtTxtBound.Width))
+                            if (ptPen.X != (_enumHorzontal == ItiTextAlignment.justify ? size.Width - (Margin7.Left + Margin7.Width) * zoom : m_rtTxtBound.Width))
                                 fLineMax += _enumHorzontal == ItiTextAlignment.justify ? lineSpace : _linespace * zoom;
 
-                            currentPos.Y += (index > 0) && ((m_listFontStyle[index - 1]
+                            ptPen.Y += (index > 0) && ((m_listFontStyle[index - 1]
                                 & FontStyle.Italic) == FontStyle.Italic) ? (m_listFontSize[index - 1] * zoom / 4f) : (0);
                             index--;
                         }
                         else//定数处理
                         {
-                            int addplag = (index < 0 || _text.Substring(index, 1) == "\n" ? 1 : 0);
-                            int i = index + addplag;
+                            int nSkip = (index < 0 || _text.Substring(index, 1) == "\n" ? 1 : 0);
+                            int i = index + nSkip;
                             for (int nCount = 0; i < GetValidLength(_text); i++, nCount++)
                             {
                                 if (!_bnowrap && nCount >= NumPerRows)
@@ -756,11 +756,11 @@ namespace Selnodor.Objects
                                     break;
                                 case ItiTextAlignment.centre:
                                     lingPoint.Y = Margin7.Top * zoom + (size.Height - (Margin7.Top + Margin7.Height) * zoom) / 2
-                                        - currentPos.Y / 2f;
+                                        - ptPen.Y / 2f;
                                     break;
                                 case ItiTextAlignment.right:
                                     lingPoint.Y = (Margin7.Top * zoom + (size.Height - (Margin7.Top + Margin7.Height) * zoom) -
-                                        currentPos.Y) - ((m_listFontStyle[index] & FontStyle.Italic) != FontStyle.Italic
+                                        ptPen.Y) - ((m_listFontStyle[index] & FontStyle.Italic) != FontStyle.Italic
                                         ? (0f) : (m_listFontBound[index].Top));
                                     break;
                                 case ItiTextAlignment.justify:
@@ -768,12 +768,12 @@ namespace Selnodor.Objects
                                     if (index == beginPoint || (index - beginPoint == 1 && _text.Substring(beginPoint, 1) == "\n"))
                                     {
                                         lingPoint.Y = Margin7.Top * zoom + (size.Height - (Margin7.Top + Margin7.Height) * zoom) / 2
-                                        - currentPos.Y / 2f;
+                                        - ptPen.Y / 2f;
                                     }
                                     // This is the free height of the column, shared among the gaps
                                     // between characters, as in horizontal justify.
                                     float fTmp = (Convert.ToSingle(size.Height - Margin7.Top * zoom - Margin7.Height * zoom) -
-                                    currentPos.Y) - m_listFontBound[index].Top;
+                                    ptPen.Y) - m_listFontBound[index].Top;
                                     ExtraCharSpace = fTmp / (index - beginPoint - (_text.Substring(beginPoint, 1) == "\n" ? 1 : 0));
                                     if (ExtraCharSpace < 0)
                                         ExtraCharSpace = 0;
@@ -781,7 +781,7 @@ namespace Selnodor.Objects
                             }
                         }
 
-                        currentPos.Y = 0;
+                        ptPen.Y = 0;
                         if (!IsFixCharNum)
                             for (int cout = beginPoint; cout <= index; cout++)
                             {
@@ -804,12 +804,12 @@ namespace Selnodor.Objects
                                     // x is the column's right side minus its width, moved by the
                                     // largest descent share and by this glyph's own share. A '\n'
                                     // gets no shift.
-                                    m_rtlistClips[cout] = new RectangleF((lingPoint.X + currentPos.X - fLineMax + fLineMaxUserSpacing) -
+                                    m_rtlistClips[cout] = new RectangleF((lingPoint.X + ptPen.X - fLineMax + fLineMaxUserSpacing) -
                                         m_listFontBound[cout].Width * (_text[cout] == '\n' ? 0 : tmpLS / fLineSp),
-                                        (lingPoint.Y + currentPos.Y), m_listFontBound[cout].Width, m_listFontBound[cout].Height);
+                                        (lingPoint.Y + ptPen.Y), m_listFontBound[cout].Width, m_listFontBound[cout].Height);
 
                                     if (m_listFontBound[cout].Height > 0)
-                                        currentPos.Y += m_listFontBound[cout].Height + _chardis * zoom + ExtraCharSpace;
+                                        ptPen.Y += m_listFontBound[cout].Height + _chardis * zoom + ExtraCharSpace;
                                     // A '\n' before this character gets a zero-height box at this
                                     // character's position, so the caret shows at the top of the
                                     // new column.
@@ -878,23 +878,23 @@ namespace Selnodor.Objects
                             //第一行新行
                             if (beginPoint == 0)
                             {
-                                // For the first column, currentPos.X becomes the leftmost glyph
+                                // For the first column, ptPen.X becomes the leftmost glyph
                                 // right edge before a cell width is subtracted below.
-                                currentPos.X = m_rtlistClips[0].Right;
+                                ptPen.X = m_rtlistClips[0].Right;
                                 for (int cc = 1; cc <= index; cc++)
                                 {
-                                    if (currentPos.X > m_rtlistClips[cc].Right)
+                                    if (ptPen.X > m_rtlistClips[cc].Right)
                                     {
-                                        currentPos.X = m_rtlistClips[cc].Right;
+                                        ptPen.X = m_rtlistClips[cc].Right;
                                     }
                                 }
                             }
                         }
 
                         if (!IsFixCharNum)
-                            currentPos.X -= fLineMax;
+                            ptPen.X -= fLineMax;
                         else
-                            currentPos.X = currentPos.X - MassSize.Width;
+                            ptPen.X = ptPen.X - MassSize.Width;
 
                         index += 1;
                         switch (_enumVertical)
@@ -922,14 +922,14 @@ namespace Selnodor.Objects
                                 break;
                             // An empty column made by a lone '\n' gets a zero-height box one
                             // column to the left, including the column gap.
-                            m_rtlistClips[index] = new RectangleF((lingPoint.X + currentPos.X) - m_listFontBound[index].Width -
+                            m_rtlistClips[index] = new RectangleF((lingPoint.X + ptPen.X) - m_listFontBound[index].Width -
                                 (_enumHorzontal == ItiTextAlignment.justify ? lineSpace : _linespace * zoom),
                                 lingPoint.Y, m_listFontBound[index].Width, 0);
                             if (!IsFixCharNum)
-                                currentPos.X -= m_listFontBound[index].Width +
+                                ptPen.X -= m_listFontBound[index].Width +
                                     (_enumHorzontal == ItiTextAlignment.justify ? lineSpace : _linespace * zoom);
                             else
-                                currentPos.X = currentPos.X - MassSize.Width;
+                                ptPen.X = ptPen.X - MassSize.Width;
                             index++;
 
 

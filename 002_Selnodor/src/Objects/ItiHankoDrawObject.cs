@@ -494,11 +494,11 @@ namespace Selnodor.Objects
                     return list[list.Count - 1].Region;
                 case ItiAlignLocatin.Most:
                     RectangleF baseRect = new RectangleF(0, 0, 0, 0);
-                    foreach (var jittemp in list)
+                    foreach (var drawObj in list)
                     {
-                        RectangleF r = jittemp.Region;
-                        RectangleF c = new RectangleF(new PointF(Math.Min(r.Left, jittemp.Region.Right), Math.Min(jittemp.Region.Top, jittemp.Region.Bottom))
-                                                            , new SizeF(Math.Abs(jittemp.Region.Width), Math.Abs(jittemp.Region.Height)));
+                        RectangleF r = drawObj.Region;
+                        RectangleF c = new RectangleF(new PointF(Math.Min(r.Left, drawObj.Region.Right), Math.Min(drawObj.Region.Top, drawObj.Region.Bottom))
+                                                            , new SizeF(Math.Abs(drawObj.Region.Width), Math.Abs(drawObj.Region.Height)));
                         // RectangleF.IsEmpty is true for a zero or negative width or height, so
                         // the union starts from the first region with a real area.
                         if (baseRect.IsEmpty)

@@ -71,7 +71,7 @@ namespace Selnodor.Objects
             //UI Collectionログ ↑↑↑    //  END
 
               //UI Collectionログ ↓↓↓      //   START
-            SizeF displayAgent = new SizeF(1.0f, 1.0f);
+            SizeF szScale = new SizeF(1.0f, 1.0f);
             if ( !Selnodor.ItiHankoDocument.DisplaySystemPixelUnit )
             {
                 if ( Selnodor.ItiApp.HankoDlg !=null 
@@ -80,7 +80,7 @@ namespace Selnodor.Objects
                     PointF resolution = Selnodor.ItiApp.ScreenResolution;
                     // Converts points to pixels and applies zoom. For example, at 96 dpi and zoom
                     // 1.0 the factor is 96 / 72 = 1.333.
-                    displayAgent = new SizeF( resolution.X / 72.0f * Selnodor.ItiApp.HankoDlg.Document.m_fZoom,
+                    szScale = new SizeF( resolution.X / 72.0f * Selnodor.ItiApp.HankoDlg.Document.m_fZoom,
                                           resolution.Y / 72.0f * Selnodor.ItiApp.HankoDlg.Document.m_fZoom );
                 }
             }
@@ -89,16 +89,16 @@ namespace Selnodor.Objects
                 if ( Selnodor.ItiApp.HankoDlg != null
                     && Selnodor.ItiApp.HankoDlg.Document != null )
                 {
-                    displayAgent = new SizeF( Selnodor.ItiApp.HankoDlg.Document.m_fZoom,
+                    szScale = new SizeF( Selnodor.ItiApp.HankoDlg.Document.m_fZoom,
                                               Selnodor.ItiApp.HankoDlg.Document.m_fZoom );
                 }
             }
 
             //UI Collectionログ ↑↑↑    //  END
-            Rectangle newRect = new Rectangle( Convert.ToInt32( (_ptfcenter.X - _szfsize.Width / 2) * displayAgent.Width ),
-                                               Convert.ToInt32( (_ptfcenter.Y - _szfsize.Height / 2) * displayAgent.Height ),
-                                               Convert.ToInt32( (_szfsize.Width) * displayAgent.Width ),
-                                               Convert.ToInt32( (_szfsize.Height) * displayAgent.Height ) );
+            Rectangle newRect = new Rectangle( Convert.ToInt32( (_ptfcenter.X - _szfsize.Width / 2) * szScale.Width ),
+                                               Convert.ToInt32( (_ptfcenter.Y - _szfsize.Height / 2) * szScale.Height ),
+                                               Convert.ToInt32( (_szfsize.Width) * szScale.Width ),
+                                               Convert.ToInt32( (_szfsize.Height) * szScale.Height ) );
 
            // UI Collectionログ ↑↑↑   END
 
@@ -298,7 +298,7 @@ namespace Selnodor.Objects
             //指定のインデックスの位置を取得
             int Row = 0;
             int Column = 0;
-            int nTemp = 0;
+            int nFound = 0;
             int nCount = 0;
             int nColumn = 0;
             for ( int i = 0; i < _text.Length; i++ )
@@ -308,7 +308,7 @@ namespace Selnodor.Objects
                 if ( ( !_bnowrap && nColumn >= NumPerRows ) || _text[i] == '\n' )
                 {
                     nCount++;
-                    if ( nTemp == 1 )
+                    if ( nFound == 1 )
                     {
                         // After nIndex is found, the loop stops at the next row break. nColumn
                         // then holds the length of the row that contains nIndex, and right
@@ -332,7 +332,7 @@ namespace Selnodor.Objects
                 {
                     Row = nCount;
                     Column = nColumn;
-                    nTemp = 1;
+                    nFound = 1;
                 }
             }
 

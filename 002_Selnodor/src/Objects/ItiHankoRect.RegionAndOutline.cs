@@ -453,34 +453,34 @@ namespace Selnodor.Objects
             // Scale from document units (1/72 inch) to pixels. At 96 DPI and zoom 1 this is 96/72
             // ≈ 1.333, so a box 72 units wide is drawn 96 pixels wide. In system-pixel mode only
             // the zoom applies.
-            SizeF fv1;
+            SizeF szScale;
             if (!ItiHankoDocument.DisplaySystemPixelUnit)
             {
                 PointF ptDPIA = Selnodor.ItiApp.ScreenResolution;
-                fv1 = new SizeF((ptDPIA.X / 72.0f) * Selnodor.ItiApp.HankoDlg.Document.m_fZoom, (Selnodor.ItiApp.ScreenResolution.Y / 72.0f) * Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
+                szScale = new SizeF((ptDPIA.X / 72.0f) * Selnodor.ItiApp.HankoDlg.Document.m_fZoom, (Selnodor.ItiApp.ScreenResolution.Y / 72.0f) * Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
             }
             else
             {
-                fv1 = new SizeF(Selnodor.ItiApp.HankoDlg.Document.m_fZoom, Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
+                szScale = new SizeF(Selnodor.ItiApp.HankoDlg.Document.m_fZoom, Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
             }
-            Rectangle rect = new Rectangle( Convert.ToInt32((_ptfcenter.X - _szfsize.Width / 2) * fv1.Width),
-            Convert.ToInt32(((_ptfcenter.Y - _szfsize.Height / 2) * fv1.Height)),
-            Convert.ToInt32(_szfsize.Width * fv1.Width), Convert.ToInt32(_szfsize.Height * fv1.Height));
+            Rectangle rect = new Rectangle( Convert.ToInt32((_ptfcenter.X - _szfsize.Width / 2) * szScale.Width),
+            Convert.ToInt32(((_ptfcenter.Y - _szfsize.Height / 2) * szScale.Height)),
+            Convert.ToInt32(_szfsize.Width * szScale.Width), Convert.ToInt32(_szfsize.Height * szScale.Height));
 
             //--- RotateTransform
-            graphics.TranslateTransform((_Position.X + _Position.Width / 2) * fv1.Width,
-            (_Position.Y + _Position.Height / 2) * fv1.Height);
+            graphics.TranslateTransform((_Position.X + _Position.Width / 2) * szScale.Width,
+            (_Position.Y + _Position.Height / 2) * szScale.Height);
             // The rotation pivot is the centre of _Position, not _ptfcenter. The two must coincide
             // or the outline will drift from the drawn text.
             graphics.RotateTransform(_fcurl);
-            graphics.TranslateTransform(-(_Position.X + _Position.Width / 2) * fv1.Width,
-            -(_Position.Y + _Position.Height / 2) * fv1.Height);
+            graphics.TranslateTransform(-(_Position.X + _Position.Width / 2) * szScale.Width,
+            -(_Position.Y + _Position.Height / 2) * szScale.Height);
             Point loc = Selnodor.ItiApp.HankoDlg.WorkspaceLocation;
             // Appended after the rotation, so the pivot stays in document space. The document
             // origin maps to the centre of the background image plus the workspace offset. Width /
             // 2 is integer division, so a width of 301 gives 150.
-            graphics.TranslateTransform(Selnodor.ItiApp.HankoDlg.Document.BackgroundImage.Width / 2 * fv1.Width + loc.X,
-                    Selnodor.ItiApp.HankoDlg.Document.BackgroundImage.Height / 2 * fv1.Height + loc.Y,
+            graphics.TranslateTransform(Selnodor.ItiApp.HankoDlg.Document.BackgroundImage.Width / 2 * szScale.Width + loc.X,
+                    Selnodor.ItiApp.HankoDlg.Document.BackgroundImage.Height / 2 * szScale.Height + loc.Y,
                     MatrixOrder.Append);
 
             if (alpha == 255 && SetSelection)
@@ -504,8 +504,8 @@ namespace Selnodor.Objects
                     // The solid edge rectangle is drawn only at right-angle rotations.
                     if (_fcurl % 90 == 0)
                     {
-                        byte m_ntarnsalpha = (byte)(((double)(100 - m_nTransparent) / 100) * 255);
-                        Pen p = new Pen(Color.FromArgb(Math.Min((int)alpha, (int)m_ntarnsalpha), 147, 147, 147));
+                        byte nTransAlpha = (byte)(((double)(100 - m_nTransparent) / 100) * 255);
+                        Pen p = new Pen(Color.FromArgb(Math.Min((int)alpha, (int)nTransAlpha), 147, 147, 147));
                         if (SetLockRegion)
                             p = new Pen(Color.FromArgb(alpha, 255, 0, 0));
                         else
@@ -531,7 +531,7 @@ namespace Selnodor.Objects
                     }
                 }
 
-                SolidBrush sbush = new SolidBrush(Color.White);
+                SolidBrush brushHandle = new SolidBrush(Color.White);
 
                 // Eight 6x6 pixel handles, clockwise from the top-left corner. They sit just
                 // outside the box so they do not cover the content.
@@ -547,18 +547,18 @@ namespace Selnodor.Objects
 						};
 
                 // A 9x9 circle centred 17 pixels above the middle of the top edge.
-                RectangleF markerPause = new RectangleF((Single)(rect.X + rect.Width / 2 - 4.5), (Single)(rect.Y - 17 - 4.5), 9, 9);
+                RectangleF rectRotateKnob = new RectangleF((Single)(rect.X + rect.Width / 2 - 4.5), (Single)(rect.Y - 17 - 4.5), 9, 9);
                 // The stem is drawn before the circle is filled, so the line visually stops at the
                 // circle's rim.
                 if (ItiApp.HankoDlg.View.SelctedObjectAll.Count == 1)
                 {   //  the following set of line codes will show Marker to cursor or switch off according as object number selected
                     graphics.DrawLine(weakPen, new PointF(rect.X + rect.Width / 2, rect.Y - Convert.ToInt32(17)), new PointF(rect.X + rect.Width / 2, rect.Y));
-                    graphics.FillEllipse(Brushes.Yellow, markerPause);
-                    graphics.DrawEllipse(weakPen, markerPause);
+                    graphics.FillEllipse(Brushes.Yellow, rectRotateKnob);
+                    graphics.DrawEllipse(weakPen, rectRotateKnob);
                 }
                 foreach (RectangleF r in rectsMarker)
                 {
-                    graphics.FillRectangle(sbush, r);
+                    graphics.FillRectangle(brushHandle, r);
                     graphics.DrawRectangle(weakPen, r.Left, r.Top, r.Width, r.Height);
                 }
             }

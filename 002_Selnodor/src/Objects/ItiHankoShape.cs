@@ -680,7 +680,7 @@ namespace Selnodor.Objects
 			float fRatio = Math.Abs((float)_Position.Height / (float)_Position.Width);
 			float fCurrentRatio = 1f;
 			bool bIsCenteredRotate = false;
-			bool bShape0ver = false;
+			bool bShapeOver = false;
 
 			switch (m_itiResizeState)
 			{
@@ -760,29 +760,29 @@ namespace Selnodor.Objects
                         RectangleF temp = Region;
 						if ((Curl > 0 && Curl < 180) && ((temp.Top < -rectRegionTemp.Height * 1 / 2 || temp.Bottom > rectRegionTemp.Height * 3 / 2)))
 						{
-							bShape0ver = true;
+							bShapeOver = true;
 						}
                         temp = Region;
 						if ((Curl > 180 && Curl < 360) && ((temp.Top + Region.Height < -rectRegionTemp.Height * 1 / 2 || temp.Top > rectRegionTemp.Height * 3 / 2)))
 						{
-							bShape0ver = true;
+							bShapeOver = true;
 						}
 
                         temp = Region;
 						if ((Curl > 90 && Curl < 270) && ((temp.Left + Region.Width < -rectRegionTemp.Width * 1 / 2 || temp.Left > rectRegionTemp.Width * 3 / 2)))
 						{
-							bShape0ver = true;
+							bShapeOver = true;
 						}
                         temp = Region;
 						if ((Curl < 90 || Curl > 270) && ((temp.Left < -rectRegionTemp.Width * 1 / 2 || temp.Right > rectRegionTemp.Width * 3 / 2)))
 						{
-							bShape0ver = true;
+							bShapeOver = true;
 						}
 
 						// The rotation is undone when the rotated line leaves the band from -half
 						// to 1.5 times the background size. This path returns without assigning
 						// Region.
-						if (bShape0ver)
+						if (bShapeOver)
 						{
 							Curl = oldCurl;
 						}
@@ -947,9 +947,9 @@ namespace Selnodor.Objects
 				// and the catch returns _Position.
 				return new Rectangle(Convert.ToInt32(fleft), Convert.ToInt32(ftop), Convert.ToInt32(fright - fleft), Convert.ToInt32(fbottom - ftop));
 			}
-			catch (System.Exception exString)
+			catch (System.Exception ex)
 			{
-				ItiApp.WriteBJYLogFile(exString.ToString());
+				ItiApp.WriteBJYLogFile(ex.ToString());
 			}
 			return _Position;
 		}
@@ -1276,17 +1276,17 @@ namespace Selnodor.Objects
 						// n=5 gives 10 points 36 degrees apart.
 						PointF[] ptStar = new PointF[2 * nNumberOfBorn];
 
-						int nStarBodns = 0;
+						int nTip = 0;
 						float initialAngle = Convert.ToSingle(Math.PI / 2);
-						while (nStarBodns < nNumberOfBorn)
+						while (nTip < nNumberOfBorn)
 						{
-							ptStar[nStarBodns * 2].X = fCenterX * Convert.ToSingle(Math.Cos(initialAngle));
-							ptStar[nStarBodns * 2].Y = -fCenterY * Convert.ToSingle(Math.Sin(initialAngle));
+							ptStar[nTip * 2].X = fCenterX * Convert.ToSingle(Math.Cos(initialAngle));
+							ptStar[nTip * 2].Y = -fCenterY * Convert.ToSingle(Math.Sin(initialAngle));
 
-							ptStar[nStarBodns * 2 + 1].X = fInsideR * Convert.ToSingle(Math.Cos(initialAngle + Math.PI / nNumberOfBorn));
-							ptStar[nStarBodns * 2 + 1].Y = -fInsideR2 * Convert.ToSingle(Math.Sin(initialAngle + Math.PI / nNumberOfBorn));
+							ptStar[nTip * 2 + 1].X = fInsideR * Convert.ToSingle(Math.Cos(initialAngle + Math.PI / nNumberOfBorn));
+							ptStar[nTip * 2 + 1].Y = -fInsideR2 * Convert.ToSingle(Math.Sin(initialAngle + Math.PI / nNumberOfBorn));
 							initialAngle += Convert.ToSingle(2 * Math.PI / nNumberOfBorn);
-							nStarBodns++;
+							nTip++;
 						}
 						pathDrawObj.AddPolygon(ptStar);
 						pathDrawObj.CloseFigure();
@@ -1343,9 +1343,9 @@ namespace Selnodor.Objects
 						break;
 				}
 			}
-			catch (System.Exception exString)
+			catch (System.Exception ex)
 			{
-				ItiApp.WriteBJYLogFile(exString.ToString());
+				ItiApp.WriteBJYLogFile(ex.ToString());
 			}
 			return pathDrawObj;
 		}

@@ -415,11 +415,11 @@ namespace Selnodor.Objects
                         case "m_curPos":
                             nWposOld = strValue.IndexOf(",");
                             nWpos = strValue.IndexOf(",", nWposOld + 1);
-                            int m_x = strValue.IndexOf(",", nWpos + 1);
+                            int nComma3 = strValue.IndexOf(",", nWpos + 1);
                             int nLeft = Convert.ToInt32(strValue.Substring(0, nWposOld));
                             int nTop = Convert.ToInt32(strValue.Substring(nWposOld + 1, nWpos - nWposOld - 1));
-                            int nWidth = Convert.ToInt32(strValue.Substring(nWpos + 1, m_x - nWpos - 1));
-                            int nHeight = Convert.ToInt32(strValue.Substring(m_x + 1, strValue.Length - m_x - 1));
+                            int nWidth = Convert.ToInt32(strValue.Substring(nWpos + 1, nComma3 - nWpos - 1));
+                            int nHeight = Convert.ToInt32(strValue.Substring(nComma3 + 1, strValue.Length - nComma3 - 1));
                             _Position = new Rectangle(new Point(nLeft, nTop), new Size(Math.Abs(nWidth), Math.Abs(nHeight)));
                             _ptfcenter = new PointF(_Position.Left + _Position.Width / 2, _Position.Top + _Position.Height / 2);
                             break;

@@ -20,7 +20,7 @@ namespace Selnodor.Objects
 
             CalcHideTextArray();
 
-            IntPtr hFontOld = IntPtr.Zero;
+            IntPtr hDC = IntPtr.Zero;
             Graphics Graphics = null;
             try
             {
@@ -147,20 +147,20 @@ namespace Selnodor.Objects
                     // While the HDC is held, the Graphics object must not be drawn on. It is
                     // released after the loop, or in the finally block if an exception escapes
                     // first.
-                    hFontOld = Graphics.GetHdc();
+                    hDC = Graphics.GetHdc();
                     ItiFont it_font = null;
                     float fLinespace = 0;
                     float decent = 0;
                     float ascent = 0;
-                    IntPtr HObj = IntPtr.Zero;
+                    IntPtr hPrevFont = IntPtr.Zero;
                     if (nEnd < _text.Length)
                     {
                         it_font = ItiFont.CreateItiFont(m_listFontName[nEnd], Convert.ToInt32(m_listFontSize[nEnd]), m_listFontStyle[nEnd]);
-                        // SelectObject returns the previously selected font. It is kept in HObj so
+                        // SelectObject returns the previously selected font. It is kept in hPrevFont so
                         // it can be put back before the created font is deleted, because GDI
                         // objects should not be deleted while selected into a DC.
-                        HObj = (IntPtr)Win32.GDI.SelectObject(hFontOld, it_font.hFont);
-                        fLinespace = it_font.GetLineSpacing(hFontOld, m_listFontStyle[nEnd]);
+                        hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                        fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[nEnd]);
                         ascent = it_font.GetCellAscent();
                         decent = fLinespace - it_font.GetCellAscent();
                     }
@@ -268,15 +268,15 @@ namespace Selnodor.Objects
                                     // created font is alive at a time.
                                     if (m_listFontName[nEnd] != it_font.lfFaceName || Convert.ToInt32(m_listFontSize[nEnd]) != it_font.lfHeight || m_listFontStyle[nEnd] != it_font.GetStyle())
                                     {
-                                        if (HObj != IntPtr.Zero)
+                                        if (hPrevFont != IntPtr.Zero)
                                         {
-                                            Win32.GDI.SelectObject(hFontOld, HObj);
+                                            Win32.GDI.SelectObject(hDC, hPrevFont);
                                         }
                                         Win32.GDI.DeleteObject(it_font.hFont);
                                         it_font.hFont = IntPtr.Zero;
                                         it_font = ItiFont.CreateItiFont(m_listFontName[nEnd], Convert.ToInt32(m_listFontSize[nEnd]), m_listFontStyle[nEnd]);
-                                        HObj = (IntPtr)Win32.GDI.SelectObject(hFontOld, it_font.hFont);
-                                        fLinespace = it_font.GetLineSpacing(hFontOld, m_listFontStyle[nEnd]);
+                                        hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                                        fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[nEnd]);
                                         decent = fLinespace - it_font.GetCellAscent();
                                         ascent = it_font.GetCellAscent();
                                     }
@@ -396,15 +396,15 @@ namespace Selnodor.Objects
                                     {
                                         if (m_listFontName[i] != it_font.lfFaceName || Convert.ToInt32(m_listFontSize[i]) != it_font.lfHeight || m_listFontStyle[i] != it_font.GetStyle())
                                         {
-                                            if (HObj != IntPtr.Zero)
+                                            if (hPrevFont != IntPtr.Zero)
                                             {
-                                                Win32.GDI.SelectObject(hFontOld, HObj);
+                                                Win32.GDI.SelectObject(hDC, hPrevFont);
                                             }
                                             Win32.GDI.DeleteObject(it_font.hFont);
                                             it_font.hFont = IntPtr.Zero;
                                             it_font = ItiFont.CreateItiFont(m_listFontName[i], Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]);
-                                            HObj = (IntPtr)Win32.GDI.SelectObject(hFontOld, it_font.hFont);
-                                            fLinespace = it_font.GetLineSpacing(hFontOld, m_listFontStyle[i]);
+                                            hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                                            fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[i]);
                                             decent = it_font.GetCellDescent();
                                             ascent = it_font.GetCellAscent();
                                         }
@@ -458,15 +458,15 @@ namespace Selnodor.Objects
                                     {
                                         if (m_listFontName[i] != it_font.lfFaceName || Convert.ToInt32(m_listFontSize[i]) != it_font.lfHeight || m_listFontStyle[i] != it_font.GetStyle())
                                         {
-                                            if (HObj != IntPtr.Zero)
+                                            if (hPrevFont != IntPtr.Zero)
                                             {
-                                                Win32.GDI.SelectObject(hFontOld, HObj);
+                                                Win32.GDI.SelectObject(hDC, hPrevFont);
                                             }
                                             Win32.GDI.DeleteObject(it_font.hFont);
                                             it_font.hFont = IntPtr.Zero;
                                             it_font = ItiFont.CreateItiFont(m_listFontName[i], Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]);
-                                            HObj = (IntPtr)Win32.GDI.SelectObject(hFontOld, it_font.hFont);
-                                            fLinespace = it_font.GetLineSpacing(hFontOld, m_listFontStyle[i]);
+                                            hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                                            fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[i]);
                                             decent = it_font.GetCellDescent();
                                             ascent = it_font.GetCellAscent();
                                         }
@@ -578,24 +578,24 @@ namespace Selnodor.Objects
                     }
 
                     // Before the HDC is released, the original font is restored and the last
-                    // created font is deleted. Setting hFontOld to zero keeps the finally block
+                    // created font is deleted. Setting hDC to zero keeps the finally block
                     // from releasing it a second time.
-                    if (HObj != IntPtr.Zero)
+                    if (hPrevFont != IntPtr.Zero)
                     {
-                        Win32.GDI.SelectObject(hFontOld, HObj);
+                        Win32.GDI.SelectObject(hDC, hPrevFont);
                     }
                     if (it_font != null)
                     {
                         Win32.GDI.DeleteObject(it_font.hFont);
                         it_font.hFont = IntPtr.Zero;
                     }
-                    Graphics.ReleaseHdc(hFontOld);
-                    hFontOld = IntPtr.Zero;
+                    Graphics.ReleaseHdc(hDC);
+                    hDC = IntPtr.Zero;
                 }
 
                 else // 纵排
                 {
-                    float fPlayLine = 0;
+                    float fColumnWidth = 0;
 
                     if (!IsFixCharNum)
                     {
@@ -613,19 +613,19 @@ namespace Selnodor.Objects
                     if (!IsFixCharNum && m_nRows > 1)
                         ptOff.X = (_enumHorzontal == ItiTextAlignment.justify ? _szfsize.Width - (Margin7.Left + Margin7.Width) : m_rtTxtBound.Width);
 
-                    hFontOld = Graphics.GetHdc();
+                    hDC = Graphics.GetHdc();
 
                     ItiFont it_font = null;
                     float fLinespace = 0;
                     float nDecent = 0;
-                    IntPtr HObj = IntPtr.Zero;
+                    IntPtr hPrevFont = IntPtr.Zero;
                     if (nEnd < _text.Length)
                     {
                         // The "@" prefix requests the vertical-writing form of the face, as GDI
                         // does for fonts used in vertical layout.
                         it_font = ItiFont.CreateItiFont("@" + m_listFontName[nEnd], Convert.ToInt32(m_listFontSize[nEnd]), m_listFontStyle[nEnd]);
-                        HObj = (IntPtr)Win32.GDI.SelectObject(hFontOld, it_font.hFont);
-                        fLinespace = it_font.GetLineSpacing(hFontOld, m_listFontStyle[nEnd]);
+                        hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                        fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[nEnd]);
                         it_font.GetCellAscent();
                         nDecent = it_font.GetCellDescent();
                     }
@@ -703,7 +703,7 @@ namespace Selnodor.Objects
                             ptOff.Y = 0;
                             // Column width starts with the first character and grows to the widest
                             // visible character.
-                            fPlayLine = m_listFontBound[nStart].Width;
+                            fColumnWidth = m_listFontBound[nStart].Width;
 
                             for (; nEnd < nTo; nEnd++)
                             {
@@ -719,22 +719,22 @@ namespace Selnodor.Objects
 
                                     if ((it_font.lfFaceName != m_listFontName[nEnd]) || Convert.ToInt32(m_listFontSize[nEnd]) != it_font.lfHeight || m_listFontStyle[nEnd] != it_font.GetStyle())
                                     {
-                                        if (HObj != IntPtr.Zero)
+                                        if (hPrevFont != IntPtr.Zero)
                                         {
-                                            Win32.GDI.SelectObject(hFontOld, HObj);
+                                            Win32.GDI.SelectObject(hDC, hPrevFont);
                                         }
                                         Win32.GDI.DeleteObject(it_font.hFont);
                                         it_font.hFont = IntPtr.Zero;
                                         it_font = ItiFont.CreateItiFont("@" + m_listFontName[nEnd], Convert.ToInt32(m_listFontSize[nEnd]), m_listFontStyle[nEnd]);
-                                        HObj = (IntPtr)Win32.GDI.SelectObject(hFontOld, it_font.hFont);
-                                        fLinespace = it_font.GetLineSpacing(hFontOld, m_listFontStyle[nEnd]);
+                                        hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                                        fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[nEnd]);
                                         nDecent = it_font.GetCellDescent();
                                         it_font.GetCellAscent();
                                     }
 
-                                    if (fPlayLine < m_listFontBound[nEnd].Width)
+                                    if (fColumnWidth < m_listFontBound[nEnd].Width)
                                     {
-                                        fPlayLine = m_listFontBound[nEnd].Width;
+                                        fColumnWidth = m_listFontBound[nEnd].Width;
                                     }
 
                                     if (fMaxSpace < m_listFontBound[nEnd].Width * nDecent / fLinespace)
@@ -750,7 +750,7 @@ namespace Selnodor.Objects
                             // only between columns.
                             if (ptOff.X != (_enumHorzontal == ItiTextAlignment.justify ? _szfsize.Width - (Margin7.Left + Margin7.Width) : m_rtTxtBound.Width))
                             {
-                                fPlayLine += (_enumHorzontal == ItiTextAlignment.justify ? fSpaceWork : _linespace);
+                                fColumnWidth += (_enumHorzontal == ItiTextAlignment.justify ? fSpaceWork : _linespace);
                             }
                             ptOff.Y += (nEnd > 0 && (((m_listFontStyle[nEnd - 1]) & FontStyle.Italic) == FontStyle.Italic) ? m_listFontSize[nEnd - 1] / 4f : 0);
                             nEnd--;
@@ -822,15 +822,15 @@ namespace Selnodor.Objects
                                     {
                                         if (it_font.lfFaceName != m_listFontName[i] || m_listFontSize[i] != it_font.lfHeight || m_listFontStyle[i] != it_font.GetStyle())
                                         {
-                                            if (HObj != IntPtr.Zero)
+                                            if (hPrevFont != IntPtr.Zero)
                                             {
-                                                Win32.GDI.SelectObject(hFontOld, HObj);
+                                                Win32.GDI.SelectObject(hDC, hPrevFont);
                                             }
                                             Win32.GDI.DeleteObject(it_font.hFont);
                                             it_font.hFont = IntPtr.Zero;
                                             it_font = ItiFont.CreateItiFont("@" + m_listFontName[i], Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]);
-                                            HObj = (IntPtr)Win32.GDI.SelectObject(hFontOld, it_font.hFont);
-                                            fLinespace = it_font.GetLineSpacing(hFontOld, m_listFontStyle[i]);
+                                            hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                                            fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[i]);
                                             nDecent = it_font.GetCellDescent();
                                             it_font.GetCellAscent();
                                         }
@@ -838,7 +838,7 @@ namespace Selnodor.Objects
                                         // X is the column's right edge minus the column width,
                                         // shifted by the descent share of the glyph width, so
                                         // glyphs of mixed sizes line up along one axis.
-                                        m_rtlistClips[i] = new RectangleF(Convert.ToInt32(pt.X + ptOff.X - fPlayLine + fMaxSpace - m_listFontBound[i].Width * (_text[i] == '\n' ? 0 : (nDecent / fLinespace))), Convert.ToInt32(pt.Y + ptOff.Y), m_listFontBound[i].Width, m_listFontBound[i].Height); // 辅助计算rect
+                                        m_rtlistClips[i] = new RectangleF(Convert.ToInt32(pt.X + ptOff.X - fColumnWidth + fMaxSpace - m_listFontBound[i].Width * (_text[i] == '\n' ? 0 : (nDecent / fLinespace))), Convert.ToInt32(pt.Y + ptOff.Y), m_listFontBound[i].Width, m_listFontBound[i].Height); // 辅助计算rect
 
                                         if (m_listFontBound[i].Height > 0)
                                             ptOff.Y += (m_listFontBound[i].Height + _chardis + fJust);
@@ -877,15 +877,15 @@ namespace Selnodor.Objects
                                     {
                                         if (it_font.lfFaceName != m_listFontName[i] || m_listFontSize[i] != it_font.lfHeight || m_listFontStyle[i] != it_font.GetStyle())
                                         {
-                                            if (HObj != IntPtr.Zero)
+                                            if (hPrevFont != IntPtr.Zero)
                                             {
-                                                Win32.GDI.SelectObject(hFontOld, HObj);
+                                                Win32.GDI.SelectObject(hDC, hPrevFont);
                                             }
                                             Win32.GDI.DeleteObject(it_font.hFont);
                                             it_font.hFont = IntPtr.Zero;
                                             it_font = ItiFont.CreateItiFont("@" + m_listFontName[i], Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]);
-                                            HObj = (IntPtr)Win32.GDI.SelectObject(hFontOld, it_font.hFont);
-                                            fLinespace = it_font.GetLineSpacing(hFontOld, m_listFontStyle[i]);
+                                            hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                                            fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[i]);
                                             nDecent = it_font.GetCellDescent();
                                             it_font.GetCellAscent();
                                         }
@@ -936,7 +936,7 @@ namespace Selnodor.Objects
 
                         if (!IsFixCharNum)
                         {
-                            ptOff.X -= fPlayLine;
+                            ptOff.X -= fColumnWidth;
                         }
                         else
                         {
@@ -988,17 +988,17 @@ namespace Selnodor.Objects
                         nStart = nEnd;
                     }
 
-                    if (HObj != IntPtr.Zero)
+                    if (hPrevFont != IntPtr.Zero)
                     {
-                        Win32.GDI.SelectObject(hFontOld, HObj);
+                        Win32.GDI.SelectObject(hDC, hPrevFont);
                     }
                     if (it_font != null)
                     {
                         Win32.GDI.DeleteObject(it_font.hFont);
                         it_font.hFont = IntPtr.Zero;
                     }
-                    Graphics.ReleaseHdc(hFontOld);
-                    hFontOld = IntPtr.Zero;
+                    Graphics.ReleaseHdc(hDC);
+                    hDC = IntPtr.Zero;
                 }
             }
             catch (Exception ex)
@@ -1013,10 +1013,10 @@ namespace Selnodor.Objects
             {
                 if (Graphics != null)
                 {
-                    if (hFontOld != IntPtr.Zero)
+                    if (hDC != IntPtr.Zero)
                     {
-                        Graphics.ReleaseHdc(hFontOld);
-                        hFontOld = IntPtr.Zero;
+                        Graphics.ReleaseHdc(hDC);
+                        hDC = IntPtr.Zero;
                     }
                 }
             }
