@@ -728,12 +728,12 @@ namespace Selnodor
         /// </summary>
         internal static bool OpenOldFormatFile(Iti6Document doc, string szFilename)
         {
-            ItiDocument okLegacy = new ItiDocument();
+            ItiDocument legacyPage = new ItiDocument();
             doc.CurrentPage = 0;
-            doc.TabDocument = okLegacy;
+            doc.TabDocument = legacyPage;
             doc.m_strFileName = szFilename;
             doc.TabDocument.m_strFileName = szFilename;
-            return okLegacy.OpenItipro3File(szFilename);
+            return legacyPage.OpenItipro3File(szFilename);
         }
         //獨自モードでの印刷及びプレビューの処理を行います。
         private static bool ProcessCommandLine()
@@ -1372,16 +1372,16 @@ namespace Selnodor
                 {
                     if (System.IO.File.Exists(Background))
                     {
-                        decimal dOProgramHorizontal = 0;
+                        decimal dOldHorizontalResolution = 0;
                         if (itiDoc.TabDocument.BackgroundImage != null)
                         {
-                            dOProgramHorizontal = Math.Round((decimal)itiDoc.TabDocument.BackgroundImage.HorizontalResolution);
+                            dOldHorizontalResolution = Math.Round((decimal)itiDoc.TabDocument.BackgroundImage.HorizontalResolution);
                             itiDoc.TabDocument.BackgroundImage.Dispose();
                         }
                         itiDoc.TabDocument.BackgroundImage = null;
                         itiDoc.TabDocument.BackgroundImage = ImageCodec.Decode(Background);
                         // a page without a background has no resolution to keep
-                        if (dOProgramHorizontal != 0 && dOProgramHorizontal != Math.Round((decimal)itiDoc.TabDocument.BackgroundImage.HorizontalResolution))
+                        if (dOldHorizontalResolution != 0 && dOldHorizontalResolution != Math.Round((decimal)itiDoc.TabDocument.BackgroundImage.HorizontalResolution))
                         {
                             MessageBox.Show(Selnodor.Properties.Resources.DPIChange, Application.ProductName);
                             return false;

@@ -1107,18 +1107,18 @@ namespace Selnodor
             {
                 string strWorkFile = "";
 
-                int iii = strFilePathName.LastIndexOf('\\');
-                if (iii < 0)
+                int nPos = strFilePathName.LastIndexOf('\\');
+                if (nPos < 0)
                 {
-                    iii = strFilePathName.LastIndexOf('/');
+                    nPos = strFilePathName.LastIndexOf('/');
                 }
-                strWorkFile = strFilePathName.Substring(iii + 1, strFilePathName.Length - iii - 1);
-                iii = strWorkFile.IndexOf(".");
-                if (iii == -1)
+                strWorkFile = strFilePathName.Substring(nPos + 1, strFilePathName.Length - nPos - 1);
+                nPos = strWorkFile.IndexOf(".");
+                if (nPos == -1)
                 {
-                    iii = strWorkFile.Length - 1;
+                    nPos = strWorkFile.Length - 1;
                 }
-                strWorkFile = strWorkFile.Substring(0, iii);
+                strWorkFile = strWorkFile.Substring(0, nPos);
                 string strTmpXmlFile = ItiApp.WorkPath + strWorkFile + ".xml";
 
                 if (strFilePathName.Substring(strFilePathName.Length - 3, 3) == "sid")

@@ -578,7 +578,7 @@ namespace Selnodor
 		internal int GetRecogRegionCount()
 		{
 			int cnt = 0;
-			foreach (Selnodor.Objects.ItiHankoDrawObject tarbjt in this.m_listObjects)
+			foreach (Selnodor.Objects.ItiHankoDrawObject tarObj in this.m_listObjects)
 			{
 			}
 			return cnt;

@@ -30,7 +30,7 @@ namespace Selnodor
                 return;
             }
 
-            ItiRect per_article_label;
+            ItiRect childRect;
 
             if (Document.BackgroundImage == null)
             {
@@ -251,49 +251,49 @@ namespace Selnodor
 
                     if (obj is ItiRect)
                     {
-                        ItiRect pEqu = obj as ItiRect;
+                        ItiRect itiRect = obj as ItiRect;
 
                         if (ItiApp.MainFrame.ForcedEdit_LabelTable == null)
                         {
-                            pEqu.IsInLabelTable = false;
+                            itiRect.IsInLabelTable = false;
                         }
 
                         // A paste into the same document, or a name already in use, gets a fresh
                         // index and the name that goes with it, so two objects never share a name
                         // or a formula-sheet row.
                         if (m_nIdentificationOfDocumentinClipboad == Document.m_nIdentificationOfDocument ||
-                            Document.IsUsedName(pEqu.Name, ref nDuplicationIndex, 1))
+                            Document.IsUsedName(itiRect.Name, ref nDuplicationIndex, 1))
                         {
-                            pEqu.Index = Document.GetAvailableObjectIndex(typeof(ItiRect));
-                            pEqu.Name = Document.GetProperName(typeof(ItiRect), pEqu.Index);
+                            itiRect.Index = Document.GetAvailableObjectIndex(typeof(ItiRect));
+                            itiRect.Name = Document.GetProperName(typeof(ItiRect), itiRect.Index);
                         }
                         // A field binding has nothing to point at when the document has no data
                         // sheet, so it is cleared.
-                        if (pEqu.TableFieldIndex > 0 && pEqu.m_pDocument.m_itiTable.m_sheet == null)
+                        if (itiRect.TableFieldIndex > 0 && itiRect.m_pDocument.m_itiTable.m_sheet == null)
                         {
-                            pEqu.TableFieldIndex = -1;
+                            itiRect.TableFieldIndex = -1;
                         }
                         // A failed write to the formula sheet is logged and the paste goes on, so
                         // the object is still added even when its cell is not written.
                         try
                         {
-                            if (pEqu.TextMode == ItiRectTextMode.Formula)
+                            if (itiRect.TextMode == ItiRectTextMode.Formula)
                             {
                                 // Formula cells live on a hidden sheet keyed by object index: row
                                 // Index - 1, column 499 for a cell inside a label table and 500
                                 // otherwise. Index 1 writes row 0.
-                                fpSheetForFormula.SetFormula(pEqu.Index - 1, pEqu.IsInLabelTable == true ? 499 : 500, pEqu.Formula);
+                                fpSheetForFormula.SetFormula(itiRect.Index - 1, itiRect.IsInLabelTable == true ? 499 : 500, itiRect.Formula);
                             }
                             else
                             {
-                                fpSheetForFormula.SetFormula(pEqu.Index - 1, pEqu.IsInLabelTable == true ? 499 : 500, "");
-                                if (pEqu.TextMode == ItiRectTextMode.Date || pEqu.m_strNumerical == "")
+                                fpSheetForFormula.SetFormula(itiRect.Index - 1, itiRect.IsInLabelTable == true ? 499 : 500, "");
+                                if (itiRect.TextMode == ItiRectTextMode.Date || itiRect.m_strNumerical == "")
                                 {
-                                    fpSheetForFormula.SetValue(pEqu.Index - 1, pEqu.IsInLabelTable == true ? 499 : 500, pEqu.Text);
+                                    fpSheetForFormula.SetValue(itiRect.Index - 1, itiRect.IsInLabelTable == true ? 499 : 500, itiRect.Text);
                                 }
                                 else
                                 {
-                                    fpSheetForFormula.SetValue(pEqu.Index - 1, pEqu.IsInLabelTable == true ? 499 : 500, pEqu.m_strNumerical);
+                                    fpSheetForFormula.SetValue(itiRect.Index - 1, itiRect.IsInLabelTable == true ? 499 : 500, itiRect.m_strNumerical);
                                 }
                             }
                         }
@@ -301,15 +301,15 @@ namespace Selnodor
                         {
                             ItiApp.WriteBJYLogFile(ex.ToString());
                         }
-                        Document.m_listObjects.Add(pEqu);
+                        Document.m_listObjects.Add(itiRect);
 
                         ItiLabelTable itLabelTable = ForcedEdit_LabelTable;
                         // While a label table cell is being edited, pasted cells become part of
                         // that table's new cell list.
                         if (itLabelTable != null && itLabelTable.State == ItiLabelTable.ItiLabelTableState.EDITING)
                         {
-                            pEqu.IsInLabelTable = true;
-                            itLabelTable.NewCellRects.Add(pEqu);
+                            itiRect.IsInLabelTable = true;
+                            itLabelTable.NewCellRects.Add(itiRect);
                         }
                     }
                     else if (obj is ItiGroup)
@@ -320,7 +320,7 @@ namespace Selnodor
                         {
                             if (itDrawObject is ItiRect)
                             {
-                                per_article_label = itDrawObject as ItiRect;
+                                childRect = itDrawObject as ItiRect;
 
                                 // Group members are added for a moment only, so that the index
                                 // lookup below sees them and gives each one its own index. They
@@ -329,34 +329,34 @@ namespace Selnodor
                                 Document.m_listObjects.Add(itDrawObject);
 
                                 if (m_nIdentificationOfDocumentinClipboad == Document.m_nIdentificationOfDocument ||
-                                    Document.IsUsedName(per_article_label.Name, ref nDuplicationIndex, 1))
+                                    Document.IsUsedName(childRect.Name, ref nDuplicationIndex, 1))
                                 {
-                                    per_article_label.Index = Document.GetAvailableObjectIndex(typeof(ItiRect));
-                                    per_article_label.Name = Document.GetProperName(typeof(ItiRect), per_article_label.Index);
+                                    childRect.Index = Document.GetAvailableObjectIndex(typeof(ItiRect));
+                                    childRect.Name = Document.GetProperName(typeof(ItiRect), childRect.Index);
                                 }
                                 // A binding to a column beyond the source sheet's columns is
                                 // cleared.
-                                if (per_article_label.TableFieldIndex > 0 && per_article_label.TableFieldIndex > nSheetViewColCount)
+                                if (childRect.TableFieldIndex > 0 && childRect.TableFieldIndex > nSheetViewColCount)
                                 {
-                                    per_article_label.TableFieldIndex = -1;
+                                    childRect.TableFieldIndex = -1;
                                 }
                                 try
                                 {
-                                    if (per_article_label.TextMode == ItiRectTextMode.Formula)
+                                    if (childRect.TextMode == ItiRectTextMode.Formula)
                                     {
-                                        fpSheetForFormula.SetFormula(per_article_label.Index - 1, per_article_label.IsInLabelTable == true ? 499 : 500, per_article_label.Formula);
+                                        fpSheetForFormula.SetFormula(childRect.Index - 1, childRect.IsInLabelTable == true ? 499 : 500, childRect.Formula);
                                     }
                                     else
                                     {
 
-                                        fpSheetForFormula.SetFormula(per_article_label.Index - 1, per_article_label.IsInLabelTable == true ? 499 : 500, "");
-                                        if (per_article_label.TextMode == ItiRectTextMode.Date || per_article_label.m_strNumerical == "")
+                                        fpSheetForFormula.SetFormula(childRect.Index - 1, childRect.IsInLabelTable == true ? 499 : 500, "");
+                                        if (childRect.TextMode == ItiRectTextMode.Date || childRect.m_strNumerical == "")
                                         {
-                                            fpSheetForFormula.SetValue(per_article_label.Index - 1, per_article_label.IsInLabelTable == true ? 499 : 500, per_article_label.Text);
+                                            fpSheetForFormula.SetValue(childRect.Index - 1, childRect.IsInLabelTable == true ? 499 : 500, childRect.Text);
                                         }
                                         else
                                         {
-                                            fpSheetForFormula.SetValue(per_article_label.Index - 1, per_article_label.IsInLabelTable == true ? 499 : 500, per_article_label.m_strNumerical);
+                                            fpSheetForFormula.SetValue(childRect.Index - 1, childRect.IsInLabelTable == true ? 499 : 500, childRect.m_strNumerical);
                                         }
                                     }
 
@@ -661,13 +661,13 @@ namespace Selnodor
             {
                 if (obj is ItiRect)
                 {
-                    ItiRect pEqu = obj as ItiRect;
+                    ItiRect itiRect = obj as ItiRect;
                     try
                     {
                         // A deleted cell's formula row is reset to an empty formula with the value
                         // "0".
-                        fpSheetForFormula.SetFormula(pEqu.Index - 1, pEqu.IsInLabelTable == true ? 499 : 500, "");
-                        fpSheetForFormula.SetValue(pEqu.Index - 1, pEqu.IsInLabelTable == true ? 499 : 500, "0");
+                        fpSheetForFormula.SetFormula(itiRect.Index - 1, itiRect.IsInLabelTable == true ? 499 : 500, "");
+                        fpSheetForFormula.SetValue(itiRect.Index - 1, itiRect.IsInLabelTable == true ? 499 : 500, "0");
                     }
                     catch (Exception ex)
                     {
@@ -676,7 +676,7 @@ namespace Selnodor
 
                     if (ForcedEdit_LabelTable != null && ForcedEdit_LabelTable.State == ItiLabelTable.ItiLabelTableState.EDITING)
                     {
-                        ForcedEdit_LabelTable.NewCellRects.Remove(pEqu);
+                        ForcedEdit_LabelTable.NewCellRects.Remove(itiRect);
                     }
                 }
                 else if ((obj is ItiTableLink) && nOtherTableSelected == 0)
@@ -703,34 +703,34 @@ namespace Selnodor
                 }
                 else if (obj is ItiCheck)
                 {
-                    ItiCheck pEqu = obj as ItiCheck;
+                    ItiCheck itiCheck = obj as ItiCheck;
                     if (ForcedEdit_LabelTable != null && ForcedEdit_LabelTable.State == ItiLabelTable.ItiLabelTableState.EDITING)
                     {
-                        ForcedEdit_LabelTable.NewCellChecks.Remove(pEqu);
+                        ForcedEdit_LabelTable.NewCellChecks.Remove(itiCheck);
                     }
                 }
                 else if (obj is ItiShape)
                 {
-                    ItiShape pEqu = obj as ItiShape;
+                    ItiShape itiShape = obj as ItiShape;
                     if (ForcedEdit_LabelTable != null && ForcedEdit_LabelTable.State == ItiLabelTable.ItiLabelTableState.EDITING)
                     {
-                        ForcedEdit_LabelTable.NewCellShapes.Remove(pEqu);
+                        ForcedEdit_LabelTable.NewCellShapes.Remove(itiShape);
                     }
                 }
                 else if (obj is ItiImage)
                 {
-                    ItiImage pEqu = obj as ItiImage;
+                    ItiImage itiImage = obj as ItiImage;
                     if (ForcedEdit_LabelTable != null && ForcedEdit_LabelTable.State == ItiLabelTable.ItiLabelTableState.EDITING)
                     {
-                        ForcedEdit_LabelTable.NewCellImages.Remove(pEqu);
+                        ForcedEdit_LabelTable.NewCellImages.Remove(itiImage);
                     }
                 }
                 else if (obj is ItiQRCode)
                 {
-                    ItiQRCode pEqu = obj as ItiQRCode;
+                    ItiQRCode itiQRCode = obj as ItiQRCode;
                     if (ForcedEdit_LabelTable != null && ForcedEdit_LabelTable.State == ItiLabelTable.ItiLabelTableState.EDITING)
                     {
-                        ForcedEdit_LabelTable.NewCellQrcode.Remove(pEqu);
+                        ForcedEdit_LabelTable.NewCellQrcode.Remove(itiQRCode);
                     }
                 }
 

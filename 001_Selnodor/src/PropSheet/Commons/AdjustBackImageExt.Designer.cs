@@ -820,9 +820,9 @@ namespace Selnodor.PropSheet.Commons
                 bool found = false;
                 while (!found)
                 {
-                    foreach (int _maginiPool in magniPool)
+                    foreach (int nFactor in magniPool)
                     {
-                        magni = _maginiPool * magniPower;
+                        magni = nFactor * magniPower;
                         // 表示倍率を目盛り対象対象長と比較して大とない場合、倍率表示を抜ける
                         if (magni >= digitValue)
                         {
@@ -1049,9 +1049,9 @@ namespace Selnodor.PropSheet.Commons
                             bool found = false;
                             while (!found)
                             {
-                                foreach (int _maginiPool in magniPool)
+                                foreach (int nFactor in magniPool)
                                 {
-                                    magni = _maginiPool * magniPower;
+                                    magni = nFactor * magniPower;
                                     // 表示倍率を目盛り対象対象長と比較して大とない場合、倍率表示を抜ける
                                     if (magni >= digitValue)
                                     {
