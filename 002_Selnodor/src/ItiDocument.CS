@@ -2584,9 +2584,9 @@ namespace Selnodor
         {
             if (nCalcIdArr == null)
             {
-                nCalcIdArr = new int[2001];
+                nCalcIdArr = new int[MaxObjects + 1];
             }
-            for (int i = 0; i <= 2000; i++)
+            for (int i = 0; i <= MaxObjects; i++)
             {
                 nCalcIdArr[i] = 0;
             }
@@ -2615,7 +2615,7 @@ namespace Selnodor
                         }
                     }
                 }
-                for (int i = 1; i <= 2000; i++)
+                for (int i = 1; i <= MaxObjects; i++)
                 {
                     if (nCalcIdArr[i] == 0)
                     {

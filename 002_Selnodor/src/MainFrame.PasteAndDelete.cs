@@ -63,7 +63,7 @@ namespace Selnodor
 
             // The limit counts the objects already on the page plus the ones about to be pasted,
             // so a paste that would take the total past 2000 is refused as a whole.
-            if (ItiClipboard.GetObjects() != null && ItiDocument.GetObjectsCount(Document.m_listObjects) + ItiDocument.GetObjectsCount(ItiClipboard.GetObjects()) > 2000)
+            if (ItiClipboard.GetObjects() != null && ItiDocument.GetObjectsCount(Document.m_listObjects) + ItiDocument.GetObjectsCount(ItiClipboard.GetObjects()) > ItiDocument.MaxObjects)
             {
                 System.Windows.Forms.MessageBox.Show(Properties.Resources.ErrorOverloadObject, Application.ProductName);
                 ItiApp.IsDeserializing = false;
@@ -282,18 +282,18 @@ namespace Selnodor
                                 // Formula cells live on a hidden sheet keyed by object index: row
                                 // Index - 1, column 499 for a cell inside a label table and 500
                                 // otherwise. Index 1 writes row 0.
-                                fpSheetForFormula.SetFormula(itiRect.Index - 1, itiRect.IsInLabelTable == true ? 499 : 500, itiRect.Formula);
+                                fpSheetForFormula.SetFormula(itiRect.Index - 1, itiRect.IsInLabelTable == true ? ItiDocument.MaxColumns - 1 : ItiDocument.MaxColumns, itiRect.Formula);
                             }
                             else
                             {
-                                fpSheetForFormula.SetFormula(itiRect.Index - 1, itiRect.IsInLabelTable == true ? 499 : 500, "");
+                                fpSheetForFormula.SetFormula(itiRect.Index - 1, itiRect.IsInLabelTable == true ? ItiDocument.MaxColumns - 1 : ItiDocument.MaxColumns, "");
                                 if (itiRect.TextMode == ItiRectTextMode.Date || itiRect.m_strNumerical == "")
                                 {
-                                    fpSheetForFormula.SetValue(itiRect.Index - 1, itiRect.IsInLabelTable == true ? 499 : 500, itiRect.Text);
+                                    fpSheetForFormula.SetValue(itiRect.Index - 1, itiRect.IsInLabelTable == true ? ItiDocument.MaxColumns - 1 : ItiDocument.MaxColumns, itiRect.Text);
                                 }
                                 else
                                 {
-                                    fpSheetForFormula.SetValue(itiRect.Index - 1, itiRect.IsInLabelTable == true ? 499 : 500, itiRect.m_strNumerical);
+                                    fpSheetForFormula.SetValue(itiRect.Index - 1, itiRect.IsInLabelTable == true ? ItiDocument.MaxColumns - 1 : ItiDocument.MaxColumns, itiRect.m_strNumerical);
                                 }
                             }
                         }
@@ -344,19 +344,19 @@ namespace Selnodor
                                 {
                                     if (childRect.TextMode == ItiRectTextMode.Formula)
                                     {
-                                        fpSheetForFormula.SetFormula(childRect.Index - 1, childRect.IsInLabelTable == true ? 499 : 500, childRect.Formula);
+                                        fpSheetForFormula.SetFormula(childRect.Index - 1, childRect.IsInLabelTable == true ? ItiDocument.MaxColumns - 1 : ItiDocument.MaxColumns, childRect.Formula);
                                     }
                                     else
                                     {
 
-                                        fpSheetForFormula.SetFormula(childRect.Index - 1, childRect.IsInLabelTable == true ? 499 : 500, "");
+                                        fpSheetForFormula.SetFormula(childRect.Index - 1, childRect.IsInLabelTable == true ? ItiDocument.MaxColumns - 1 : ItiDocument.MaxColumns, "");
                                         if (childRect.TextMode == ItiRectTextMode.Date || childRect.m_strNumerical == "")
                                         {
-                                            fpSheetForFormula.SetValue(childRect.Index - 1, childRect.IsInLabelTable == true ? 499 : 500, childRect.Text);
+                                            fpSheetForFormula.SetValue(childRect.Index - 1, childRect.IsInLabelTable == true ? ItiDocument.MaxColumns - 1 : ItiDocument.MaxColumns, childRect.Text);
                                         }
                                         else
                                         {
-                                            fpSheetForFormula.SetValue(childRect.Index - 1, childRect.IsInLabelTable == true ? 499 : 500, childRect.m_strNumerical);
+                                            fpSheetForFormula.SetValue(childRect.Index - 1, childRect.IsInLabelTable == true ? ItiDocument.MaxColumns - 1 : ItiDocument.MaxColumns, childRect.m_strNumerical);
                                         }
                                     }
 
@@ -666,8 +666,8 @@ namespace Selnodor
                     {
                         // A deleted cell's formula row is reset to an empty formula with the value
                         // "0".
-                        fpSheetForFormula.SetFormula(itiRect.Index - 1, itiRect.IsInLabelTable == true ? 499 : 500, "");
-                        fpSheetForFormula.SetValue(itiRect.Index - 1, itiRect.IsInLabelTable == true ? 499 : 500, "0");
+                        fpSheetForFormula.SetFormula(itiRect.Index - 1, itiRect.IsInLabelTable == true ? ItiDocument.MaxColumns - 1 : ItiDocument.MaxColumns, "");
+                        fpSheetForFormula.SetValue(itiRect.Index - 1, itiRect.IsInLabelTable == true ? ItiDocument.MaxColumns - 1 : ItiDocument.MaxColumns, "0");
                     }
                     catch (Exception ex)
                     {

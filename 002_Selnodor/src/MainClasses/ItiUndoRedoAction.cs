@@ -337,7 +337,7 @@ namespace Selnodor.MainClasses
                 // The formula sheet is cleared before the restore, including a block sized to the
                 // current table's rows and columns. dataOnly false clears formatting as well as
                 // values.
-                sheetFormula.ClearRange(0, 500, 2000, 1, false);
+                sheetFormula.ClearRange(0, ItiDocument.MaxColumns, ItiDocument.MaxObjects, 1, false);
                 if (ItiApp.MainFrame.Document.m_itiTable != null && ItiApp.MainFrame.Document.m_itiTable.SheetView != null)
                 {
                     sheetFormula.ClearRange(0, 0, ItiApp.MainFrame.Document.m_itiTable.SheetView.RowCount, ItiApp.MainFrame.Document.m_itiTable.SheetView.ColumnCount, false);
@@ -661,7 +661,7 @@ namespace Selnodor.MainClasses
             _savefile = File.Open(filename, FileMode.Open, FileAccess.Read);
             BinaryFormatter bFormat = new BinaryFormatter();
             SheetView sheetFormula = ItiApp.IsProcessCommandLine ? ItiApp.fpSheetForFormula : ItiApp.MainFrame.SheetForFormula;
-            sheetFormula.ClearRange(0, 500, 2000, 1, false);
+            sheetFormula.ClearRange(0, ItiDocument.MaxColumns, ItiDocument.MaxObjects, 1, false);
             if (ItiApp.MainFrame.Document.m_itiTable != null && ItiApp.MainFrame.Document.m_itiTable.SheetView != null)
             {
                 sheetFormula.ClearRange(0, 0, ItiApp.MainFrame.Document.m_itiTable.SheetView.RowCount, ItiApp.MainFrame.Document.m_itiTable.SheetView.ColumnCount, false);

@@ -46,14 +46,14 @@ namespace Selnodor.Objects
             {
                 if ( this.SetSelection )
                 {
-                    nAlpha = 200;
+                    nAlpha = m_nMovingClrTrans;
                 }
             }
 
 
             if (m_bIsCreating)
             {
-                nAlpha = 200;
+                nAlpha = m_nMovingClrTrans;
             }
 
 

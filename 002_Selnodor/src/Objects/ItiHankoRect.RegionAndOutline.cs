@@ -442,12 +442,12 @@ namespace Selnodor.Objects
             graphics.PageUnit = GraphicsUnit.Pixel;
 
             int alpha = 255;  // setting for outline color
-            int MinSizePixel = Convert.ToInt32(3);
+            int MinSizePixel = m_nTrackPointOffset;
             // When a previous region is recorded and the object is selected, the outline is drawn
             // with alpha 200. Without copying, drawing then stops before the handles.
             if (!(rtOldRegion.Location.IsEmpty && rtOldRegion.Size.IsEmpty) && SetSelection)
             {
-                alpha = 200;
+                alpha = m_nMovingClrTrans;
             }
 
             // Scale from document units (1/72 inch) to pixels. At 96 DPI and zoom 1 this is 96/72
@@ -547,12 +547,12 @@ namespace Selnodor.Objects
 						};
 
                 // A 9x9 circle centred 17 pixels above the middle of the top edge.
-                RectangleF rectRotateKnob = new RectangleF((Single)(rect.X + rect.Width / 2 - 4.5), (Single)(rect.Y - 17 - 4.5), 9, 9);
+                RectangleF rectRotateKnob = new RectangleF((Single)(rect.X + rect.Width / 2 - 4.5), (Single)(rect.Y - RotateHeight - 4.5), 9, 9);
                 // The stem is drawn before the circle is filled, so the line visually stops at the
                 // circle's rim.
                 if (ItiApp.HankoDlg.View.SelctedObjectAll.Count == 1)
                 {   //  the following set of line codes will show Marker to cursor or switch off according as object number selected
-                    graphics.DrawLine(weakPen, new PointF(rect.X + rect.Width / 2, rect.Y - Convert.ToInt32(17)), new PointF(rect.X + rect.Width / 2, rect.Y));
+                    graphics.DrawLine(weakPen, new PointF(rect.X + rect.Width / 2, rect.Y - RotateHeight), new PointF(rect.X + rect.Width / 2, rect.Y));
                     graphics.FillEllipse(Brushes.Yellow, rectRotateKnob);
                     graphics.DrawEllipse(weakPen, rectRotateKnob);
                 }

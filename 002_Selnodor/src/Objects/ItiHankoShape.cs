@@ -192,8 +192,8 @@ namespace Selnodor.Objects
             // rewrites the stored colours, so their alpha reflects the last draw.
             if ((!rtOldPos.Location.IsEmpty || !rtOldPos.Size.IsEmpty) && SetSelection)
             {
-                m_colorBrush = Color.FromArgb(200, m_colorBrush.R, m_colorBrush.G, m_colorBrush.B);
-                m_colorPen = Color.FromArgb(200, m_colorPen.R, m_colorPen.G, m_colorPen.B);
+                m_colorBrush = Color.FromArgb(m_nMovingClrTrans, m_colorBrush.R, m_colorBrush.G, m_colorBrush.B);
+                m_colorPen = Color.FromArgb(m_nMovingClrTrans, m_colorPen.R, m_colorPen.G, m_colorPen.B);
             }
             else
             {
@@ -312,7 +312,7 @@ namespace Selnodor.Objects
 
 			PointF ptCenter = _ptfcenter;
 			SizeF sizeShape = _szfsize;
-			float fHandleSize = 3f / ItiApp.HankoDlg.Document.m_fZoom;
+			float fHandleSize = m_nTrackPointOffset / ItiApp.HankoDlg.Document.m_fZoom;
 			fHandleSize *= 2f;
 			SizeF hSize = new SizeF(2 * fHandleSize, 2 * fHandleSize);
 			float fLine = Convert.ToSingle(Math.Sqrt(sizeShape.Width * sizeShape.Width / 4 + sizeShape.Height * sizeShape.Height / 4));
@@ -322,13 +322,13 @@ namespace Selnodor.Objects
 			RectangleF rt = _Position;
 			ptCenter = new PointF((rt.Left + rt.Right) / 2, (rt.Top + rt.Bottom) / 2);
 			curl = Convert.ToSingle((Curl + 90) * Math.PI / 180);
-			fHandleSize = 3;
+			fHandleSize = m_nTrackPointOffset;
 			// Order matters to IsMouseOnHandle: 0 is the start, 1 the end, and 2 the rotation
 			// knob, 17/zoom from the centre along the perpendicular.
 			RectangleF[] rectHnadle = {
 										  new RectangleF(new PointF(rt.Left - fHandleSize, rt.Top - fHandleSize), hSize),
 										  new RectangleF(new PointF(rt.Right - fHandleSize, rt.Bottom - fHandleSize), hSize),
-										  new RectangleF(new PointF(ptCenter.X - Convert.ToSingle(17 / ItiApp.HankoDlg.Document.m_fZoom * Math.Cos(curl)) - 1.5f * fHandleSize, ptCenter.Y - Convert.ToSingle(17 / ItiApp.HankoDlg.Document.m_fZoom * Math.Sin(curl)) - 1.5f * fHandleSize), new SizeF(6f * fHandleSize, 6f * fHandleSize))
+										  new RectangleF(new PointF(ptCenter.X - Convert.ToSingle(RotateHeight / ItiApp.HankoDlg.Document.m_fZoom * Math.Cos(curl)) - 1.5f * fHandleSize, ptCenter.Y - Convert.ToSingle(RotateHeight / ItiApp.HankoDlg.Document.m_fZoom * Math.Sin(curl)) - 1.5f * fHandleSize), new SizeF(6f * fHandleSize, 6f * fHandleSize))
 										  };
 
 			return rectHnadle;
@@ -363,7 +363,7 @@ namespace Selnodor.Objects
 			// by DPI/72 and zoom. Example: 96 DPI at zoom 1, point 36 gives 48 px.
 			PointF ptCenter = new PointF((_ptfcenter.X + ItiApp.HankoDlg.Document.BackgroundImage.Width / 2) * sizeScreenRes.Width, (_ptfcenter.Y + ItiApp.HankoDlg.Document.BackgroundImage.Height / 2) * sizeScreenRes.Height);
 			SizeF sizeShape = new SizeF(_szfsize.Width * sizeScreenRes.Width, _szfsize.Height * sizeScreenRes.Height);
-			float fHandleSize = 3f;
+			float fHandleSize = m_nTrackPointOffset;
 			SizeF hSize = new SizeF(2 * fHandleSize, 2 * fHandleSize);
 			RectangleF rtRegion = new RectangleF((_Position.Left + ItiApp.HankoDlg.Document.BackgroundImage.Width / 2) * sizeScreenRes.Width, (_Position.Top + ItiApp.HankoDlg.Document.BackgroundImage.Height / 2) * sizeScreenRes.Height, _Position.Width * sizeScreenRes.Width, _Position.Height * sizeScreenRes.Height);
 			RectangleF[] rectHnadle = null;
@@ -379,7 +379,7 @@ namespace Selnodor.Objects
 											new RectangleF(new PointF(rtRegion.Left - fHandleSize, rtRegion.Top - fHandleSize), hSize), 
 											new RectangleF(new PointF(rtRegion.Right - fHandleSize, rtRegion.Bottom - fHandleSize), hSize),
 										   new RectangleF(new PointF(ptCenter.X - fHandleSize, ptCenter.Y- fHandleSize), hSize),
-                                            new RectangleF(new PointF(ptCenter.X - Convert.ToSingle(17 * sizeScreenRes.Width / ItiApp.HankoDlg.Document.m_fZoom * Math.Cos(curl)) - 1.5f * fHandleSize, ptCenter.Y - Convert.ToSingle(17 * sizeScreenRes.Height / ItiApp.HankoDlg.Document.m_fZoom * Math.Sin(curl)) - 1.5f * fHandleSize), new SizeF(3f * fHandleSize, 3f * fHandleSize))
+                                            new RectangleF(new PointF(ptCenter.X - Convert.ToSingle(RotateHeight * sizeScreenRes.Width / ItiApp.HankoDlg.Document.m_fZoom * Math.Cos(curl)) - 1.5f * fHandleSize, ptCenter.Y - Convert.ToSingle(RotateHeight * sizeScreenRes.Height / ItiApp.HankoDlg.Document.m_fZoom * Math.Sin(curl)) - 1.5f * fHandleSize), new SizeF(3f * fHandleSize, 3f * fHandleSize))
 										};
 
 			if (SetCopying)

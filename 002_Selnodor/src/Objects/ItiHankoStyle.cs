@@ -228,8 +228,8 @@ namespace Selnodor.Objects
             {
                 if (this.SetSelection)
                 {
-                    m_colorBrush = Color.FromArgb(200, m_colorBrush.R, m_colorBrush.G, m_colorBrush.B);
-                    m_colorPen = Color.FromArgb(200, m_colorPen.R, m_colorPen.G, m_colorPen.B);
+                    m_colorBrush = Color.FromArgb(m_nMovingClrTrans, m_colorBrush.R, m_colorBrush.G, m_colorBrush.B);
+                    m_colorPen = Color.FromArgb(m_nMovingClrTrans, m_colorPen.R, m_colorPen.G, m_colorPen.B);
                 }
                 else
                 {
@@ -835,7 +835,7 @@ namespace Selnodor.Objects
             }
             if (this.Name == "")
             {
-                Name = ObjectDefaultNameArrray[2] + Index.ToString();
+                Name = ObjectDefaultNameArrray[(int)EDrawObjectType.DrawShape] + Index.ToString();
             }
 
             // An angle stored in _fAngle is carried over only when no curl value was restored. A
