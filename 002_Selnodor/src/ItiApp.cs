@@ -1598,7 +1598,7 @@ namespace Selnodor
                         //テキストモードが数式
                         if (nFlag == ItiRectTextMode.Formula)
                         {
-                            szFormula = Convert.ToString(sheetFormul.GetFormula(i, j));
+                            szFormula = sheetFormul.GetFormula(i, j);
                             if (szFormula.IndexOf("&") < 0)
                             {
                                 Double.TryParse(sheetFormul.GetValue(i, j) as string, out fValue);

@@ -1925,10 +1925,10 @@ namespace Selnodor
                     List<Rectangle> arrNiceRects = new List<Rectangle>();
                     for (int i = 0; i < listBlobs.Count; i++)
                     {
-                        int left = Convert.ToInt32(listBlobs[i].Rectangle.Left);
-                        int top = Convert.ToInt32(listBlobs[i].Rectangle.Top);
-                        int right = Convert.ToInt32(listBlobs[i].Rectangle.Right);
-                        int bottom = Convert.ToInt32(listBlobs[i].Rectangle.Bottom);
+                        int left = listBlobs[i].Rectangle.Left;
+                        int top = listBlobs[i].Rectangle.Top;
+                        int right = listBlobs[i].Rectangle.Right;
+                        int bottom = listBlobs[i].Rectangle.Bottom;
                         if ((right - left - nOffset * 2) > 5 && (bottom - top - nOffset * 2) > 5)
                             arrNiceRects.Add(listBlobs[i].Rectangle);
                     }
@@ -2644,7 +2644,7 @@ namespace Selnodor
                         if ('ｧ' <= cSource && cSource <= 'ｵ')
                         {//　半角カタカナ「ｧ」から「ｵ」
                             string strYomi = "ァィゥェォャュョッーアイウエオ";
-                            strRet = strRet + System.Convert.ToString(strYomi.Substring(cSource - 'ｧ', 1));
+                            strRet = strRet + strYomi.Substring(cSource - 'ｧ', 1);
                         }
                         else if ('ｶ' <= cSource && cSource <= 'ﾄ')
                         {//　半角カタカナ「ｶ」から「ﾄ」
@@ -2859,8 +2859,8 @@ namespace Selnodor
             PointF ptGrid = new PointF(0, 0);
             if (strType == "BOTH" || strType == "GRID")
             {
-                ptGrid.X = Convert.ToInt32(System.Convert.ToDouble(ItiApp.MainFrame._iti6document.m_ptGridSize.Width * System.Math.Round(ptMouse.X / ItiApp.MainFrame._iti6document.m_ptGridSize.Width)));
-                ptGrid.Y = Convert.ToInt32(System.Convert.ToDouble(ItiApp.MainFrame._iti6document.m_ptGridSize.Height * System.Math.Round(ptMouse.Y / ItiApp.MainFrame._iti6document.m_ptGridSize.Height)));
+                ptGrid.X = Convert.ToInt32(ItiApp.MainFrame._iti6document.m_ptGridSize.Width * System.Math.Round(ptMouse.X / ItiApp.MainFrame._iti6document.m_ptGridSize.Width));
+                ptGrid.Y = Convert.ToInt32(ItiApp.MainFrame._iti6document.m_ptGridSize.Height * System.Math.Round(ptMouse.Y / ItiApp.MainFrame._iti6document.m_ptGridSize.Height));
             }
 
             PointF ptGuide = new PointF(0, 0);

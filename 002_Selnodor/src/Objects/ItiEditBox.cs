@@ -168,7 +168,7 @@ namespace Selnodor.Objects
                     {
                         textFont = ItiFont.CreateItiFont(m_listFontName[index],
                             Convert.ToInt32(m_listFontSize[index]), m_listFontStyle[index]);
-                        pOld = (IntPtr)GDI.SelectObject(hDC, textFont.hFont);
+                        pOld = GDI.SelectObject(hDC, textFont.hFont);
                         fLineSpacing = textFont.GetLineSpacing(hDC, m_listFontStyle[index]);
                         fCellAscent = textFont.GetCellAscent();
                         fLineSpace = fLineSpacing - textFont.GetCellAscent();
@@ -295,7 +295,7 @@ namespace Selnodor.Objects
                                     textFont.hFont = IntPtr.Zero;
                                     textFont = ItiFont.CreateItiFont(m_listFontName[index],
                                         Convert.ToInt32(m_listFontSize[index]), m_listFontStyle[index]);
-                                    pOld = (IntPtr)GDI.SelectObject(hDC, textFont.hFont);
+                                    pOld = GDI.SelectObject(hDC, textFont.hFont);
                                     fLineSpacing = textFont.GetLineSpacing(hDC, m_listFontStyle[index]);
                                     fLineSpace = fLineSpacing - textFont.GetCellAscent();
                                     fCellAscent = textFont.GetCellAscent();
@@ -418,7 +418,7 @@ namespace Selnodor.Objects
                                         textFont.hFont = IntPtr.Zero;
                                         textFont = ItiFont.CreateItiFont(m_listFontName[cout],
                                             Convert.ToInt32(m_listFontSize[cout]), m_listFontStyle[cout]);
-                                        pOld = (IntPtr)GDI.SelectObject(hDC, textFont.hFont);
+                                        pOld = GDI.SelectObject(hDC, textFont.hFont);
                                         fLineSpacing = textFont.GetLineSpacing(hDC, m_listFontStyle[cout]);
                                         fCellAscent = textFont.GetCellAscent();
                                         fLineSpace = textFont.GetCellDescent();
@@ -469,7 +469,7 @@ namespace Selnodor.Objects
                                         textFont.hFont = IntPtr.Zero;
                                         textFont = ItiFont.CreateItiFont(m_listFontName[cout],
                                             Convert.ToInt32(m_listFontSize[cout]), m_listFontStyle[cout]);
-                                        pOld = (IntPtr)GDI.SelectObject(hDC, textFont.hFont);
+                                        pOld = GDI.SelectObject(hDC, textFont.hFont);
                                         fLineSpacing = textFont.GetLineSpacing(hDC, m_listFontStyle[cout]);
                                         fCellAscent = textFont.GetCellAscent();
                                         fLineSpace = textFont.GetCellDescent();
@@ -598,7 +598,7 @@ namespace Selnodor.Objects
                         // for vertical writing.
                         tmpFont = ItiFont.CreateItiFont("@" + m_listFontName[index],
                             Convert.ToInt32(m_listFontSize[index]), m_listFontStyle[index]);
-                        pOld = (IntPtr)GDI.SelectObject(hDC, tmpFont.hFont);
+                        pOld = GDI.SelectObject(hDC, tmpFont.hFont);
                         fLineSp = tmpFont.GetLineSpacing(hDC, m_listFontStyle[index]);
                         tmpCA = tmpFont.GetCellAscent();
                         tmpLS = tmpFont.GetCellDescent();
@@ -701,7 +701,7 @@ namespace Selnodor.Objects
                                     tmpFont.hFont = IntPtr.Zero;
                                     tmpFont = ItiFont.CreateItiFont("@" + m_listFontName[index],
                                         Convert.ToInt32(m_listFontSize[index]), m_listFontStyle[index]);
-                                    pOld = (IntPtr)GDI.SelectObject(hDC, tmpFont.hFont);
+                                    pOld = GDI.SelectObject(hDC, tmpFont.hFont);
                                     fLineSp = tmpFont.GetLineSpacing(hDC, m_listFontStyle[index]);
                                     tmpLS = tmpFont.GetCellDescent();
                                     tmpCA = tmpFont.GetCellAscent();
@@ -795,7 +795,7 @@ namespace Selnodor.Objects
                                         tmpFont.hFont = IntPtr.Zero;
                                         tmpFont = ItiFont.CreateItiFont("@" + m_listFontName[cout],
                                             Convert.ToInt32(m_listFontSize[cout]), m_listFontStyle[cout]);
-                                        pOld = (IntPtr)GDI.SelectObject(hDC, tmpFont.hFont);
+                                        pOld = GDI.SelectObject(hDC, tmpFont.hFont);
                                         fLineSp = tmpFont.GetLineSpacing(hDC, m_listFontStyle[cout]);
                                         tmpLS = tmpFont.GetCellDescent();
                                         tmpCA = tmpFont.GetCellAscent();
@@ -841,7 +841,7 @@ namespace Selnodor.Objects
                                         tmpFont.hFont = IntPtr.Zero;
                                         tmpFont = ItiFont.CreateItiFont("@" + m_listFontName[cout],
                                             Convert.ToInt32(m_listFontSize[cout]), m_listFontStyle[cout]);
-                                        pOld = (IntPtr)GDI.SelectObject(hDC, tmpFont.hFont);
+                                        pOld = GDI.SelectObject(hDC, tmpFont.hFont);
                                         fLineSp = tmpFont.GetLineSpacing(hDC, m_listFontStyle[cout]);
                                         tmpLS = tmpFont.GetCellDescent();
                                         tmpCA = tmpFont.GetCellAscent();

@@ -251,9 +251,9 @@ namespace Selnodor.Objects
             // pixels per unit. In pixel-unit mode the factor is the zoom alone.
             SizeF zoom = new SizeF();
             if (!ItiDocument.DisplaySystemPixelUnit)
-                zoom = new SizeF((float)Selnodor.ItiApp.ScreenResolution.X / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom, (float)Selnodor.ItiApp.ScreenResolution.Y / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
+                zoom = new SizeF(Selnodor.ItiApp.ScreenResolution.X / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom, Selnodor.ItiApp.ScreenResolution.Y / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
             else
-                zoom = new SizeF((float)Selnodor.ItiApp.HankoDlg.Document.m_fZoom, (float)Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
+                zoom = new SizeF(Selnodor.ItiApp.HankoDlg.Document.m_fZoom, Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
 
             // マイナスサイズの許容
             RectangleF rtRegion = Region;
@@ -265,10 +265,10 @@ namespace Selnodor.Objects
             // Grows the rectangle by 7 pixels on each side (6 for the handles and 1 for the
             // outline), so handles drawn outside the box are also repainted. Both axes use
             // zoom.Width.
-            RectangleF rt = new RectangleF((float)zoom.Width * rtRegionPlus.Left - 6 - 1,
-                                           (float)zoom.Width * rtRegionPlus.Top - 6 - 1,
-                                           (float)zoom.Width * rtRegionPlus.Width + 6 * 2 + 2,
-                                           (float)zoom.Width * rtRegionPlus.Height + 6 * 2 + 2);
+            RectangleF rt = new RectangleF(zoom.Width * rtRegionPlus.Left - 6 - 1,
+                                           zoom.Width * rtRegionPlus.Top - 6 - 1,
+                                           zoom.Width * rtRegionPlus.Width + 6 * 2 + 2,
+                                           zoom.Width * rtRegionPlus.Height + 6 * 2 + 2);
 
             // Object coordinates are centered on the background image, so they are shifted by half
             // the scaled image and by the workspace offset.
@@ -297,9 +297,9 @@ namespace Selnodor.Objects
             //GraphicsUnitが Pixel に設定されている場合
             SizeF zoom = new SizeF();
             if (!ItiDocument.DisplaySystemPixelUnit)
-                zoom = new SizeF((float)Selnodor.ItiApp.ScreenResolution.X / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom, (float)Selnodor.ItiApp.ScreenResolution.Y / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
+                zoom = new SizeF(Selnodor.ItiApp.ScreenResolution.X / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom, Selnodor.ItiApp.ScreenResolution.Y / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
             else
-                zoom = new SizeF((float)Selnodor.ItiApp.HankoDlg.Document.m_fZoom, (float)Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
+                zoom = new SizeF(Selnodor.ItiApp.HankoDlg.Document.m_fZoom, Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
 
             //Drawing処理のための変数格納
             Matrix OldMatrix = graphics.Transform;
@@ -386,9 +386,9 @@ namespace Selnodor.Objects
             //GraphicsUnitが Pixel に設定されている場合
             SizeF zoom = new SizeF();
             if (!ItiDocument.DisplaySystemPixelUnit)
-                zoom = new SizeF((float)Selnodor.ItiApp.ScreenResolution.X / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom, (float)Selnodor.ItiApp.ScreenResolution.Y / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
+                zoom = new SizeF(Selnodor.ItiApp.ScreenResolution.X / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom, Selnodor.ItiApp.ScreenResolution.Y / 72 * Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
             else
-                zoom = new SizeF((float)Selnodor.ItiApp.HankoDlg.Document.m_fZoom, (float)Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
+                zoom = new SizeF(Selnodor.ItiApp.HankoDlg.Document.m_fZoom, Selnodor.ItiApp.HankoDlg.Document.m_fZoom);
 
             // Handle half-size in document units, doubled, so the hit area is 12x12 screen pixels
             // around each 6x6 drawn handle. Same order and geometry as DrawOutline, but unscaled

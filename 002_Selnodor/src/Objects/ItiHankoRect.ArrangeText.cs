@@ -169,7 +169,7 @@ namespace Selnodor.Objects
                         // A font matching the first glyph is selected before any loop, because the
                         // switch checks compare against itiFont and assume it is not null.
                         itiFont = ItiFont.CreateItiFont(m_listFontName[line_endpos], Convert.ToInt32(m_listFontSize[line_endpos]), m_listFontStyle[line_endpos]);
-                        hftOld = (IntPtr)GDI.SelectObject(saveTextHdc, itiFont.hFont);
+                        hftOld = GDI.SelectObject(saveTextHdc, itiFont.hFont);
                         lineSpacingPrev = itiFont.GetLineSpacing(saveTextHdc, m_listFontStyle[line_endpos]);// 現在フォントの行送り計算
                         fMaxTextOffset = itiFont.GetCellAscent();
                         fTextOffset = lineSpacingPrev - itiFont.GetCellAscent();
@@ -233,7 +233,7 @@ namespace Selnodor.Objects
                                             itiFont.hFont = IntPtr.Zero;
                                             // フォントの作成（フォントが違えばそのフォントで文字領域を再計算）
                                             itiFont = ItiFont.CreateItiFont(m_listFontName[line_endpos], Convert.ToInt32(m_listFontSize[line_endpos]), m_listFontStyle[line_endpos]);
-                                            hftOld = (IntPtr)GDI.SelectObject(saveTextHdc, itiFont.hFont);
+                                            hftOld = GDI.SelectObject(saveTextHdc, itiFont.hFont);
                                             lineSpacingPrev = itiFont.GetLineSpacing(saveTextHdc, m_listFontStyle[line_endpos]);    // 現在フォントの行送り計算
                                             fTextOffset = lineSpacingPrev - itiFont.GetCellAscent();
                                             fMaxTextOffset = itiFont.GetCellAscent();
@@ -269,7 +269,7 @@ namespace Selnodor.Objects
                             // An italic last glyph leans past its advance, so the line length
                             // grows by a quarter of its font size; at size 40 that adds 10 before
                             // the line is aligned.
-                            ptDrawOff.X = ptDrawOff.X + (Convert.ToBoolean((((line_endpos > 0) && ((this.m_listFontStyle[line_endpos - 1] & FontStyle.Italic) == FontStyle.Italic))) ? 1 : 0) ? (this.m_listFontSize[line_endpos - 1] / 4F) : 0);
+                            ptDrawOff.X = ptDrawOff.X + ((((line_endpos > 0) && ((this.m_listFontStyle[line_endpos - 1] & FontStyle.Italic) == FontStyle.Italic))) ? (this.m_listFontSize[line_endpos - 1] / 4F) : 0);
                             // This leaves line_endpos on the last glyph of the line, not one past
                             // it, which the placement loop below needs for its inclusive bounds.
                             line_endpos--; // バランサー再調整終わり
@@ -367,7 +367,7 @@ namespace Selnodor.Objects
                                         itiFont.hFont = IntPtr.Zero;
                                         // フォントの作成（フォントが違えばそのフォントで文字領域を再計算）
                                         itiFont = ItiFont.CreateItiFont(m_listFontName[i1], Convert.ToInt32(m_listFontSize[i1]), m_listFontStyle[i1]);
-                                        hftOld = (IntPtr)GDI.SelectObject(saveTextHdc, itiFont.hFont);
+                                        hftOld = GDI.SelectObject(saveTextHdc, itiFont.hFont);
                                         lineSpacingPrev = itiFont.GetLineSpacing(saveTextHdc, m_listFontStyle[i1]);    // 現在フォントの行送り計算
                                         fMaxTextOffset = itiFont.GetCellAscent();
                                         fTextOffset = itiFont.GetCellDescent();
@@ -434,7 +434,7 @@ namespace Selnodor.Objects
                                         itiFont.hFont = IntPtr.Zero;
                                         // フォントの作成（フォントが違えばそのフォントで文字領域を再計算）
                                         itiFont = ItiFont.CreateItiFont(m_listFontName[i1], Convert.ToInt32(m_listFontSize[i1]), m_listFontStyle[i1]);
-                                        hftOld = (IntPtr)GDI.SelectObject(saveTextHdc, itiFont.hFont);
+                                        hftOld = GDI.SelectObject(saveTextHdc, itiFont.hFont);
                                         lineSpacingPrev = itiFont.GetLineSpacing(saveTextHdc, m_listFontStyle[i1]);    // 現在フォントの行送り計算
                                         fMaxTextOffset = itiFont.GetCellAscent();
                                         fTextOffset = itiFont.GetCellDescent();
@@ -599,7 +599,7 @@ namespace Selnodor.Objects
                     // In GDI, a face name starting with "@" selects the font's vertical-writing
                     // form, which turns glyphs for vertical text.
                     itiFontv = ItiFont.CreateItiFont("@" + m_listFontName[line_endpos], Convert.ToInt32(m_listFontSize[line_endpos]), m_listFontStyle[line_endpos]);
-                    hftOldV = (IntPtr)GDI.SelectObject(saveTextHdc, itiFontv.hFont);
+                    hftOldV = GDI.SelectObject(saveTextHdc, itiFontv.hFont);
                     lineSpacingPrevV = itiFontv.GetLineSpacing(saveTextHdc, m_listFontStyle[line_endpos]);    // 現在フォントの行送り計算
                     fMaxTextOffsetV = itiFontv.GetCellAscent();
                     fTextOffsetV = itiFontv.GetCellDescent();
@@ -660,7 +660,7 @@ namespace Selnodor.Objects
                                         itiFontv.hFont = IntPtr.Zero;
                                         // フォントの作成（フォントが違えばそのフォントで文字領域を再計算）
                                         itiFontv = ItiFont.CreateItiFont("@" + m_listFontName[line_endpos], Convert.ToInt32(m_listFontSize[line_endpos]), m_listFontStyle[line_endpos]);
-                                        hftOldV = (IntPtr)GDI.SelectObject(saveTextHdc, itiFontv.hFont);
+                                        hftOldV = GDI.SelectObject(saveTextHdc, itiFontv.hFont);
                                         lineSpacingPrevV = itiFontv.GetLineSpacing(saveTextHdc, m_listFontStyle[line_endpos]);    // 現在フォントの行送り計算
                                         fTextOffsetV = itiFontv.GetCellDescent();
                                         fMaxTextOffsetV = itiFontv.GetCellAscent();
@@ -691,7 +691,7 @@ namespace Selnodor.Objects
                         }
                         // As for horizontal text, an italic last glyph extends the column length
                         // by a quarter of its font size.
-                        ptDrawOff.Y = ptDrawOff.Y + (Convert.ToBoolean((((line_endpos > 0) && ((this.m_listFontStyle[line_endpos - 1] & FontStyle.Italic) == FontStyle.Italic))) ? 1 : 0) ? (this.m_listFontSize[line_endpos - 1] / 4F) : 0);
+                        ptDrawOff.Y = ptDrawOff.Y + ((((line_endpos > 0) && ((this.m_listFontStyle[line_endpos - 1] & FontStyle.Italic) == FontStyle.Italic))) ? (this.m_listFontSize[line_endpos - 1] / 4F) : 0);
                         line_endpos--; // バランサー再調整終わり
                     }
                     else if (IsFixCharNum) // 等配置
@@ -774,7 +774,7 @@ namespace Selnodor.Objects
                                     itiFontv.hFont = IntPtr.Zero;
                                     // フォントの作成（フォントが違えばそのフォントで文字領域を再計算）
                                     itiFontv = ItiFont.CreateItiFont("@" + m_listFontName[i1], Convert.ToInt32(m_listFontSize[i1]), m_listFontStyle[i1]);
-                                    hftOldV = (IntPtr)GDI.SelectObject(saveTextHdc, itiFontv.hFont);
+                                    hftOldV = GDI.SelectObject(saveTextHdc, itiFontv.hFont);
                                     lineSpacingPrevV = itiFontv.GetLineSpacing(saveTextHdc, m_listFontStyle[i1]);    // 現在フォントの行送り計算
                                     fTextOffsetV = itiFontv.GetCellDescent();
                                     fMaxTextOffsetV = itiFontv.GetCellAscent();
@@ -837,7 +837,7 @@ namespace Selnodor.Objects
                                     itiFontv.hFont = IntPtr.Zero;
                                     // フォントの作成（フォントが違えばそのフォントで文字領域を再計算）
                                     itiFontv = ItiFont.CreateItiFont("@" + m_listFontName[i1], Convert.ToInt32(m_listFontSize[i1]), m_listFontStyle[i1]);
-                                    hftOldV = (IntPtr)GDI.SelectObject(saveTextHdc, itiFontv.hFont);
+                                    hftOldV = GDI.SelectObject(saveTextHdc, itiFontv.hFont);
                                     lineSpacingPrevV = itiFontv.GetLineSpacing(saveTextHdc, m_listFontStyle[i1]);    // 現在フォントの行送り計算
                                     fTextOffsetV = itiFontv.GetCellDescent();
                                     fMaxTextOffsetV = itiFontv.GetCellAscent();

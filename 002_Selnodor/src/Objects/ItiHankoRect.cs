@@ -282,7 +282,7 @@ namespace Selnodor.Objects
                                 m_listTempFont.Add(m_listTempFont[i - 1]);
                             }
                             else
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                         }
                     }
                     // Without auto sizing the size is kept as set, so only the region and the
@@ -333,7 +333,7 @@ namespace Selnodor.Objects
                                 m_listTempFont.Add(m_listTempFont[i - 1]);
                             }
                             else
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                         }
                     }
                     ArrangeText();
@@ -386,7 +386,7 @@ namespace Selnodor.Objects
                                 m_listTempFont.Add(m_listTempFont[i - 1]);
                             }
                             else
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                         }
                     }
                     ArrangeText();
@@ -419,7 +419,7 @@ namespace Selnodor.Objects
                                 m_listTempFont.Add(m_listTempFont[i - 1]);
                             }
                             else
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                         }
                     }
                     if (!_bautofontsize)
@@ -470,7 +470,7 @@ namespace Selnodor.Objects
                                 m_listTempFont.Add(m_listTempFont[i - 1]);
                             }
                             else
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                         }
                     }
                     ArrangeText();
@@ -503,7 +503,7 @@ namespace Selnodor.Objects
                                 m_listTempFont.Add(m_listTempFont[i - 1]);
                             }
                             else
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                         }
                     }
                     if (!_bautofontsize)
@@ -557,8 +557,8 @@ namespace Selnodor.Objects
                     }
                     _defaultfont = null;
                 }
-                _defaultfont = (ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + _defaultfontname
-                    , (int)System.Convert.ToInt32(_defaultfontsize), value);
+                _defaultfont = ItiFont.CreateItiFont((_bvertical ? "@" : "") + _defaultfontname
+                    , System.Convert.ToInt32(_defaultfontsize), value);
 
                 _format = MakingFormatString();
 
@@ -577,7 +577,7 @@ namespace Selnodor.Objects
                                 m_listTempFont.Add(m_listTempFont[i - 1]);
                             }
                             else
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                         }
                     }
                     ArrangeText();
@@ -610,7 +610,7 @@ namespace Selnodor.Objects
                                 m_listTempFont.Add(m_listTempFont[i - 1]);
                             }
                             else
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                         }
                     }
                     if (!_bautofontsize)
@@ -703,8 +703,8 @@ namespace Selnodor.Objects
                         }
                         _defaultfont = null;
                     }
-                    _defaultfont = (ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + _defaultfontname
-                    , (int)System.Convert.ToInt32(_defaultfontsize), _defaultfontstyle);
+                    _defaultfont = ItiFont.CreateItiFont((_bvertical ? "@" : "") + _defaultfontname
+                    , System.Convert.ToInt32(_defaultfontsize), _defaultfontstyle);
                 }
                 catch (System.Exception ex)
                 {
@@ -736,7 +736,7 @@ namespace Selnodor.Objects
                                 m_listTempFont.Add(m_listTempFont[i - 1]);
                             }
                             else
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                         }
                     }
                     ArrangeText();
@@ -769,7 +769,7 @@ namespace Selnodor.Objects
                                 m_listTempFont.Add(m_listTempFont[i - 1]);
                             }
                             else
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                         }
                     }
                     if (!_bautofontsize)
@@ -902,8 +902,8 @@ namespace Selnodor.Objects
                         }
                         _defaultfont = null;
                     }
-                    _defaultfont = (ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + _defaultfontname
-                        , (int)System.Convert.ToInt32(_defaultfontsize), _defaultfontstyle);
+                    _defaultfont = ItiFont.CreateItiFont((_bvertical ? "@" : "") + _defaultfontname
+                        , System.Convert.ToInt32(_defaultfontsize), _defaultfontstyle);
                 }
                 catch (System.Exception ex)
                 {
@@ -935,7 +935,7 @@ namespace Selnodor.Objects
                                 m_listTempFont.Add(m_listTempFont[i - 1]);
                             }
                             else
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                         }
                     }
                     ArrangeText();
@@ -968,7 +968,7 @@ namespace Selnodor.Objects
                                 m_listTempFont.Add(m_listTempFont[i - 1]);
                             }
                             else
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                         }
                     }
                     if (!_bautofontsize)
@@ -1044,7 +1044,7 @@ namespace Selnodor.Objects
                                 m_listTempFont.Add(m_listTempFont[i - 1]);
                             }
                             else
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                         }
                     }
                     ArrangeText();
@@ -1081,7 +1081,7 @@ namespace Selnodor.Objects
                             }
                             else
                             {
-                                m_listTempFont.Add((ItiFont)ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], (int)System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
+                                m_listTempFont.Add(ItiFont.CreateItiFont((_bvertical ? "@" : "") + m_listFontName[i], System.Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]));
                             }
                         }
                     }

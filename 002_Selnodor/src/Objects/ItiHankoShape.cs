@@ -572,7 +572,7 @@ namespace Selnodor.Objects
 							// Format is "R,G,B,widthX,widthY,dash"; the wider of the two widths is
 							// used, and never less than 1.
 							m_fPenWidth = Math.Max(1f, Math.Max(nWidthX, nWidthY));
-							m_bDashLine = (Convert.ToInt32(nIsDashedLine) == 0) ? false : true;
+							m_bDashLine = (nIsDashedLine == 0) ? false : true;
 							break;
 						case "m_logbrush":
 							nPos = rectValue.IndexOf(",");

@@ -508,7 +508,7 @@ namespace Selnodor.Objects
                             nWpos = nWposOld;
                             m_colorPen = Color.FromArgb(255, nRed, nGreen, nBrue);
                             m_fPenWidth = Math.Max(1f, Math.Max(nWidth2, nHeight2));
-                            m_bDashLine = Convert.ToInt32(nStyle) == 0 ? false : true;
+                            m_bDashLine = nStyle == 0 ? false : true;
                             break;
                         // The fields are "r,g,b,pattern,style". The pattern is shifted by one so
                         // that a stored -1 becomes 0 (solid) and 0 becomes 1 (horizontal hatch). A
@@ -722,10 +722,10 @@ namespace Selnodor.Objects
                 case ItiHankoStyleType.LongishEllipse:
                     // Longish shapes use only the middle half of the width, from width/4 to
                     // 3*width/4. The horizontal space is ignored for the ellipse.
-                    grppathShape.AddEllipse((float)width/ 4, vspace, (float)width / 2  , height - 2 * vspace);
+                    grppathShape.AddEllipse(width/ 4, vspace, width / 2  , height - 2 * vspace);
                     break;
                 case ItiHankoStyleType.FillLongishEllipse:
-                    grppathShape.AddEllipse((float)width / 4, vspace, (float)width / 2 , height - 2 * vspace);
+                    grppathShape.AddEllipse(width / 4, vspace, width / 2 , height - 2 * vspace);
                     break;
                 case ItiHankoStyleType.RoundRectangle:
                     // The corner size is held between 5 and one less than the smaller side. The
@@ -761,10 +761,10 @@ namespace Selnodor.Objects
                     fRoundedSize = Math.Min(fRoundedSize, Math.Min(height - 1, width - 1));
                     grppathShape.StartFigure();						
                     if (fRoundedSize <= 0) fRoundedSize = 1;
-                    grppathShape.AddArc((float)width * 3 / 4 - fRoundedSize - hspace, vspace, fRoundedSize, fRoundedSize, 270, 90);				
-                    grppathShape.AddArc((float)width * 3 / 4 - fRoundedSize - hspace, height - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 0, 90);						
-                    grppathShape.AddArc((float)width / 4 + hspace, height - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 90, 90);				
-                    grppathShape.AddArc((float)width / 4 + hspace, vspace, fRoundedSize, fRoundedSize, 180, 90);
+                    grppathShape.AddArc(width * 3 / 4 - fRoundedSize - hspace, vspace, fRoundedSize, fRoundedSize, 270, 90);				
+                    grppathShape.AddArc(width * 3 / 4 - fRoundedSize - hspace, height - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 0, 90);						
+                    grppathShape.AddArc(width / 4 + hspace, height - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 90, 90);				
+                    grppathShape.AddArc(width / 4 + hspace, vspace, fRoundedSize, fRoundedSize, 180, 90);
                     grppathShape.CloseFigure();
                     break;
                 case ItiHankoStyleType.FillLongishRoundRectangle:
@@ -772,10 +772,10 @@ namespace Selnodor.Objects
                     fRoundedSize = Math.Min(fRoundedSize, Math.Min(height - 1, width - 1));
                     grppathShape.StartFigure();							
                     if (fRoundedSize <= 0) fRoundedSize = 1;
-                    grppathShape.AddArc((float)width * 3 / 4 - fRoundedSize - hspace, vspace, fRoundedSize, fRoundedSize, 270, 90);			
-                    grppathShape.AddArc((float)width * 3 / 4 - fRoundedSize - hspace, height - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 0, 90);						
-                    grppathShape.AddArc((float)width / 4 + hspace, height - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 90, 90);				
-                    grppathShape.AddArc((float)width / 4 + hspace, vspace, fRoundedSize, fRoundedSize, 180, 90);
+                    grppathShape.AddArc(width * 3 / 4 - fRoundedSize - hspace, vspace, fRoundedSize, fRoundedSize, 270, 90);			
+                    grppathShape.AddArc(width * 3 / 4 - fRoundedSize - hspace, height - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 0, 90);						
+                    grppathShape.AddArc(width / 4 + hspace, height - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 90, 90);				
+                    grppathShape.AddArc(width / 4 + hspace, vspace, fRoundedSize, fRoundedSize, 180, 90);
                     grppathShape.CloseFigure();
                     break;
 
@@ -786,10 +786,10 @@ namespace Selnodor.Objects
                     if (fRoundedSize <= 0) fRoundedSize = 1;
                     // Landscape shapes use only the middle half of the height, from height/4 to
                     // 3*height/4, with the vertical space inset inside that band.
-                    grppathShape.AddArc(width - fRoundedSize - hspace, (float)height / 4 + vspace, fRoundedSize, fRoundedSize, 270, 90);				
-                    grppathShape.AddArc(width - fRoundedSize - hspace, (float)height * 3 / 4 - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 0, 90);						
-                    grppathShape.AddArc(hspace, (float)height * 3 / 4 - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 90, 90);				
-                    grppathShape.AddArc(hspace, (float)height / 4 + vspace, fRoundedSize, fRoundedSize, 180, 90);
+                    grppathShape.AddArc(width - fRoundedSize - hspace, height / 4 + vspace, fRoundedSize, fRoundedSize, 270, 90);				
+                    grppathShape.AddArc(width - fRoundedSize - hspace, height * 3 / 4 - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 0, 90);						
+                    grppathShape.AddArc(hspace, height * 3 / 4 - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 90, 90);				
+                    grppathShape.AddArc(hspace, height / 4 + vspace, fRoundedSize, fRoundedSize, 180, 90);
                     grppathShape.CloseFigure();                    
                     break;
 
@@ -798,10 +798,10 @@ namespace Selnodor.Objects
                     fRoundedSize = Math.Min(fRoundedSize, Math.Min(height - 1, width - 1));
                     grppathShape.StartFigure();
                     if (fRoundedSize <= 0) fRoundedSize = 1;
-                    grppathShape.AddArc(width - fRoundedSize - hspace, (float)height / 4 + vspace, fRoundedSize, fRoundedSize, 270, 90);					//右上
-                    grppathShape.AddArc(width - fRoundedSize - hspace, (float)height * 3 / 4 - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 0, 90);								//右下
-                    grppathShape.AddArc(hspace, (float)height * 3 / 4 - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 90, 90);						//左下
-                    grppathShape.AddArc(hspace, (float)height / 4 + vspace, fRoundedSize, fRoundedSize, 180, 90);					//左上
+                    grppathShape.AddArc(width - fRoundedSize - hspace, height / 4 + vspace, fRoundedSize, fRoundedSize, 270, 90);					//右上
+                    grppathShape.AddArc(width - fRoundedSize - hspace, height * 3 / 4 - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 0, 90);								//右下
+                    grppathShape.AddArc(hspace, height * 3 / 4 - fRoundedSize - vspace, fRoundedSize, fRoundedSize, 90, 90);						//左下
+                    grppathShape.AddArc(hspace, height / 4 + vspace, fRoundedSize, fRoundedSize, 180, 90);					//左上
                     grppathShape.CloseFigure();
                     break;
                 case ItiHankoStyleType.None:

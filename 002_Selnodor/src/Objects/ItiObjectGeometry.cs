@@ -31,7 +31,7 @@ namespace Selnodor.Objects
 
             // Width and height temporarily hold the right and bottom edges. The next line turns
             // them into sizes.
-            RectangleF rt = new RectangleF((float)Math.Min(Math.Min(vertex[0].X, vertex[2].X), Math.Min(vertex[1].X, vertex[3].X)), (float)Math.Min(Math.Min(vertex[0].Y, vertex[2].Y), Math.Min(vertex[1].Y, vertex[3].Y)), (float)Math.Max(Math.Max(vertex[0].X, vertex[2].X), Math.Max(vertex[1].X, vertex[3].X)), (float)Math.Max(Math.Max(vertex[0].Y, vertex[2].Y), Math.Max(vertex[1].Y, vertex[3].Y)));
+            RectangleF rt = new RectangleF(Math.Min(Math.Min(vertex[0].X, vertex[2].X), Math.Min(vertex[1].X, vertex[3].X)), Math.Min(Math.Min(vertex[0].Y, vertex[2].Y), Math.Min(vertex[1].Y, vertex[3].Y)), Math.Max(Math.Max(vertex[0].X, vertex[2].X), Math.Max(vertex[1].X, vertex[3].X)), Math.Max(Math.Max(vertex[0].Y, vertex[2].Y), Math.Max(vertex[1].Y, vertex[3].Y)));
             rt.Size = new SizeF(rt.Width - rt.Left, rt.Height - rt.Top);
             return rt;
         }

@@ -159,7 +159,7 @@ namespace Selnodor.Objects
                         // SelectObject returns the previously selected font. It is kept in hPrevFont so
                         // it can be put back before the created font is deleted, because GDI
                         // objects should not be deleted while selected into a DC.
-                        hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                        hPrevFont = Win32.GDI.SelectObject(hDC, it_font.hFont);
                         fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[nEnd]);
                         ascent = it_font.GetCellAscent();
                         decent = fLinespace - it_font.GetCellAscent();
@@ -275,7 +275,7 @@ namespace Selnodor.Objects
                                         Win32.GDI.DeleteObject(it_font.hFont);
                                         it_font.hFont = IntPtr.Zero;
                                         it_font = ItiFont.CreateItiFont(m_listFontName[nEnd], Convert.ToInt32(m_listFontSize[nEnd]), m_listFontStyle[nEnd]);
-                                        hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                                        hPrevFont = Win32.GDI.SelectObject(hDC, it_font.hFont);
                                         fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[nEnd]);
                                         decent = fLinespace - it_font.GetCellAscent();
                                         ascent = it_font.GetCellAscent();
@@ -403,7 +403,7 @@ namespace Selnodor.Objects
                                             Win32.GDI.DeleteObject(it_font.hFont);
                                             it_font.hFont = IntPtr.Zero;
                                             it_font = ItiFont.CreateItiFont(m_listFontName[i], Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]);
-                                            hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                                            hPrevFont = Win32.GDI.SelectObject(hDC, it_font.hFont);
                                             fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[i]);
                                             decent = it_font.GetCellDescent();
                                             ascent = it_font.GetCellAscent();
@@ -465,7 +465,7 @@ namespace Selnodor.Objects
                                             Win32.GDI.DeleteObject(it_font.hFont);
                                             it_font.hFont = IntPtr.Zero;
                                             it_font = ItiFont.CreateItiFont(m_listFontName[i], Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]);
-                                            hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                                            hPrevFont = Win32.GDI.SelectObject(hDC, it_font.hFont);
                                             fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[i]);
                                             decent = it_font.GetCellDescent();
                                             ascent = it_font.GetCellAscent();
@@ -624,7 +624,7 @@ namespace Selnodor.Objects
                         // The "@" prefix requests the vertical-writing form of the face, as GDI
                         // does for fonts used in vertical layout.
                         it_font = ItiFont.CreateItiFont("@" + m_listFontName[nEnd], Convert.ToInt32(m_listFontSize[nEnd]), m_listFontStyle[nEnd]);
-                        hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                        hPrevFont = Win32.GDI.SelectObject(hDC, it_font.hFont);
                         fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[nEnd]);
                         it_font.GetCellAscent();
                         nDecent = it_font.GetCellDescent();
@@ -726,7 +726,7 @@ namespace Selnodor.Objects
                                         Win32.GDI.DeleteObject(it_font.hFont);
                                         it_font.hFont = IntPtr.Zero;
                                         it_font = ItiFont.CreateItiFont("@" + m_listFontName[nEnd], Convert.ToInt32(m_listFontSize[nEnd]), m_listFontStyle[nEnd]);
-                                        hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                                        hPrevFont = Win32.GDI.SelectObject(hDC, it_font.hFont);
                                         fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[nEnd]);
                                         nDecent = it_font.GetCellDescent();
                                         it_font.GetCellAscent();
@@ -829,7 +829,7 @@ namespace Selnodor.Objects
                                             Win32.GDI.DeleteObject(it_font.hFont);
                                             it_font.hFont = IntPtr.Zero;
                                             it_font = ItiFont.CreateItiFont("@" + m_listFontName[i], Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]);
-                                            hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                                            hPrevFont = Win32.GDI.SelectObject(hDC, it_font.hFont);
                                             fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[i]);
                                             nDecent = it_font.GetCellDescent();
                                             it_font.GetCellAscent();
@@ -884,7 +884,7 @@ namespace Selnodor.Objects
                                             Win32.GDI.DeleteObject(it_font.hFont);
                                             it_font.hFont = IntPtr.Zero;
                                             it_font = ItiFont.CreateItiFont("@" + m_listFontName[i], Convert.ToInt32(m_listFontSize[i]), m_listFontStyle[i]);
-                                            hPrevFont = (IntPtr)Win32.GDI.SelectObject(hDC, it_font.hFont);
+                                            hPrevFont = Win32.GDI.SelectObject(hDC, it_font.hFont);
                                             fLinespace = it_font.GetLineSpacing(hDC, m_listFontStyle[i]);
                                             nDecent = it_font.GetCellDescent();
                                             it_font.GetCellAscent();
