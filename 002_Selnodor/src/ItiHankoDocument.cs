@@ -407,9 +407,7 @@ namespace Selnodor
 		{
 			PointF ptPointDPI = new PointF();
 
-			PointF ptnSR;
-			ptnSR = ItiApp.ScreenResolution;
-			int XSR = (int)Math.Round(ptnSR.X);
+			int XSR = (int)Math.Round(ItiApp.ScreenResolution.X);
 			int YSR = (int)Math.Round(ItiApp.ScreenResolution.Y);
 
 			if (!ItiApp.IsProcessCommandLine)

@@ -15,8 +15,7 @@ namespace Selnodor.MainClasses
             // Keeps the current size; only the face changes, and this recurses into every child.
             if( f.Name != "Meiryo UI" )
             {
-                Font n = new Font( "Meiryo UI", f.Size );
-                c.Font = n;
+                c.Font = new Font( "Meiryo UI", f.Size );
             }
 
             foreach( Control sub in c.Controls )
