@@ -59,7 +59,6 @@ namespace Selnodor.Objects
 
             bool bcontainer = true;
 
-            // UI Collectionログ ↓↓↓      //   START
             if ( !Selnodor.ItiHankoDocument.DisplaySystemPixelUnit )
             {
                 graphics.PageUnit = GraphicsUnit.Point;
@@ -68,9 +67,7 @@ namespace Selnodor.Objects
             {
                 graphics.PageUnit = GraphicsUnit.Pixel;
             }
-            //UI Collectionログ ↑↑↑    //  END
 
-              //UI Collectionログ ↓↓↓      //   START
             SizeF szScale = new SizeF(1.0f, 1.0f);
             if ( !Selnodor.ItiHankoDocument.DisplaySystemPixelUnit )
             {
@@ -94,13 +91,11 @@ namespace Selnodor.Objects
                 }
             }
 
-            //UI Collectionログ ↑↑↑    //  END
             Rectangle newRect = new Rectangle( Convert.ToInt32( (_ptfcenter.X - _szfsize.Width / 2) * szScale.Width ),
                                                Convert.ToInt32( (_ptfcenter.Y - _szfsize.Height / 2) * szScale.Height ),
                                                Convert.ToInt32( (_szfsize.Width) * szScale.Width ),
                                                Convert.ToInt32( (_szfsize.Height) * szScale.Height ) );
 
-           // UI Collectionログ ↑↑↑   END
 
             GraphicsContainer graphicsContainer = null;
 
@@ -149,7 +144,6 @@ namespace Selnodor.Objects
             graphics.RotateTransform( _fcurl );
             graphics.TranslateTransform( -_ptfcenter.X, -_ptfcenter.Y );
 
-            //UI Collectionログ ↓↓↓      //   START
 
             if ( !Selnodor.ItiHankoDocument.DisplaySystemPixelUnit )
             {
@@ -172,7 +166,6 @@ namespace Selnodor.Objects
 
             graphics.DrawRectangle( nPen, newRect );
 
-            //UI Collectionログ ↓↓↓      //   START
             if ( !Selnodor.ItiHankoDocument.DisplaySystemPixelUnit )
             {
                 // Zoom is put back before DrawWrite, so the text is drawn without the 1/zoom

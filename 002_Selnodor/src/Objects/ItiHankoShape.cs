@@ -793,7 +793,7 @@ namespace Selnodor.Objects
 					if (Control.ModifierKeys == Keys.Shift)
 					{
 						// With Shift only the larger axis of the move is kept. Equal magnitudes
-						// zero both, so the line stays put.
+						// zero X, so the line moves vertically.
 						ptMove.X = (Math.Abs(ptMove.X) > Math.Abs(ptMove.Y)) ? ptMove.X : 0;
 						ptMove.Y = (Math.Abs(ptMove.Y) > Math.Abs(ptMove.X)) ? ptMove.Y : 0;
 					}

@@ -325,8 +325,8 @@ namespace Selnodor.Objects
                 default:
                     frag_modeType = 2;
 
-                    // Constrains a move to the dominant axis. When both components are equal, both
-                    // become 0 and the shape does not move.
+                    // Constrains a move to the dominant axis. When both components are equal, X
+                    // becomes 0 and the move stays vertical.
                     if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift)
                     {
                         diffPoint.X = Math.Abs(diffPoint.X) > Math.Abs(diffPoint.Y) ? diffPoint.X : 0;

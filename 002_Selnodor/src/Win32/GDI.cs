@@ -1,4 +1,4 @@
-// Managed stand-in for the gdi32 font calls the text layout makes (SelectObject, DeleteObject).
+// Managed version of the gdi32 font calls the text layout makes (SelectObject, DeleteObject).
 // Under Mono there are no gdi32 font handles: ItiFont measures with System.Drawing (and keeps the
 // fonts), takes a handle from here as a token, and this class keeps the font selected in each
 // device context as GDI would.
