@@ -100,20 +100,7 @@ namespace Selnodor
                 if (m_itiResizeState != ItiEnumResize.resizeNone && m_itiResizeState != ItiEnumResize.resizeRotate
                     && m_itiRealResizePos != ItiEnumResize.resizeNone)
                 {
-                    // Handles are counted in 45-degree steps, so the object's rotation (Curl) is
-                    // turned into a step count and subtracted from the grabbed handle. This picks
-                    // the handle that sits under the mouse on the unrotated shape. Convert.ToInt32
-                    // rounds to the nearest step (halves go to even), so a Curl of 100 gives 2.
-                    int minus = Convert.ToInt32((obj.Curl/45));
-                    // Adding 8 before the modulo keeps the result from going negative when the
-                    // step count is larger than the handle value. For example, handle 1 with Curl
-                    // 90 gives (8 + 1 - 2) % 8 = 7.
-                    int position = ((8 + Convert.ToInt32(m_itiRealResizePos) - minus) % 8);
-                    // The modulo yields 0..7, but handles are numbered 1..8, so 0 is mapped back
-                    // to 8. This assumes the resize enum values 1..8 are the eight handles in ring
-                    // order.
-                    position = (position == 0) ? 8 : position;
-                    obj.Resize((ItiEnumResize)position, m_ptLBtnDown, ptMousePoint, nIsMovingMode);
+                    obj.Resize(HandleOnUnrotatedShape(obj), m_ptLBtnDown, ptMousePoint, nIsMovingMode);
                     continue;
                 }
 
@@ -644,13 +631,9 @@ namespace Selnodor
                                     System.Drawing.PointF ptAdd = new System.Drawing.PointF(ptMousePoint.X + tempregion.Location.X - obj.Region.X,
                                                                                             ptMousePoint.Y + tempregion.Location.Y - obj.Region.Y);
                                     obj.CalcHW(nIsMovingMode);
-                                    ItiEnumResize replayState = m_itiResizeState;
-                                    if (m_itiResizeState != ItiEnumResize.resizeNone && m_itiRealResizePos != ItiEnumResize.resizeNone)
-                                    {
-                                        int position = ((8 + Convert.ToInt32(m_itiRealResizePos) - Convert.ToInt32((obj.Curl/45))) % 8);
-                                        replayState = (ItiEnumResize)((position == 0) ? 8 : position);
-                                    }
-                                    obj.Resize(replayState, m_ptLBtnDown, ptAdd, nIsMovingMode);
+                                    // The replay resizes by the same handle as the first pass.
+                                    obj.Resize(m_itiResizeState != ItiEnumResize.resizeNone && m_itiRealResizePos != ItiEnumResize.resizeNone
+                                        ? HandleOnUnrotatedShape(obj) : m_itiResizeState, m_ptLBtnDown, ptAdd, nIsMovingMode);
                                 }
                                 else
                                 {
@@ -815,6 +798,27 @@ namespace Selnodor
             ((System.Windows.Forms.PictureBox)sender).Invalidate();
 
             return true;
+        }
+
+        /// <summary>
+        /// The handle that sits under the mouse on the unrotated shape, for the grabbed handle
+        /// (m_itiRealResizePos) of a turned object.
+        /// </summary>
+        private ItiEnumResize HandleOnUnrotatedShape(Selnodor.Objects.ItiDrawObject obj)
+        {
+            // Handles are counted in 45-degree steps, so the object's rotation (Curl) is
+            // turned into a step count and subtracted from the grabbed handle. Convert.ToInt32
+            // rounds to the nearest step (halves go to even), so a Curl of 100 gives 2.
+            int minus = Convert.ToInt32((obj.Curl/45));
+            // Adding 8 before the modulo keeps the result from going negative when the
+            // step count is larger than the handle value. For example, handle 1 with Curl
+            // 90 gives (8 + 1 - 2) % 8 = 7.
+            int position = ((8 + Convert.ToInt32(m_itiRealResizePos) - minus) % 8);
+            // The modulo yields 0..7, but handles are numbered 1..8, so 0 is mapped back
+            // to 8. This assumes the resize enum values 1..8 are the eight handles in ring
+            // order.
+            position = (position == 0) ? 8 : position;
+            return (ItiEnumResize)position;
         }
 
         // 화면 좌표를 1/72인치 단위 값으로 환산
