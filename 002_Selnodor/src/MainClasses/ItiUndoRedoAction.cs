@@ -158,19 +158,7 @@ namespace Selnodor.MainClasses
             }
 
             _undoredoObj._newObjList.AddRange(_oldList);
-            // The entry goes in at the current position, the loop removes entries after it, and
-            // m_Count is cut to the new position, so the old redo branch can no longer be reached.
-            while (m_objets.Count < m_Count) m_objets.Add(null);
-            m_objets.Insert(m_currentIndex, _undoredoObj);
-            if (m_currentIndex < m_Count)
-            {
-                for (int i = m_currentIndex + 1; i < m_Count; i++)
-                {
-                    m_objets.RemoveAt(m_currentIndex + 1);
-                }
-            }
-            m_currentIndex++;
-            m_Count = m_currentIndex;
+            InsertAtCurrentIndex(_undoredoObj);
         }
         /// <summary>
         /// The caller's positions and objects are stored as given, without cloning.
@@ -185,8 +173,18 @@ namespace Selnodor.MainClasses
             _undoredoObj._newObjList.Clear();
             _undoredoObj._newIndexList.AddRange(_indexList);
             _undoredoObj._newObjList.AddRange(_newList);
+            InsertAtCurrentIndex(_undoredoObj);
+        }
+        /// <summary>
+        /// The entry goes in at the current position, the loop removes entries after it, and
+        /// m_Count is cut to the new position, so the old redo branch can no longer be reached.
+        /// File snapshots (Add) move the position without an entry here, so the list is first
+        /// filled up to m_Count.
+        /// </summary>
+        private static void InsertAtCurrentIndex(ItiUndoRedoObject undoredoObj)
+        {
             while (m_objets.Count < m_Count) m_objets.Add(null);
-            m_objets.Insert(m_currentIndex, _undoredoObj);
+            m_objets.Insert(m_currentIndex, undoredoObj);
             if (m_currentIndex < m_Count)
             {
                 for (int i = m_currentIndex + 1; i < m_Count; i++)
@@ -240,17 +238,7 @@ namespace Selnodor.MainClasses
                 ItiDrawObject clone = d.Clone() as ItiDrawObject;
                 _undoredoObj._newObjList.Add(clone);
             }
-            while (m_objets.Count < m_Count) m_objets.Add(null);
-            m_objets.Insert(m_currentIndex, _undoredoObj);
-            if (m_currentIndex < m_Count)
-            {
-                for (int i = m_currentIndex + 1; i < m_Count; i++)
-                {
-                    m_objets.RemoveAt(m_currentIndex + 1);
-                }
-            }
-            m_currentIndex++;
-            m_Count = m_currentIndex;
+            InsertAtCurrentIndex(_undoredoObj);
         }
         /// <summary>
         /// Stores clones only, with no index list, as a whole-document state.
@@ -267,17 +255,7 @@ namespace Selnodor.MainClasses
                 ItiDrawObject clone = d.Clone() as ItiDrawObject;
                 _undoredoObj._newObjList.Add(clone);
             }
-            while (m_objets.Count < m_Count) m_objets.Add(null);
-            m_objets.Insert(m_currentIndex, _undoredoObj);
-            if (m_currentIndex < m_Count)
-            {
-                for (int i = m_currentIndex + 1; i < m_Count; i++)
-                {
-                    m_objets.RemoveAt(m_currentIndex + 1);
-                }
-            }
-            m_currentIndex++;
-            m_Count = m_currentIndex;
+            InsertAtCurrentIndex(_undoredoObj);
         }
         /// <summary>
         /// Removed objects and their positions go to the _new lists, and added objects to the
@@ -298,17 +276,7 @@ namespace Selnodor.MainClasses
             _undoredoObj._newIndexList.AddRange(_deleteIndexList);
             _undoredoObj._assistObjList.AddRange(_addObjList);
             _undoredoObj._assistIndexList.AddRange(_addIndexList);
-            while (m_objets.Count < m_Count) m_objets.Add(null);
-            m_objets.Insert(m_currentIndex, _undoredoObj);
-            if (m_currentIndex < m_Count)
-            {
-                for (int i = m_currentIndex + 1; i < m_Count; i++)
-                {
-                    m_objets.RemoveAt(m_currentIndex + 1);
-                }
-            }
-            m_currentIndex++;
-            m_Count = m_currentIndex;
+            InsertAtCurrentIndex(_undoredoObj);
         }
         /// <summary>
         /// Restores the snapshot at m_currentIndex - 1 into itidoc. Returns false only when there
