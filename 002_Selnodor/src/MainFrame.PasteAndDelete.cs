@@ -70,11 +70,6 @@ namespace Selnodor
                 return;
             }
 
-            if (!ItiClipboard.ContainsObjects())
-            {
-                ItiApp.IsDeserializing = false;
-            }
-
             if (ItiClipboard.ContainsObjects())
             {
                 // The undo snapshot is taken before anything is changed, so one undo step restores
@@ -507,6 +502,10 @@ namespace Selnodor
                 lstPasteGroupChild = null;
 
                 ShowProperty();
+            }
+            else
+            {
+                ItiApp.IsDeserializing = false;
             }
         }
 
