@@ -64,11 +64,7 @@ namespace Selnodor.PropSheet.Commons
         {
             get
             {
-                if (Application.OpenForms.Count < 1) return new PointF(96, 96);
-                using (Graphics g = Application.OpenForms[0].CreateGraphics())
-                {
-                    return new PointF(g.DpiX, g.DpiY);
-                }
+                return Program.ScreenResolution;
             }
         }
 

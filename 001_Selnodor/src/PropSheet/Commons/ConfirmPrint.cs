@@ -24,13 +24,7 @@ namespace Selnodor.PropSheet.Commons {
 		/// </summary>
 		internal static PointF ScreenResolution {
 			get {
-				if (Application.OpenForms.Count < 1) {
-					return new PointF(96.0F, 96.0F);
-				}
-
-				using (Graphics g = Application.OpenForms[0].CreateGraphics()) {
-					return new PointF(g.DpiX, g.DpiY);
-				}
+				return Program.ScreenResolution;
 			}
 		}
 	}
