@@ -697,13 +697,14 @@ namespace Selnodor
         }
 
         /// <summary>
-        /// Reads a document written by SaveDocumentFile.
+        /// Reads a document written by SaveDocumentFile; a type that no document holds is refused
+        /// (DocumentBinder).
         /// </summary>
         internal static T OpenDocumentFile<T>(string strFileName)
         {
             using (FileStream fsIn = new FileStream(strFileName, FileMode.Open, FileAccess.Read))
             {
-                return (T)new BinaryFormatter().Deserialize(fsIn);
+                return (T)new BinaryFormatter { Binder = new DocumentBinder() }.Deserialize(fsIn);
             }
         }
 
@@ -745,7 +746,7 @@ namespace Selnodor
 
             printDocument = new PrintDocument();
             printDocument.PrintPage += new PrintPageEventHandler(PrintPageOfCommandLine);
-            BinaryFormatter binFormatter = new BinaryFormatter();
+            BinaryFormatter binFormatter = new BinaryFormatter { Binder = new DocumentBinder() };
             FileStream fsIn = null;
             string szFilename = FileName;
 

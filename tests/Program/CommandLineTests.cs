@@ -165,6 +165,14 @@ namespace Selnodor.Tests
         }
 
         [Fact]
+        public void DocumentHoldingATypeNoDocumentHolds_IsRefused_AndNothingIsPrinted()
+        {
+            string strDoc = SaveDocument(page => page.m_itiTable.m_sheet.SetValue(0, 2, new Version(1, 2)));
+            Assert.False(Run("-i", strDoc));
+            Assert.Equal(new[] { string.Format(Res.FileNoFile, strDoc) }, m_listMessages);
+        }
+
+        [Fact]
         public void UnknownPrinter_GivesItsMessage_AndTheDefaultPrinterIsTaken()
         {
             // Mono throws where the name is set; the program's own check must still be reached
