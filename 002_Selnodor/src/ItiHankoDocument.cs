@@ -247,6 +247,14 @@ namespace Selnodor
 		public string GetProperName(Type objType, int nIndex)
 		{
 			int i = 0;
+			if (objType == typeof(Selnodor.Objects.ItiHankoRect))
+			{
+				i = (int)EDrawObjectType.DrawText;
+			}
+			else if (objType == typeof(Selnodor.Objects.ItiHankoShape) || objType == typeof(Selnodor.Objects.ItiHankoStyle))
+			{
+				i = (int)EDrawObjectType.DrawShape;
+			}
 			return Selnodor.Objects.ItiHankoDrawObject.ObjectDefaultNameArrray[i] + nIndex.ToString();
 		}
 
